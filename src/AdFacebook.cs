@@ -1,0 +1,10 @@
+/// <summary>
+/// Audience Network units report FacebookBidding as their network.
+/// </summary>
+public class AdFacebook : NLib.AdsUnit
+{
+    public override eCom comType
+    {
+        get { return eCom.FacebookBidding; }
+    }
+}

@@ -1,0 +1,8 @@
+using NLib;
+
+/// <summary>
+/// Holds the common setting rows.
+/// </summary>
+public class CommonTable : Table<CommonRow>
+{
+}

@@ -1,0 +1,8 @@
+using NLib;
+
+/// <summary>
+/// Holds the crew rows.
+/// </summary>
+public class CrewTable : Table<CrewRow>
+{
+}

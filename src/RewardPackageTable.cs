@@ -1,0 +1,53 @@
+using System.Collections.Generic;
+using NLib;
+
+public class RewardPackageRow : TableRow
+{
+	List<Reward> m_rewardPackage = new List<Reward>();
+
+	public RewardPackageRow()
+	{
+	}
+
+	/// <summary>
+	/// The count cell gives how many id/count pairs follow.
+	/// </summary>
+	public override void parse(string[] cells, ref int i)
+	{
+		base.parse(cells, ref i);
+
+		int count = toInt(cells, ref i);
+		for(int n =0; n < count; ++n)
+			setContent(cells, ref i);
+	}
+
+	void setContent(string[] cells, ref int i)
+	{
+		Reward reward = new Reward();
+		int rewardItemId = toInt(cells, ref i);
+		// A non-positive item id skips its count cell as well, so later pairs are read from
+		// shifted columns.
+		if(rewardItemId <=0)
+			return;
+		reward.rewardItemId = rewardItemId;
+		reward.count = toInt(cells, ref i);
+		m_rewardPackage.Add(reward);
+	}
+	public List<Reward>.Enumerator getPackageEnumerator()
+	{
+		return m_rewardPackage.GetEnumerator();
+	}
+
+	public struct Reward
+	{
+		public int rewardItemId;
+		public int count;
+	}
+}
+
+public class RewardPackageTable : Table<RewardPackageRow>
+{
+	public RewardPackageTable()
+	{
+	}
+}

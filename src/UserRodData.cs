@@ -1,0 +1,10 @@
+using NLib;
+
+public class UserRodData : DataSerializerData
+{
+    [System.Serializable]
+    public class Data : SerializeData
+    {
+        public int tableId;
+    }
+}
