@@ -1,0 +1,11 @@
+// Stand-in for DG.Tweening.LoopType (DOTween).
+namespace DG.Tweening
+{
+	public enum LoopType
+	{
+		Restart,
+		Yoyo,
+		/// <summary>Played as Restart by the stand-in.</summary>
+		Incremental,
+	}
+}

@@ -1,0 +1,14 @@
+// Stand-in for GooglePlayGames.BasicApi.SavedGame.ISavedGameMetadata (Google Play Games plugin 0.9/0.10).
+using System;
+
+namespace GooglePlayGames.BasicApi.SavedGame
+{
+	public interface ISavedGameMetadata
+	{
+		bool IsOpen { get; }
+		string Filename { get; }
+		string Description { get; }
+		TimeSpan TotalTimePlayed { get; }
+		DateTime LastModifiedTimestamp { get; }
+	}
+}

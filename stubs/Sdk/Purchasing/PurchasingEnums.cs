@@ -1,0 +1,15 @@
+// Stand-in for the Unity IAP enums ProductType, PurchaseProcessingResult, PurchaseFailureReason, InitializationFailureReason.
+namespace UnityEngine.Purchasing
+{
+	public enum ProductType { Consumable, NonConsumable, Subscription }
+
+	public enum PurchaseProcessingResult { Complete, Pending }
+
+	public enum PurchaseFailureReason
+	{
+		PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined,
+		DuplicateTransaction, Unknown
+	}
+
+	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+}

@@ -1,0 +1,10 @@
+// Stand-in for UnityEngine.EventSystems.BaseEventData (Unity UI).
+namespace UnityEngine.EventSystems
+{
+	public class BaseEventData
+	{
+		public BaseEventData(EventSystem eventSystem)
+		{
+		}
+	}
+}

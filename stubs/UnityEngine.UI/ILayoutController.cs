@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.UI.ILayoutController (Unity UI).
+namespace UnityEngine.UI
+{
+	public interface ILayoutController
+	{
+		void SetLayoutHorizontal();
+		void SetLayoutVertical();
+	}
+}

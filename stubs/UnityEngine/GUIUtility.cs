@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.GUIUtility (Unity engine): outside OnGUI there is no clip offset, so points map unchanged.
+namespace UnityEngine
+{
+	public static class GUIUtility
+	{
+		public static Vector2 ScreenToGUIPoint(Vector2 screenPoint) => screenPoint;
+		public static Vector2 GUIToScreenPoint(Vector2 guiPoint) => guiPoint;
+	}
+}

@@ -1,0 +1,28 @@
+// Stand-in for UnityEngine.Material (Unity engine): keeps the colors and floats set on it.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Material : Object
+	{
+		readonly Dictionary<string, Color> m_colors = new Dictionary<string, Color>();
+		readonly Dictionary<string, float> m_floats = new Dictionary<string, float>();
+
+		public Material() { }
+		public Material(Material source)
+		{
+			name = source.name;
+			foreach (var kv in source.m_colors) m_colors[kv.Key] = kv.Value;
+			foreach (var kv in source.m_floats) m_floats[kv.Key] = kv.Value;
+		}
+
+		internal override Object cloneAsset() => new Material(this);
+
+		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
+		public void SetColor(string name, Color value) => m_colors[name] = value;
+		public Color GetColor(string name) => m_colors.TryGetValue(name, out Color c) ? c : Color.white;
+		public void SetFloat(string name, float value) => m_floats[name] = value;
+		public float GetFloat(string name) => m_floats.TryGetValue(name, out float f) ? f : 0f;
+		public bool HasProperty(string name) => m_colors.ContainsKey(name) || m_floats.ContainsKey(name);
+	}
+}

@@ -1,0 +1,13 @@
+// Stand-in for UnityEngine.RenderSettings (Unity engine): values are kept.
+namespace UnityEngine
+{
+	public static class RenderSettings
+	{
+		public static Color ambientLight { get; set; } = Color.gray;
+		public static Color fogColor { get; set; } = Color.gray;
+		public static bool fog { get; set; }
+		public static float fogStartDistance { get; set; }
+		public static float fogEndDistance { get; set; } = 300f;
+		public static float fogDensity { get; set; } = 0.01f;
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.WaitUntil (Unity engine).
+using System;
+
+namespace UnityEngine
+{
+	public sealed class WaitUntil : CustomYieldInstruction
+	{
+		readonly Func<bool> m_predicate;
+		public WaitUntil(Func<bool> predicate) { m_predicate = predicate; }
+		public override bool keepWaiting => !m_predicate();
+	}
+}

@@ -1,0 +1,12 @@
+// Stand-in for UnityEngine.WaitWhile (Unity engine).
+using System;
+
+namespace UnityEngine
+{
+	public sealed class WaitWhile : CustomYieldInstruction
+	{
+		readonly Func<bool> m_predicate;
+		public WaitWhile(Func<bool> predicate) { m_predicate = predicate; }
+		public override bool keepWaiting => m_predicate();
+	}
+}

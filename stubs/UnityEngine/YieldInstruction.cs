@@ -1,0 +1,5 @@
+// Stand-in for UnityEngine.YieldInstruction (Unity engine).
+namespace UnityEngine
+{
+	public class YieldInstruction { }
+}
