@@ -46,7 +46,7 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidLoad = delegate ()
         {
-            Debug.Log("RewardedVideo ad loaded.");
+            UnityEngine.Debug.Log("RewardedVideo ad loaded.");
 
             m_isLoaded = true;
             m_isLoading = false;
@@ -54,7 +54,7 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidFailWithError = delegate (string error)
         {
-            Debug.Log("RewardedVideo ad failed to load with error: " + error);
+            UnityEngine.Debug.Log("RewardedVideo ad failed to load with error: " + error);
 
             // Clearing the flag lets the next request retry. The pending callback gets PlayError
             // but stays set.
@@ -68,17 +68,17 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdWillLogImpression = delegate ()
         {
-            Debug.Log("RewardedVideo ad logged impression.");
+            UnityEngine.Debug.Log("RewardedVideo ad logged impression.");
         };
 
         m_rewardedVideoAd.RewardedVideoAdDidClick = delegate ()
         {
-            Debug.Log("RewardedVideo ad clicked.");
+            UnityEngine.Debug.Log("RewardedVideo ad clicked.");
         };
 
         m_rewardedVideoAd.RewardedVideoAdComplete = delegate ()
         {
-            Debug.Log("Sent after the FBRewardedVideoAd object has finished playing the video successfully");
+            UnityEngine.Debug.Log("Sent after the FBRewardedVideoAd object has finished playing the video successfully");
 
             // Finishing playback is what counts as the reward. The server validation delegates
             // below only log.
@@ -87,7 +87,7 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidClose = delegate ()
         {
-            Debug.Log("Rewarded video ad did close.");
+            UnityEngine.Debug.Log("Rewarded video ad did close.");
 
             m_isClosed = true;
 
@@ -98,12 +98,12 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidSucceed = delegate ()
         {
-            Debug.Log("Rewarded video ad validated by server");
+            UnityEngine.Debug.Log("Rewarded video ad validated by server");
         };
 
         m_rewardedVideoAd.RewardedVideoAdDidFail = delegate ()
         {
-            Debug.Log("Rewarded video ad not validated, or no response from server");
+            UnityEngine.Debug.Log("Rewarded video ad not validated, or no response from server");
         };
 
         // If the ad activity is torn down, loading is released so later requests are not blocked
@@ -200,6 +200,6 @@ public class AdFacebookReward : AdFacebook
             m_rewardedVideoAd.Dispose();
         }
 
-        Debug.Log("RewardedVideoAdTest was destroyed!");
+        UnityEngine.Debug.Log("RewardedVideoAdTest was destroyed!");
     }
 }

@@ -14,7 +14,7 @@ public class AquariumFieldMap : FieldMap
 
     public void setMap(int aquariumId)
     {
-        FishTable table = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<FishTable>(eTableName.Fish);
+        FishTable table = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<FishTable>(eTable.Fish);
         var enumerator = NLib.NonMonoSingleton<User>.instance.userAquarium.getSlotEnumerator(aquariumId);
         while (enumerator.MoveNext())
         {

@@ -56,7 +56,7 @@ public class Boat : MonoBehaviour
 
 	private void instantiateBoat(int tableId)
 	{
-		BoatRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<BoatRow>(GameTableManager.eTable.Boat, tableId);
+		BoatRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<BoatRow>(eTable.Boat, tableId);
 		m_boatModel = NLib.MonoSingleton<ResourceManager>.instance.instantiate<BoatModel>(row.resId, this.transform);
 		m_splashParticle.transform.position = m_boatModel.m_particleEndDummy.position;
 		// This later assignment overrides the one before it, so the splash starts at the front

@@ -88,8 +88,8 @@ public class Chest : MonoBehaviour
         int     chestTutorialUID        = 0;
         int optionItemId = 0;
         int getGold      = 0;
-        ChestRow    row     = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>(GameTableManager.eTable.Chest, (int)m_eChest);
-        RewardRow   reward  = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(GameTableManager.eTable.Reward, row.rewardId);
+        ChestRow    row     = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>(eTable.Chest, (int)m_eChest);
+        RewardRow   reward  = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTable.Reward, row.rewardId);
     
         if (row.chestType == eChestType.None)
         {
@@ -102,7 +102,7 @@ public class Chest : MonoBehaviour
         }
         else if (reward.rewardType == eRewardType.OptionItem)
         {
-            var optionItemTable = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<OptionItemTable>(GameTableManager.eTable.OptionItem);
+            var optionItemTable = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<OptionItemTable>(eTable.OptionItem);
             optionItemId = optionItemTable.getRandId();
         }
         

@@ -23,7 +23,7 @@ public class ClickTutorial : Tutorial
 
 		var targetButton = GameObject.FindWithTag(tutorialRow.tagName);
 		m_button = targetButton.GetComponent<Button>();
-		Console.assert(m_button != null);
+		NLib.Console.assert(m_button != null);
 
 		m_buttonCanvas = m_button.GetComponent<Canvas>();
 		if( m_buttonCanvas == null)

@@ -37,7 +37,7 @@ public class Crew : MonoBehaviour
 	
 	private void instantiateCrew(int tableId)
 	{
-		CrewRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>(GameTableManager.eTable.Crew, tableId);
+		CrewRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>(eTable.Crew, tableId);
 		m_crewModel = NLib.MonoSingleton<ResourceManager>.instance.instantiate<CrewModel>(row.resId, this.transform);
 		m_crewModel.initialize();
 	}

@@ -118,7 +118,7 @@ public class DayController : MonoBehaviour
             m_day = null;
         }
 
-        MapRow mapRow = GameTableManager.instance.getRow<MapRow>(eTableIndex.MAP, mapId);
+        MapRow mapRow = GameTableManager.instance.getRow<MapRow>(eTable.Map, mapId);
         m_day = ResourceManager.instance.instantiate<Day>(mapRow.dayResId, transform);
     }
 

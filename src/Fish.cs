@@ -154,7 +154,7 @@ public class Fish : BasePool
 		m_eCreateType = createData.createType;
 		m_slotFishUID = createData.slotFishUID;
 
-		var fishRow = GameTableManager.instance.getRow<FishRow>(TableType.Fish, tableId);
+		var fishRow = GameTableManager.instance.getRow<FishRow>(eTable.Fish, tableId);
 
 		m_eSizeType = fishRow.eSizeType;
 		m_eFishType = fishRow.fishType;
@@ -386,7 +386,7 @@ public class Fish : BasePool
 
 						MonoSingleton<GameMsgManager>.instance.addMsg(new MsgSetFishingState(FishingStateMachine.eCase.Fail));
 
-						RodTable rodTable = GameTableManager.instance.getTable<RodTable>(TableType.Rod);
+						RodTable rodTable = GameTableManager.instance.getTable<RodTable>(eTable.Rod);
 						int level = rodTable.getNeedLevelByPower(m_power);
 
 						MonoSingleton<GameMsgManager>.instance.addMsg(new MsgUIPopTriggerTextEffect(UITriggerTextEffect.Type.Fishing, StringHelper.get(eString.NeedMoreRodLevel, level)));

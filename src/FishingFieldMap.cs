@@ -165,7 +165,7 @@ public class FishingFieldMap : FieldMap
         if (fish != null)
         {
             // A scared fish is left exactly as it is, whether visible or not.
-            if (fish.getCurStateCase() == Fish.eState.Scared)
+            if (fish.getCurStateCase() == Fish.eState.Compete)
             {
                 return;
             }

@@ -23,8 +23,8 @@ public class GameSchedulerManager : SchedulerManager<GameSchedulerManager>
     {
         // Syncs the work and then the notification time for the same item and work id; both must
         // use matching ids.
-        MonoSingleton<GameSchedulerManager>.instance.SyncScheduleWork( (int)eSchedulerItem.AdsCarryFish, (int)eSchedulerItemWorkID.Add5Min );
-        MonoSingleton<GameSchedulerManager>.instance.SyncScheduleTime( (int)eSchedulerItem.AdsCarryFish, (int)eSchedulerItemWorkID.Add5Min );   // 알림 시간 갱신.
+        MonoSingleton<GameSchedulerManager>.instance.SyncScheduleWork( (int)eScheduleType.AdsCarryFish, (int)eAdsSystem.SellCarryFish );
+        MonoSingleton<GameSchedulerManager>.instance.SyncScheduleTime( (int)eScheduleType.AdsCarryFish, (int)eAdsSystem.SellCarryFish );   // 알림 시간 갱신.
     }
 
 }

@@ -48,12 +48,12 @@ public class GameSocialFaceBook : SocialFaceBook
     }
 
     void callFbAPI(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback) {
-        Console.trace("FB.API {0}", query);
+        NLib.Console.trace("FB.API {0}", query);
         FB.API(query, method, callback);
     }
 
     protected override void getUser(System.Action<bool> callback) {
-        Console.trace("getUser");
+        NLib.Console.trace("getUser");
 
         // The base call is made before the request is sent, so the callback is already stored when
         // apiMeCallback reports back.
@@ -134,10 +134,10 @@ public class GameSocialFaceBook : SocialFaceBook
     }
 
     void apiMeCallback(IResult result) {
-        Console.trace("apiMeCallback");
+        NLib.Console.trace("apiMeCallback");
 
         handleResult("apiMeCallback", result, (bool success, IResult _result) => {
-            Console.trace("getUser success {0}", success);
+            NLib.Console.trace("getUser success {0}", success);
 
             if (success) {
                 string id = string.Empty;
@@ -179,7 +179,7 @@ public class GameSocialFaceBook : SocialFaceBook
     }
 
     void handleResult(string callFunction, IResult result, System.Action<bool, IResult> callback) {
-        Console.trace("handleResult call {0}", callFunction);
+        NLib.Console.trace("handleResult call {0}", callFunction);
 
         string message = string.Empty;
         string status = string.Empty;
@@ -208,7 +208,7 @@ public class GameSocialFaceBook : SocialFaceBook
             message = "Empty Response\n";
         }
 
-        Console.trace("handleResult(), Status : {0}, LastRespose : {1}, success : {2}", status, message, bSucccess);
+        NLib.Console.trace("handleResult(), Status : {0}, LastRespose : {1}, success : {2}", status, message, bSucccess);
 
         if (callback != null) {
             // The callback gets the original result even when it is null, so callbacks that read
@@ -224,7 +224,7 @@ public class GameSocialFaceBook : SocialFaceBook
                 List<SocialUser> users = new List<SocialUser>();
 
                 IList datas = (IList)result.ResultDictionary["data"];
-                Console.trace("FaceBook Friend Count {0}", datas.Count);
+                NLib.Console.trace("FaceBook Friend Count {0}", datas.Count);
 
                 for (int i = 0; i < datas.Count; i++) {
                     var user = (IDictionary)datas[i];
@@ -280,7 +280,7 @@ public class GameSocialFaceBook : SocialFaceBook
                 sb.AppendFormat("[{0}] {1}", kvp.Key, kvp.Value);
             }
         }
-        Console.error(sb.ToString());
+        NLib.Console.error(sb.ToString());
     }
 
     void OnApplicationPause(bool pause) {

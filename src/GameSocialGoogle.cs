@@ -70,7 +70,7 @@ public class GameSocialGoogle : SocialGoogle
                 login((bool result, string error) => {
                     // The loading indicator is closed before the result is handled, whether the
                     // login succeeded or failed.
-                    lodingItem.done();
+                    lodingItem.done(null);
 
                     if (result) {
                         UnityEngine.Social.ShowAchievementsUI();
@@ -113,7 +113,7 @@ public class GameSocialGoogle : SocialGoogle
 
                 m_isLogining = true;
                 login((bool result, string error) => {
-                    lodingItem.done();
+                    lodingItem.done(null);
 
                     if (result) {
                         UnityEngine.Social.ShowLeaderboardUI();
@@ -263,7 +263,7 @@ public class GameSocialGoogle : SocialGoogle
                                 m_isLogining = true;
                                 openWithAutomaticConflictResolution(callback, loadWithAutomaticConflictResolutionCallback);
                             },
-                            null
+                            null, null
                         ));
                     });
                 }

@@ -20,7 +20,7 @@ public class GameUILoading : NLib.Loading.UILoading
         bool isDone = false;
         // The completion callback is the only exit from the wait loop below, so the tween must
         // call it.
-        m_canvasGroup.fadeCanvasGroup(0f, 1f, 0.3f, true, DG.Tweening.Ease.Linear, null, () => isDone = true);
+        TweenHelper.fadeCanvasGroup(m_canvasGroup, 0f, 1f, 0.3f, true, DG.Tweening.Ease.Linear, null, () => isDone = true);
         while (!isDone)
         {
             yield return null;

@@ -25,7 +25,7 @@ public class InAppManager : MonoSingleton<InAppManager>, IStoreListener
 		// Create a builder, first passing in a suite of Unity provided stores.
 		var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
 
-		var table = GameTableManager.instance.getTable<InAppTable>(eExcelTable.InApp);
+		var table = GameTableManager.instance.getTable<InAppTable>(eTable.InApp);
 		var productIds = table.getAllProductIds();
 
 		foreach(string productId in productIds)

@@ -54,7 +54,7 @@ public class MapManager : MonoBehaviour, System.IDisposable
             m_bgMap.Dispose();
         }
 
-        MapRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<MapRow>(eTableName.Map, mapId);
+        MapRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<MapRow>(eTable.Map, mapId);
         // Map table rows always create a FishingFieldMap.
         m_fieldMap = NLib.MonoSingleton<ResourceManager>.instance.instantiate<FishingFieldMap>(row.fishMapResId, transform);
         m_bgMap = NLib.MonoSingleton<ResourceManager>.instance.instantiate<BgMap>(row.bgMapResId, transform);

@@ -9,7 +9,7 @@ public class StartScene : GameScene
     {
         base.initialize();
 
-        Console.trace("Locale : " + UtilLocale.GetLanguageCode());
+        NLib.Console.trace("Locale : " + UtilLocale.GetLanguageCode());
 
         // 초기화.
         MonoSingleton<GameUIManager>.instance.initialize( eTag.RootCanvas );

@@ -7,7 +7,7 @@ public class StringHelper
 
     public static string get( int stringid )
     {
-        StringRow stringRow = NonMonoSingleton<GameTableManager>.instance.getRow<StringRow> ( ( int )eTableString.String , stringid );
+        StringRow stringRow = NonMonoSingleton<GameTableManager>.instance.getRow<StringRow> ( ( int )eTable.String , stringid );
         // A missing row returns the id's digits as the text, so a lookup never yields null.
         if ( stringRow == null ) return stringid.ToString ();
         return stringRow.text;

@@ -27,7 +27,7 @@ public class SummonRow : TableRow
 		// expects the same length.
 		var fishIds = toList<int>(cells, ',', ref i);
 		var counts = toList<int>(cells, ',', ref i);
-		Console.assert(fishIds.Count == counts.Count);
+		NLib.Console.assert(fishIds.Count == counts.Count);
 		for(int n=0; n < fishIds.Count; ++n)
 		{
 			var condition = new Condition();

@@ -25,7 +25,7 @@ public class TapTutorial : Tutorial
     {
         base.initialize(createData);
 
-        m_textDesc.setText(0 < m_tutorialRow.descId ? m_tutorialRow.descId.get() : string.Empty);
+        m_textDesc.setText(0 < m_tutorialRow.descId ? StringHelper.get(m_tutorialRow.descId) : string.Empty);
         m_block.setOnClick(onClick);
     }
 

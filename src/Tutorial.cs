@@ -45,8 +45,8 @@ public class Tutorial : MonoBehaviour, System.IDisposable
     //-------------------------------------------------------------------------------------------
     private void Awake()
     {
-        Console.assert(m_blockCircle != null);
-        Console.assert(m_canvasGroup != null);
+        NLib.Console.assert(m_blockCircle != null);
+        NLib.Console.assert(m_canvasGroup != null);
     }
 
     public virtual void initialize(TutorialCreateData createData)

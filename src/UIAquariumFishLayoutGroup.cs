@@ -100,10 +100,10 @@ public class UIAquariumFishLayoutGroupItem : UILayoutGroupItem
     {
         base.initialize(createData);
 
-        Console.assert(m_fishIcon != null);
-        Console.assert(m_imgGaugeBg != null);
-        Console.assert(m_imgGauge != null);
-        Console.assert(m_rectPanel != null);
+        NLib.Console.assert(m_fishIcon != null);
+        NLib.Console.assert(m_imgGaugeBg != null);
+        NLib.Console.assert(m_imgGauge != null);
+        NLib.Console.assert(m_rectPanel != null);
 
         UIAquariumFishLayoutGroupItemCreateData realData = createData as UIAquariumFishLayoutGroupItemCreateData;
         refreshByData(realData);
@@ -226,7 +226,7 @@ public class UIAquariumFishLayoutGroupItem : UILayoutGroupItem
 
         // aquariumSlot must not be null here. Without a running fill schedule the panel is dimmed
         // to 0.35 alpha and the gauge emptied; while it runs, coUpdate sets the gauge.
-        m_scheduleWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork((int)eScheduleWorkCategory.AquariumAddAquariumFish, m_aquariumSlot.uid);
+        m_scheduleWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork((int)eScheduleType.FishingAquarium, m_aquariumSlot.uid);
         if (m_scheduleWork == null)
         {
             m_imgGauge.fillAmount = 0f;

@@ -41,7 +41,7 @@ public class UIAquariumSafe : UIPanel
 
     private void refreshFeedTime()
     {
-        var schedule = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork((int)eSchedulerMasterCode.AquariumFeed, NonMonoSingleton<User>.instance.userInfo.curAquariumId);
+        var schedule = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork((int)eScheduleType.AquariumFeed, NonMonoSingleton<User>.instance.userInfo.curAquariumId);
 
         // A pending feed schedule means the countdown is still running. With no schedule, the
         // feeding text is shown.
@@ -61,7 +61,7 @@ public class UIAquariumSafe : UIPanel
     /// </summary>
     public void onAdsFeed()
     {
-        if (MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork((int)eSchedulerMasterCode.AquariumFeed, NonMonoSingleton<User>.instance.userInfo.curAquariumId) != null)  return;
+        if (MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork((int)eScheduleType.AquariumFeed, NonMonoSingleton<User>.instance.userInfo.curAquariumId) != null)  return;
 
         // An aquarium with no fish is never fed. The player gets a toast instead.
         if (NonMonoSingleton<User>.instance.userAquarium.isFishEmpty(NonMonoSingleton<User>.instance.userInfo.curAquariumId) == false)

@@ -24,7 +24,7 @@ public class UIAreaTitle : MonoBehaviour
         else if(eAreaType.Sea == type)
         {
             // Sea areas take their name from the map table row for the current map id.
-            MapRow iter = NonMonoSingleton<GameTableManager>.instance.getRow<MapRow>( eTableName.Map, NLib.NonMonoSingleton<User>.instance.userMap.curMapId);
+            MapRow iter = NonMonoSingleton<GameTableManager>.instance.getRow<MapRow>( eTable.Map, NLib.NonMonoSingleton<User>.instance.userMap.curMapId);
             m_text.setText(StringHelper.get(iter.mapNameId));
         }
 		else if (eAreaType.Aquarium == type)

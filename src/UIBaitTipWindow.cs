@@ -26,7 +26,7 @@ public class UIBaitTipWindow : UIGameWindow
 
         var tipGroupCreateData = createData as UIBaitTipWindowCreateData;
 
-        var fishRow = GameTableManager.instance.getRow<FishRow>((int)eTableDivision.Private1, tipGroupCreateData.fishTableId);
+        var fishRow = GameTableManager.instance.getRow<FishRow>((int)eTable.Fish, tipGroupCreateData.fishTableId);
         m_desc.setText(string.Format(StringHelper.get(eString.UseBaitToCaughtFish, StringHelper.get(fishRow.nameId))));
 
         var uiBaitTipWindowCreateData = new UIBaitTipLayoutGroupCreateData();

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using NLib;
 
 /// <summary>
 /// If adsCallback is set the window is the ad variant; otherwise it is the coin variant showing

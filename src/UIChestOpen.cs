@@ -25,11 +25,11 @@ public class UIChestOpen : MonoBehaviour
         
         m_callback = callback;
         // Any other chest type keeps the renderer's current material.
-        if(type == eChest.Silver)
+        if(type.ToString().EndsWith("Silver"))
         {
             m_meshRenderer.material = m_matSilver;
         }
-        else if(type == eChest.Gold)
+        else if(type.ToString().EndsWith("Gold"))
         {
             m_meshRenderer.material = m_matGold;
         }

@@ -5,7 +5,7 @@ using DG.Tweening;
 
 public class UIChestOpenWindowCreateData : UIGameWindowCreateData
 {
-    public eChest chestType = eChest.Silver;
+    public eChest chestType = eChest.NormalSilver;
 }
 
 /// <summary>
@@ -24,7 +24,7 @@ public class UIChestOpenWindow : UIGameWindow
     private Material m_matGold = null;
 
     private Action m_closeCallback = null;
-    private eChest m_chestType = eChest.Silver;
+    private eChest m_chestType = eChest.NormalSilver;
 
     public UIChestOpenWindow()
     {
@@ -52,11 +52,11 @@ public class UIChestOpenWindow : UIGameWindow
         NLib.MonoSingleton<GameMsgManager>.instance.addMsg(new MsgSetActiveBlur(true));
         NLib.MonoSingleton<GameMsgManager>.instance.addMsg(new MsgUISetActiveMainPanel(false, false));
 
-        if (m_chestType == eChest.Silver)
+        if (m_chestType.ToString().EndsWith("Silver"))
         {
             m_meshRenderer.material = m_matSilver;
         }
-        else if (m_chestType == eChest.Gold)
+        else if (m_chestType.ToString().EndsWith("Gold"))
         {
             m_meshRenderer.material = m_matGold;
         }

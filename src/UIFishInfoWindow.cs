@@ -34,7 +34,7 @@ public class UIFishInfoWindow : UIGameWindow
 		m_tableId = data.tableId;
 		// Assumes createData is a UIFishInfoWindowCreateData; any other type makes data null and
 		// the next line throws.
-		var row = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>((int)eTableType.Fish, m_tableId);
+		var row = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>((int)eTable.Fish, m_tableId);
 		m_textPrice.setText(row.price.intComma());
 		m_textName.setText(StringHelper.get(row.nameId));
 		m_textDesc.setText(StringHelper.get(row.descId));

@@ -1,6 +1,7 @@
 using System;
 using DG.Tweening;
 using UnityEngine;
+using NLib;
 
 public class UIGameWindowCreateData : NLib.UIWindowCreateData
 {

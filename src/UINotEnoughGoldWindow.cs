@@ -65,7 +65,7 @@ public class UINotEnoughGoldWindow : UIGameWindow
     {
         // Existing work means the ad cooldown is running, so a countdown is shown. Otherwise the
         // time text stays empty.
-        ScheduleWork schedulerWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eSchedulerType.Shop, (int)eShopSchedulerIndex.Adds);
+        ScheduleWork schedulerWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eScheduleType.Ad, (int)eAdsType.FreeGold);
 
         if (schedulerWork != null)
         {
@@ -85,7 +85,7 @@ public class UINotEnoughGoldWindow : UIGameWindow
     {
         while(true)
         {
-            ScheduleWork freeGoldScheduleWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eSchedulerType.Shop, (int)eShopSchedulerIndex.Adds);
+            ScheduleWork freeGoldScheduleWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eScheduleType.Ad, (int)eAdsType.FreeGold);
 
             if (freeGoldScheduleWork == null)
                 break;
@@ -117,7 +117,7 @@ public class UINotEnoughGoldWindow : UIGameWindow
 
     public void onAdsGold()
     {
-        ScheduleWork schedulerWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eSchedulerType.Shop, (int)eShopSchedulerIndex.Adds);
+        ScheduleWork schedulerWork = MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eScheduleType.Ad, (int)eAdsType.FreeGold);
 
         if (schedulerWork == null)
         {
@@ -146,7 +146,7 @@ public class UINotEnoughGoldWindow : UIGameWindow
                         // The cooldown is intervalTime seconds from now. For example, 300 gives a
                         // 300-second wait before the ad button works again.
                         float cooltime = adsRow.intervalTime;
-                        MonoSingleton<GameSchedulerManager>.instance.CreateScheduler(eSchedulerType.Shop, (int)eShopSchedulerIndex.Adds, DateTime.Now, TimeSpan.FromSeconds(cooltime), (result) => { }, false);
+                        MonoSingleton<GameSchedulerManager>.instance.CreateScheduler(eScheduleType.Ad, (int)eAdsType.FreeGold, DateTime.Now, TimeSpan.FromSeconds(cooltime), (result) => { }, false);
                         // Saving after creation keeps this cooldown in the stored shop scheduler.
                         MonoSingleton<GameSchedulerManager>.instance.saveShopScheduler();
                         MonoSingleton<GameUIManager>.instance.openGoldToastWindow(StringHelper.get(eString.MsgAcquire, StringHelper.get(eString.Gold)), gainGold);

@@ -28,7 +28,7 @@ public class UIObserveMapWindow : UIGameWindow
 				var defaultPos = defaultCameraDummy.position;
 				var pathRootDummy = new GameObject("ObserveFishPathRootDummy");
 				pathRootDummy.transform.position = defaultPos;
-				var mapRow = NonMonoSingleton<GameTableManager>.instance.getRow<MapRow>((int)eTableType.Map, NonMonoSingleton<User>.instance.userMap.curMapId);
+				var mapRow = NonMonoSingleton<GameTableManager>.instance.getRow<MapRow>((int)eTable.Map, NonMonoSingleton<User>.instance.userMap.curMapId);
 				// The path is a child of a root placed at the camera position, so the path offsets
 				// are relative to that start.
 				var path = MonoSingleton<ResourceManager>.instance.instantiate<DOTweenPath>(mapRow.observeMapPathResId, pathRootDummy.transform);

@@ -60,15 +60,15 @@ public class UIOptionItemLayoutGroupItem : UILayoutGroupItem
 
     void Awake()
     {
-        Console.assert(m_imgItemIcon != null);
-        Console.assert(m_textCount != null);
-        Console.assert(m_btnEquip != null);
-        Console.assert(m_btnBuy != null);
-        Console.assert(m_textName != null);
-        Console.assert(m_textPrice != null);
-        Console.assert(m_textDesc != null);
-        Console.assert(m_imgDefaultPanel != null);
-        Console.assert(m_objEquippedPanel != null);
+        NLib.Console.assert(m_imgItemIcon != null);
+        NLib.Console.assert(m_textCount != null);
+        NLib.Console.assert(m_btnEquip != null);
+        NLib.Console.assert(m_btnBuy != null);
+        NLib.Console.assert(m_textName != null);
+        NLib.Console.assert(m_textPrice != null);
+        NLib.Console.assert(m_textDesc != null);
+        NLib.Console.assert(m_imgDefaultPanel != null);
+        NLib.Console.assert(m_objEquippedPanel != null);
     }
 
     //---------------------------------------------------------------------------------------
@@ -181,7 +181,7 @@ public class UIOptionItemLayoutGroupItem : UILayoutGroupItem
                     User.instance.userOptionItem.acquire(m_tableId);
                     GameUIManager.instance.openToastWindow(StringHelper.get(eString.MsgEquip, StringHelper.get(row.nameId)));
                     onEquip();
-                }));
+                }, null, null));
             }
             else
             {

@@ -10,8 +10,8 @@ public class UIPackageToastWindow : UIToastWindow
         // this window needs UIPackageToastWindowCreateData.
         var urfCreateData = createData as UIPackageToastWindowCreateData;
 
-        var rewardTable = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<RewardTable>((int)eGameTable.Reward);
-        var rewardPackageRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>((int)eGameTable.RewardPackage, urfCreateData.rewardPackageId);
+        var rewardTable = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<RewardTable>((int)eTable.Reward);
+        var rewardPackageRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>((int)eTable.RewardPackage, urfCreateData.rewardPackageId);
 
         var sb = new StringBuilder();
         var rewardEnumerator = rewardPackageRow.getPackageEnumerator();

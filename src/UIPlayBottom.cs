@@ -187,7 +187,7 @@ public class UIPlayBottom : UIPanel
 		// 수족관에 물고기가 있으면
 		if(isEmpty == false)
 		{
-			Scheduler scheduler = MonoSingleton<GameSchedulerManager>.instance.GetScheduler(eScheduler.FishingAquarium);
+			Scheduler scheduler = MonoSingleton<GameSchedulerManager>.instance.GetScheduler(eScheduleType.FishingAquarium);
 			if (scheduler != null) 
 			{
 				m_aquariumMarker.SetActive(scheduler.GetScheduleWorkCount() <= 0);
@@ -229,7 +229,7 @@ public class UIPlayBottom : UIPanel
 			// not yet entered. It stops at the first match.
 			m_bookMarker.SetActive(false);
 
-			foreach(var item in User.instance.userMap.getEnumerator())
+			for(var e = User.instance.userMap.getEnumerator(); e.MoveNext() && e.Current is var item;)
 			{
 				UserMap.Map map = item.Value;
 				if(map.isAcquired == true && map.isEntry == false)

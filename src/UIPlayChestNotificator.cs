@@ -67,8 +67,8 @@ public class UIPlayChestNotificatorItem : UILayoutGroupItem
             m_openIcon.gameObject.SetActive(true);
             m_closeIcon.gameObject.SetActive(false);
 
-            ChestRow chestRow = GameTableManager.instance.getRow<ChestRow>(eGameTableRow.Chest, m_tableId);
-            RewardRow rewardRow = GameTableManager.instance.getRow<RewardRow>(eGameTableRow.Reward, chestRow.rewardId);
+            ChestRow chestRow = GameTableManager.instance.getRow<ChestRow>(eTable.Chest, m_tableId);
+            RewardRow rewardRow = GameTableManager.instance.getRow<RewardRow>(eTable.Reward, chestRow.rewardId);
 
             // Only gold rewards replace the open icon's sprite. Other reward types keep the sprite
             // set in the prefab.
@@ -158,9 +158,9 @@ public class UIPlayChestNotificator : UILayoutGroup
 	{
         base.initialize(createData);
 
-        foreach (var item in User.instance.userChest.getEnumerator())
+        for (var e = User.instance.userChest.getEnumerator(); e.MoveNext() && e.Current is var item;)
         {
-            ChestRow row = GameTableManager.instance.getRow<ChestRow>(eGameTableRow.Chest, item.Value.tableId);
+            ChestRow row = GameTableManager.instance.getRow<ChestRow>(eTable.Chest, item.Value.tableId);
 
             UIPlayChestNotificatorItemCreateData inputData = new UIPlayChestNotificatorItemCreateData();
             inputData.uid = item.Value.uid;
@@ -178,7 +178,7 @@ public class UIPlayChestNotificator : UILayoutGroup
     /// </summary>
     public void removeItem(int uid)
     {
-        foreach(var item in getEnumerator())
+        for(var e = getEnumerator(); e.MoveNext() && e.Current is var item;)
         {
             UIPlayChestNotificatorItem notificator = item as UIPlayChestNotificatorItem;
             if(notificator.uid == uid)
@@ -195,7 +195,7 @@ public class UIPlayChestNotificator : UILayoutGroup
     /// </summary>
     public void interactable(bool active, bool isFade, float fadeTime = 0.2f)
     {
-		foreach (var item in getEnumerator())
+		for (var e = getEnumerator(); e.MoveNext() && e.Current is var item;)
 		{
 			UIPlayChestNotificatorItem notificator = item as UIPlayChestNotificatorItem;
             notificator.interactable = active;

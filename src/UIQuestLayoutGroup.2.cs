@@ -166,7 +166,7 @@ public class UIQuestLayoutGroupItem : UILayoutGroupItem
         // slot's quest id.
         int id = User.instance.userQuest.getQuestId(eSlot);
 
-        m_questRow = GameTableManager.instance.getRow<QuestRow>((int)eTableDivision.Private9, id);
+        m_questRow = GameTableManager.instance.getRow<QuestRow>((int)eTable.Quest, id);
 
         m_textReward.setText(ExtensionHelper.intComma(m_questRow.reward));
         m_textQuestName.setText(StringHelper.get(m_questRow.nameId));

@@ -35,7 +35,7 @@ public class UISendAquariumWindow : UIGameWindow
         m_tableId = urfCreateData.tableId;
         m_sendAquariumCallback = urfCreateData.sendAquariumCallback;
 
-        var fishRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>((int)eGameTable.Fish, m_tableId);
+        var fishRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>((int)eTable.Fish, m_tableId);
         m_textPrice.setText(fishRow.price.intComma());
         m_textName.setText(StringHelper.get(fishRow.nameId));
 

@@ -20,7 +20,7 @@ public class UIShopAdsLayoutGroupItem : UIShopLayoutGroupItem
 
     void Awake()
     {
-        Console.assert(m_textRemainTime != null);
+        NLib.Console.assert(m_textRemainTime != null);
     }
 
     //---------------------------------------------------------------------------------------
@@ -64,7 +64,7 @@ public class UIShopAdsLayoutGroupItem : UIShopLayoutGroupItem
                 return;
             }
 
-            var scheduleWork = GameSchedulerManager.instance.GetScheduleWork((int)eScheduler.Shop, m_shopRow.adsSystemId);
+            var scheduleWork = GameSchedulerManager.instance.GetScheduleWork((int)eScheduleType.Ad, m_shopRow.adsSystemId);
             if(scheduleWork != null)
             {
                 m_textRemainTime.setText(TimeHelper.timeSpan_MMSS(scheduleWork.RemainingTime));
@@ -108,7 +108,7 @@ public class UIShopAdsLayoutGroupItem : UIShopLayoutGroupItem
         }
         else
         {
-            var scheduleWork = GameSchedulerManager.instance.GetScheduleWork((int)eScheduler.Shop, m_shopRow.adsSystemId);
+            var scheduleWork = GameSchedulerManager.instance.GetScheduleWork((int)eScheduleType.Ad, m_shopRow.adsSystemId);
             // With an interval, an ad is shown only while no schedule work exists for this ad id.
             // Clicks during a cooldown do nothing.
             if(scheduleWork == null)
@@ -142,7 +142,7 @@ public class UIShopAdsLayoutGroupItem : UIShopLayoutGroupItem
                             // now for intervalTime seconds; 300 counts down from 05:00. It is
                             // saved right away so the stored cooldown stays current. In this
                             // branch the cooldown and the analytics happen only for gold rewards.
-                            GameSchedulerManager.instance.CreateScheduler((int)eScheduler.Shop, m_shopRow.adsSystemId, DateTime.Now, TimeSpan.FromSeconds(intervalTimeSeconds), 
+                            GameSchedulerManager.instance.CreateScheduler((int)eScheduleType.Ad, m_shopRow.adsSystemId, DateTime.Now, TimeSpan.FromSeconds(intervalTimeSeconds), 
                             (int result) => 
                             {
                             });

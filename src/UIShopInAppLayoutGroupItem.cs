@@ -26,7 +26,7 @@ public class UIShopInAppLayoutGroupItem : UIShopLayoutGroupItem
         // as set in the prefab.
         if(m_shopRow.priceType == ePriceType.InApp)
         {
-            InAppRow inAppRow = NonMonoSingleton<GameTableManager>.instance.getRow<InAppRow>(eTableId.InApp, m_shopRow.inAppId);
+            InAppRow inAppRow = NonMonoSingleton<GameTableManager>.instance.getRow<InAppRow>(eTable.InApp, m_shopRow.inAppId);
 
             string productCode;
             string price;
@@ -42,7 +42,7 @@ public class UIShopInAppLayoutGroupItem : UIShopLayoutGroupItem
     {
         base.onClick();
 
-        InAppRow inAppRow = NonMonoSingleton<GameTableManager>.instance.getRow<InAppRow>(eTableId.InApp, m_shopRow.inAppId);
+        InAppRow inAppRow = NonMonoSingleton<GameTableManager>.instance.getRow<InAppRow>(eTable.InApp, m_shopRow.inAppId);
 
         // The reward is granted only inside the success callback, so a cancelled or failed
         // purchase grants nothing.
@@ -62,7 +62,7 @@ public class UIShopInAppLayoutGroupItem : UIShopLayoutGroupItem
     /// </summary>
     private void acquire()
     {
-        RewardRow rewardRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTableId.Reward, m_shopRow.rewardId);
+        RewardRow rewardRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTable.Reward, m_shopRow.rewardId);
 
         if (rewardRow.rewardType == eRewardType.Gold)
         {
@@ -88,8 +88,8 @@ public class UIShopInAppLayoutGroupItem : UIShopLayoutGroupItem
         }
         else if(rewardRow.rewardType == eRewardType.Package)
         {
-            RewardTable rewardTable = NonMonoSingleton<GameTableManager>.instance.getTable<RewardTable>(eTableId.Reward);
-            RewardPackageRow rewardPackageRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>(eTableId.RewardPackage, rewardRow.rewardPackageId);
+            RewardTable rewardTable = NonMonoSingleton<GameTableManager>.instance.getTable<RewardTable>(eTable.Reward);
+            RewardPackageRow rewardPackageRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>(eTable.RewardPackage, rewardRow.rewardPackageId);
 
             var enumerator = rewardPackageRow.getPackageEnumerator();
             // Only NoAds and Gold items inside a package are applied; any other reward type in the

@@ -14,7 +14,7 @@ public class UIShopLayoutGroup : UILayoutGroup
 
     private void addItems()
     {
-        var enumerator = NonMonoSingleton<GameTableManager>.instance.getTable<ShopTable>(eTableId.Shop).getEnumerator();
+        var enumerator = NonMonoSingleton<GameTableManager>.instance.getTable<ShopTable>(eTable.Shop).getEnumerator();
         while (enumerator.MoveNext())
         {
             ShopRow shopRow = enumerator.Current.Value as ShopRow;

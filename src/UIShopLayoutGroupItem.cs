@@ -38,10 +38,10 @@ public class UIShopLayoutGroupItem : UILayoutGroupItem
         // UIShopLayoutGroupItemCreateData.
         UIShopLayoutGroupItemCreateData dt = createData as UIShopLayoutGroupItemCreateData;
 
-        m_shopRow = NonMonoSingleton<GameTableManager>.instance.getRow<ShopRow>(eTableId.Shop, dt.tableId);
+        m_shopRow = NonMonoSingleton<GameTableManager>.instance.getRow<ShopRow>(eTable.Shop, dt.tableId);
         m_textTitle.setText(StringHelper.get(m_shopRow.titleId));
 
-        var rewardRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTableId.Reward, m_shopRow.rewardId);
+        var rewardRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTable.Reward, m_shopRow.rewardId);
         
         m_imgIcon.sprite = MonoSingleton<ResourceManager>.instance.getSprite(rewardRow.spriteName);
 
@@ -72,15 +72,15 @@ public class UIShopLayoutGroupItem : UILayoutGroupItem
     /// </summary>
     public override void refresh()
     {
-        RewardRow rewardRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTableId.Reward, m_shopRow.rewardId);
+        RewardRow rewardRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTable.Reward, m_shopRow.rewardId);
         if(rewardRow.rewardType == eRewardType.NoAds && NonMonoSingleton<User>.instance.userInfo.isNoAds)
         {
             gameObject.SetActive(false);
         }
         else if (rewardRow.rewardType == eRewardType.Package)
         {
-            RewardTable rewardTable = NonMonoSingleton<GameTableManager>.instance.getTable<RewardTable>(eTableId.Reward);
-            RewardPackageRow rewardPackageRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>(eTableId.RewardPackage, rewardRow.rewardPackageId);
+            RewardTable rewardTable = NonMonoSingleton<GameTableManager>.instance.getTable<RewardTable>(eTable.Reward);
+            RewardPackageRow rewardPackageRow = NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>(eTable.RewardPackage, rewardRow.rewardPackageId);
 
             var enumerator = rewardPackageRow.getPackageEnumerator();
             while (enumerator.MoveNext())

@@ -75,12 +75,12 @@ public class UISuccessWindow : UIGameWindow
         // Only positive ids are looked up in the fish table.
         if (0 < m_tableId == true)
         {
-            var fishRow = GameTableManager.instance.getRow<FishRow>(eGameTable.Fish, m_tableId);
+            var fishRow = GameTableManager.instance.getRow<FishRow>(eTable.Fish, m_tableId);
 
             m_textName.setText(StringHelper.get(fishRow.nameId));
             m_textPrice.setText(fishRow.price.intComma());
 
-            var equippedCrew = GameTableManager.instance.getRow<CrewRow>(eGameTable.Crew, User.instance.userCrew.equipId);
+            var equippedCrew = GameTableManager.instance.getRow<CrewRow>(eTable.Crew, User.instance.userCrew.equipId);
             if (equippedCrew.goldBonusRate > 0)
             {
                 // The bonus is truncated toward zero: a price of 150 at rate 0.15 gives 22.5,

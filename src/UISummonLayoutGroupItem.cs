@@ -68,7 +68,7 @@ public class UISummonLayoutGroupItem : UILayoutGroupItem
 		UISummonLayoutGroupItemCreateData					createData_ = createData as UISummonLayoutGroupItemCreateData;
 
 		m_tableId = createData_.tableId																			;
-		SummonRow											summonRow = GameTableManager.instance.getRow<SummonRow>( TABLE.SUMMON,  m_tableId );
+		SummonRow											summonRow = GameTableManager.instance.getRow<SummonRow>( eTable.Summon,  m_tableId );
 
 		UIFishLayoutGroupItemCreateData						uiFishLayoutGroupItemCreateData = new UIFishLayoutGroupItemCreateData();
 		uiFishLayoutGroupItemCreateData.tableId = summonRow.summonFishId;
@@ -105,8 +105,8 @@ public class UISummonLayoutGroupItem : UILayoutGroupItem
 
 		if( 0 < m_tableId )
 		{
-			SummonRow										summonRow = GameTableManager.instance.getRow<SummonRow>( TABLE.SUMMON,  m_tableId );
-			FishRow											summonFishIdRow = GameTableManager.instance.getRow<FishRow>( TABLE.FISH,  summonRow.summonFishId );
+			SummonRow										summonRow = GameTableManager.instance.getRow<SummonRow>( eTable.Summon,  m_tableId );
+			FishRow											summonFishIdRow = GameTableManager.instance.getRow<FishRow>( eTable.Fish,  summonRow.summonFishId );
 
 			m_textName.setText( StringHelper.get( summonFishIdRow.nameId ) )									;
 
@@ -134,7 +134,7 @@ public class UISummonLayoutGroupItem : UILayoutGroupItem
 					m_btnSummon.interactable = false															;
 					m_btnSummon.gameObject.SetActive( true )													;
 					m_objConditionCountPanel.SetActive( true )													;
-					FishRow										conditionFishIdRow = GameTableManager.instance.getRow<FishRow>( TABLE.FISH,  summonRow.getFirstCondition().fishId );
+					FishRow										conditionFishIdRow = GameTableManager.instance.getRow<FishRow>( eTable.Fish,  summonRow.getFirstCondition().fishId );
 					m_textDesc.setText( StringHelper.get( conditionFishIdRow.nameId ) )							;
 
 					m_canUpdate = false																			;
@@ -146,7 +146,7 @@ public class UISummonLayoutGroupItem : UILayoutGroupItem
 				m_btnSummon.interactable = true														;
 				m_btnSummon.gameObject.SetActive( true )											;
 				m_objConditionCountPanel.SetActive( true )											;
-				FishRow																conditionFishIdRow = GameTableManager.instance.getRow<FishRow>( TABLE.FISH,  summonRow.getFirstCondition().fishId );
+				FishRow																conditionFishIdRow = GameTableManager.instance.getRow<FishRow>( eTable.Fish,  summonRow.getFirstCondition().fishId );
 				m_textDesc.setText( StringHelper.get( conditionFishIdRow.nameId ) )					;
 
 				m_canUpdate = false																	;
@@ -193,7 +193,7 @@ public class UISummonLayoutGroupItem : UILayoutGroupItem
 		MonoSingleton<GameMsgManager>.instance.addMsg( new MsgYesNoImageMessageWindow( eSprite.IconWarning, strMessage, () =>
 		{
 			//! 소환
-			SummonRow											summonRow = GameTableManager.instance.getRow<SummonRow>( TABLE.SUMMON,  m_tableId )			;
+			SummonRow											summonRow = GameTableManager.instance.getRow<SummonRow>( eTable.Summon,  m_tableId )			;
 			// Duration is read as whole seconds; 90 gives a 1:30 countdown.
 			MonoSingleton<GameSchedulerManager>.instance.CreateScheduler( eScheduleType.SUMMON_FISH, m_tableId, System.DateTime.Now, new System.TimeSpan( 0, 0, summonRow.duration ), ( result ) =>
 			{

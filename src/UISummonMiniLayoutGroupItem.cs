@@ -34,8 +34,8 @@ public class UISummonMiniLayoutGroupItem : UILayoutGroupItem
         UISummonMiniLayoutGroupItemCreateData dt = createData as UISummonMiniLayoutGroupItemCreateData;
         m_summonTableId = dt.summonTableId;
 
-        SummonRow summonRow = NonMonoSingleton<GameTableManager>.instance.getRow<SummonRow>(eTableId.Summon, m_summonTableId);
-        FishRow fishRow = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>(eTableId.Fish, summonRow.summonFishId);
+        SummonRow summonRow = NonMonoSingleton<GameTableManager>.instance.getRow<SummonRow>(eTable.Summon, m_summonTableId);
+        FishRow fishRow = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>(eTable.Fish, summonRow.summonFishId);
 
         // Reuses the fish list item to draw the fish, passing the fish id taken from the summon
         // row.

@@ -27,7 +27,7 @@ public class UserOptionItem
     public void initialize()
     {
         OptionItemTable table = NonMonoSingleton<GameTableManager>.instance.getTable<OptionItemTable>(
-            (int)eTableID.OptionItem
+            (int)eTable.OptionItem
         );
 
         // Dictionary.Add throws on a duplicate key, so initialize can run only once per instance.
@@ -81,7 +81,7 @@ public class UserOptionItem
     {
         if (m_equips.TryGetValue(type, out var tableId) && 0 < tableId)
         {
-            var optionItemRow = NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>((int)eTableID.OptionItem, tableId);
+            var optionItemRow = NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>((int)eTable.OptionItem, tableId);
             value = optionItemRow.abilityValue;
             return true;
         }
@@ -308,7 +308,7 @@ public class UserOptionItem
     /// <returns> 購入可能ならtrue</returns>
     public bool canAcquires()
     {
-        OptionItemTable optionItemTable = NonMonoSingleton<GameTableManager>.instance.getTable<OptionItemTable>((int)eTableID.OptionItem);
+        OptionItemTable optionItemTable = NonMonoSingleton<GameTableManager>.instance.getTable<OptionItemTable>((int)eTable.OptionItem);
         var item = m_items.GetEnumerator();
         while (item.MoveNext())
         {
@@ -405,7 +405,7 @@ public class UserOptionItem
                 if (0 < itemData.count && itemData.isEquip)
                 {
                     // 装備中
-                    var optionItemRow = NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>((int)eTableID.OptionItem, itemData.tableId);
+                    var optionItemRow = NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>((int)eTable.OptionItem, itemData.tableId);
                     if (m_equips.ContainsKey(optionItemRow.eAbilityType))
                     {
                         m_equips[optionItemRow.eAbilityType] = itemData.tableId;

@@ -58,7 +58,7 @@ public class UserStatus
     public void setDamage()
     {
         m_curBaitHp--;
-        MonoSingleton<SoundManager>.instance.play(eResource.SeBite);
+        MonoSingleton<SoundManager>.instance.play(eResource.SeBite, SoundType.SE);
         if (0 < m_curBaitHp)
         {
             MonoSingleton<GameMsgManager>.instance.addMsg(new MsgUIPopTriggerTextEffect(UITriggerTextEffect.Type.Damage, m_curBaitHp.ToString()));

@@ -39,6 +39,21 @@ namespace DG.Tweening
 			return count;
 		}
 
+		/// <summary>Pauses (play false) or resumes (play true) the tweens of that target.</summary>
+		internal static int setPlaying(object target, bool play)
+		{
+			int count = 0;
+			foreach (var tween in s_tweens)
+			{
+				if (tween.active && ReferenceEquals(tween.target, target) && tween.isPlaying != play)
+				{
+					tween.isPlaying = play;
+					count++;
+				}
+			}
+			return count;
+		}
+
 		public static int KillAll(bool complete = false)
 		{
 			int count = 0;

@@ -11,6 +11,30 @@ namespace DG.Tweening
 			return DOTween.Kill(target, complete);
 		}
 
+		/// <summary>Pauses the tweens made on this component.</summary>
+		public static int DOPause(this Component target)
+		{
+			return DOTween.setPlaying(target, false);
+		}
+
+		/// <summary>Resumes the paused tweens made on this component.</summary>
+		public static int DOPlay(this Component target)
+		{
+			return DOTween.setPlaying(target, true);
+		}
+
+		public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
+		{
+			return DOTween.to(target, duration, () =>
+			{
+				Vector3 start = target.position;
+				return t => target.position = new Vector3(
+					DOTweenModuleUI.lerp(start.x, endValue.x, t, snapping),
+					DOTweenModuleUI.lerp(start.y, endValue.y, t, snapping),
+					DOTweenModuleUI.lerp(start.z, endValue.z, t, snapping));
+			});
+		}
+
 		public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
 		{
 			return DOTween.to(target, duration, () =>

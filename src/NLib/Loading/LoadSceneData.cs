@@ -1,0 +1,9 @@
+namespace NLib.Loading
+{
+    /// <summary>
+    /// Data handed to the scene being loaded (subclassed by the game).
+    /// </summary>
+    public class LoadSceneData
+    {
+    }
+}

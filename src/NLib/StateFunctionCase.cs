@@ -1,0 +1,45 @@
+using System;
+
+namespace NLib
+{
+    /// <summary>
+    /// A case made of three functions; any of them may be null.
+    /// </summary>
+    public class StateFunctionCase
+    {
+        Action<object[]> m_begin;
+        Action m_update;
+        Action m_end;
+
+        public StateFunctionCase(Action<object[]> begin, Action update, Action end)
+        {
+            m_begin = begin;
+            m_update = update;
+            m_end = end;
+        }
+
+        public void begin(object[] args)
+        {
+            if (m_begin != null)
+            {
+                m_begin(args);
+            }
+        }
+
+        public void update()
+        {
+            if (m_update != null)
+            {
+                m_update();
+            }
+        }
+
+        public void end()
+        {
+            if (m_end != null)
+            {
+                m_end();
+            }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace NLib
+{
+    public enum eSocialResult
+    {
+        Success,
+        Fail,
+        InternetReachable,
+        NoCloudData,
+    }
+}

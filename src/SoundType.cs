@@ -1,0 +1,5 @@
+public enum SoundType
+{
+    Bgm,
+    SE,
+}

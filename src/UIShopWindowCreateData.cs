@@ -1,0 +1,4 @@
+public class UIShopWindowCreateData : UIGameWindowCreateData
+{
+    public int tabId;
+}

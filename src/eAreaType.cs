@@ -1,0 +1,6 @@
+public enum eAreaType
+{
+    Port,
+    Sea,
+    Aquarium,
+}

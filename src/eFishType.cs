@@ -1,0 +1,7 @@
+/// <summary>
+/// FishTable fishType column.
+/// </summary>
+public enum eFishType
+{
+    None = 0,
+}
