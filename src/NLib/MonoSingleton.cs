@@ -4,7 +4,7 @@ namespace NLib
 {
     /// <summary>
     /// One instance of T for the whole run: the one already in the scene, or else a new object made
-    /// for it. The instance survives scene loads.
+    /// for it (from its view at Resources "Singleton/<type name>" when there is one). The instance survives scene loads.
     /// </summary>
     public abstract class MonoSingleton<T> : MonoBehaviour where T : MonoBehaviour
     {
@@ -21,7 +21,8 @@ namespace NLib
 
                     if (s_instance == null)
                     {
-                        s_instance = new GameObject(typeof(T).Name).AddComponent<T>();
+                        var prefab = Resources.Load<T>("Singleton/" + typeof(T).Name);
+                        s_instance = prefab != null ? Instantiate(prefab) : new GameObject(typeof(T).Name).AddComponent<T>();
                     }
 
                     DontDestroyOnLoad(s_instance.gameObject);
