@@ -11,7 +11,7 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-    protected readonly string m_dataPath = Path.Combine(Path.GetTempPath(), "fishing-test-" + Guid.NewGuid().ToString("N"));
+    protected string m_dataPath = Path.Combine(Path.GetTempPath(), "fishing-test-" + Guid.NewGuid().ToString("N"));
 
     protected GameTest()
     {

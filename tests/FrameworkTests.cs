@@ -1,0 +1,82 @@
+using System;
+using System.Threading;
+using NLib;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The framework rules the jobs rest on.</summary>
+public class FrameworkTests : GameTest
+{
+    [Fact]
+    public void theLoadingScreenHidesOnceTheNewSceneReportsItIsLoaded()
+    {
+        startToPlay();
+        var data = GameSceneManager.instance.loadSceneData as GameLoadSceneData;
+        Assert.NotNull(data.loadDoneCallback);
+        Assert.Null(UnityEngine.Object.FindObjectOfType<GameSceneUILoading>());
+        Assert.Equal(eScene.Logo, GameSceneManager.instance.prevSceneName);
+        noErrors();
+    }
+
+    [Fact]
+    public void aWindowOpenedTwiceByTheSamePathIsOpenOnce()
+    {
+        startToPlay();
+        var ui = GameUIManager.instance;
+        int before = ui.windowCount;
+        ui.openMessageWindow(new UIMessageWindowCreateData { messageType = UIMessageWindow.eType.Ok, desc = "first" });
+        ui.openMessageWindow(new UIMessageWindowCreateData { messageType = UIMessageWindow.eType.Ok, desc = "second" });
+        Host.step();
+        Assert.Equal(before + 1, ui.windowCount);
+        Assert.Contains("first", Host.screen());
+        Assert.DoesNotContain("second", Host.screen());
+    }
+
+    [Fact]
+    public void whilePausedAToastClosesOnRealTimeAndAMessageToastWaitsForGameTime()
+    {
+        startToPlay();
+        bool toastClosed = false, messageClosed = false;
+        GameUIManager.instance.openToastWindow("toast", () => toastClosed = true, 0.5f);
+        GameUIManager.instance.openMessageWindow(new UIMessageWindowCreateData {
+            messageType = UIMessageWindow.eType.Toast, desc = "message", closeToastDuration = 0.5f, closeCallback = () => messageClosed = true });
+        var toast = GameUIManager.instance.getWindow<UIToastWindow>("UIToastWindow");
+        Time.timeScale = 0f;
+        Host.wait(2f);
+        Assert.True(toastClosed);
+        Assert.True(toast == null);
+        Assert.False(messageClosed);
+        Time.timeScale = 1f;
+        Host.wait(2f);
+        Assert.True(messageClosed);
+    }
+
+    [Fact]
+    public void aScheduledWorkEndsOnTheClockAndCallsBackOnce()
+    {
+        startToPlay();
+        var scheduler = GameSchedulerManager.instance;
+        int calls = 0;
+        scheduler.CreateScheduler(eScheduleType.Fishing, 999, DateTime.Now, TimeSpan.FromSeconds(0.3), result => calls++);
+        Host.step();
+        Assert.NotNull(scheduler.GetScheduleWork(eScheduleType.Fishing, 999));
+        Assert.Equal(0, calls);
+        Thread.Sleep(400);
+        Host.wait(0.2f);
+        Assert.Equal(1, calls);
+        Assert.Null(scheduler.GetScheduleWork(eScheduleType.Fishing, 999));
+    }
+
+    [Fact]
+    public void tableRowsAreParsedInColumnOrderAndAMissingRowIsNull()
+    {
+        startToPlay();
+        var fish = GameTableManager.instance.getRow<FishRow>(eTable.Fish, 1);
+        Assert.Equal(1, fish.id);
+        Assert.Equal(eSizeType.Bronze, fish.eSizeType);
+        Assert.Equal(10, fish.price);
+        var habitat = fish.getHabitatMapIdsEnumerator();
+        Assert.True(habitat.MoveNext() && habitat.Current == 1);
+        Assert.Null(GameTableManager.instance.getRow<FishRow>(eTable.Fish, 99999));
+    }
+}
