@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The aquarium scene (AquariumLoadSceneData.aquariumId): the aquarium's fish swim in the map and
-/// its UI lists the slots and the safe. Filling the aquarium on entry comes with the aquarium
-/// issue; for now the scene reports itself ready.
+/// its UI lists the slots and the safe. The camera (tagged MainCamera) only blurs behind windows
+/// here; it does not follow anything.
 /// </summary>
 public class AquariumScene : GameScene
 {
@@ -20,9 +20,17 @@ public class AquariumScene : GameScene
         Console.assert(m_mapMgr != null);
     }
 
+    /// <summary>
+    /// The base registers the scene and initializes its UI (slots, safe, area title); the fish are
+    /// made after that, since they look the current scene up for the aquarium's area.
+    /// </summary>
     protected override void initialize()
     {
         base.initialize();
+
+        var aquariumData = loadSceneData as AquariumLoadSceneData;
+        int aquariumId = aquariumData != null ? aquariumData.aquariumId : NonMonoSingleton<User>.instance.userInfo.curAquariumId;
+        m_mapMgr.setAquarium(aquariumId);
 
         loadDone();
     }

@@ -1,9 +1,10 @@
 using NLib;
+using UnityEngine;
 
 /// <summary>
-/// The fishing flow of the play scene (playScene.fishingMgr): it owns the player and the port area
-/// trigger. Only the states the code names exist yet; their cases (moving, casting, reeling,
-/// success, fail) come with the fishing issue.
+/// The fishing flow of the play scene (playScene.fishingMgr): moving the boat, charging and casting,
+/// the hook sinking and being reeled in, then the catch (Success) or the lost bait (Fail). It owns
+/// the player and the port area trigger.
 /// </summary>
 public class FishingStateMachine : StateMachine
 {
@@ -12,18 +13,43 @@ public class FishingStateMachine : StateMachine
         None,
         Idle,
         Fail,
+        Move,
+        Charge,
+        Casting,
+        Sink,
+        Reeling,
+        Success,
     }
 
+    private PlayScene m_playScene;
     private Player m_player;
     private PortAreaTrigger m_portAreaTrigger;
+    private bool m_isFishing;
 
+    public PlayScene playScene { get { return m_playScene; } }
     public Player player { get { return m_player; } }
     public PortAreaTrigger portAreaTrigger { get { return m_portAreaTrigger; } }
+    public UIPlayScene uiPlayScene { get { return m_playScene.getUI<UIPlayScene>(); } }
 
-    public FishingStateMachine(Player player, PortAreaTrigger portAreaTrigger)
+    /// <summary>
+    /// True from the charge until the fishing panel is shown again in Idle.
+    /// </summary>
+    public bool isFishing { get { return m_isFishing; } set { m_isFishing = value; } }
+
+    public FishingStateMachine(PlayScene playScene, Player player, PortAreaTrigger portAreaTrigger)
     {
+        m_playScene = playScene;
         m_player = player;
         m_portAreaTrigger = portAreaTrigger;
+
+        addCase((int)eCase.Idle, new FishingStateMachineIdle(this));
+        addCase((int)eCase.Move, new FishingStateMachineMove(this));
+        addCase((int)eCase.Charge, new FishingStateMachineCharge(this));
+        addCase((int)eCase.Casting, new FishingStateMachineCasting(this));
+        addCase((int)eCase.Sink, new FishingStateMachineSink(this));
+        addCase((int)eCase.Reeling, new FishingStateMachineReeling(this));
+        addCase((int)eCase.Success, new FishingStateMachineSuccess(this));
+        addCase((int)eCase.Fail, new FishingStateMachineFail(this));
     }
 
     public void setStateCase(eCase state, params object[] args)
@@ -40,10 +66,11 @@ public class FishingStateMachine : StateMachine
     }
 
     /// <summary>
-    /// Sent after the move tutorial (MsgRefreshMoveEndAreaTrigger). The move-end trigger belongs to
-    /// the boat movement of the fishing issue; there is none to refresh yet.
+    /// Sent after the move tutorial (MsgRefreshMoveEndAreaTrigger) and on each return to Idle: the
+    /// move end follows the equipped boat's range.
     /// </summary>
     public void refreshMoveEndAreaTrigger()
     {
+        m_player.refreshMoveEndPosX();
     }
 }

@@ -127,7 +127,7 @@ public class GameAdsManager : AdsManager<GameAdsManager>
 
         if (adsRowFacebook != null)
         {
-            addUnit<AdFacebookReward>(pkgIdx, adsRowFacebook.appId, adsRowFacebook.unitId);
+            request(addUnit<AdFacebookReward>(pkgIdx, adsRowFacebook.appId, adsRowFacebook.unitId));
         }
     }
 

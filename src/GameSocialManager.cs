@@ -86,17 +86,22 @@ public class GameSocialManager : SocialManager<GameSocialManager>
     }
 
     public void setLeaderboard(long caughtFishCount) {
+        getPlatform<GameSocialGoogle>(SocialPlatform.ePlatform.GoogleGamePlay).setLeaderboard(caughtFishCount);
     }
 
     public void setAchievementCaughtFishCount() {
+        getPlatform<GameSocialGoogle>(SocialPlatform.ePlatform.GoogleGamePlay).setAchievementCaughtFishCount();
     }
 
     public void setAchievementCaughtFish(int fishId) {
+        getPlatform<GameSocialGoogle>(SocialPlatform.ePlatform.GoogleGamePlay).setAchievementCaughtFish(fishId);
     }
 
     public void showLeaderboardUI() {
+        getPlatform<GameSocialGoogle>(SocialPlatform.ePlatform.GoogleGamePlay).showLeaderboardUI(null);
     }
 
     public void showAchievementsUI() {
+        getPlatform<GameSocialGoogle>(SocialPlatform.ePlatform.GoogleGamePlay).showAchievementsUI(null);
     }
 }

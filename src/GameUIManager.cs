@@ -50,6 +50,22 @@ public class GameUIManager : UIManager<GameUIManager>
 		tryOpenWindow<UIMessageWindow>( "UI/Window/UIMessageWindow/UIMessageWindow", createData );
 	}
 
+	public void openImageMessageWindow( UIImageMessageWindowCreateData createData )
+	{
+		tryOpenWindow<UIImageMessageWindow>( "UI/Window/UIImageMessageWindow/UIImageMessageWindow", createData );
+	}
+
+	/// <summary>
+	/// The back key with no window open: the Play scene opens its pause window.
+	/// </summary>
+	protected override void onEscapeWithoutWindow()
+	{
+		if( MonoSingleton<GameSceneManager>.instance.isCurrentScene( eScene.Play ) )
+		{
+			openPauseWindow( new UIGameWindowCreateData() );
+		}
+	}
+
     public void openFailedWindow(UIGameWindowCreateData createData)
     {
         tryOpenWindow<UIFailedWindow>("UI/Window/UIFailedWindow/UIFailedWindow", createData);

@@ -28,6 +28,6 @@ public class MsgYesNoImageMessageWindow : Msg
 		createData.spriteName = spriteName;
 		// The window is requested here, during construction; _priority and _delay are only passed
 		// to the base.
-		MonoSingleton<GameUIManager>.instance.openWindow<UIImageMessageWindow>("UI/Window/UIImageMessageWindow/UIImageMessageWindow", createData);
+		MonoSingleton<GameUIManager>.instance.openImageMessageWindow(createData);
 	}
 }

@@ -3,9 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The fishing scene: the player on the map, the camera, the time of day, and two state machines,
-/// the play flow (intro, idle, leaving) and the fishing flow (fishingMgr). Building the world on
-/// entry (player, map, day, sound, UI, first state) comes with the play issue; for now the scene
-/// makes its state machines and reports itself ready.
+/// the play flow (intro, idle, leaving) and the fishing flow (fishingMgr). On entry it builds the
+/// player, the map of the current map id, its day and music, applies the equipped items to the
+/// hook, then shows the intro cartoon on a first run or goes Idle, and reports itself ready.
 /// </summary>
 public class PlayScene : GameScene
 {
@@ -32,13 +32,39 @@ public class PlayScene : GameScene
         Console.assert(m_mapMgr != null);
 
         // Made before any Start runs, so messages sent while the scene starts find them.
-        m_fishingMgr = new FishingStateMachine(m_player, m_portAreaTrigger);
+        m_fishingMgr = new FishingStateMachine(this, m_player, m_portAreaTrigger);
         m_stateMachine = new PlayStateMachine(this);
     }
 
+    /// <summary>The intro cartoon shown on a first run (its skip starts the Intro state).</summary>
+    const string c_cartoonPath = "UI/UICartoon/UICartoon";
+
     protected override void initialize()
     {
+        // Registers the scene (the map's fish look it up) and initializes the UI.
         base.initialize();
+
+        var user = NonMonoSingleton<User>.instance;
+        int mapId = user.userMap.curMapId;
+        MapRow mapRow = NonMonoSingleton<GameTableManager>.instance.getRow<MapRow>(eTable.Map, mapId);
+
+        m_player.initialize();
+        m_mapMgr.setMap(mapId);
+        m_dayController.initialize(mapId);
+        m_dayController.dayEvaluate = MonoSingleton<GameSceneManager>.instance.prevSceneName == eScene.Aquarium ? user.userInfo.curDayEvaluate : mapRow.dayEvaluate;
+
+        MonoSingleton<GameMsgManager>.instance.addMsg(new MsgRefreshHookEffectByVaildate());
+
+        if (!user.userInfo.isShowCartoon)
+        {
+            MonoSingleton<SoundManager>.instance.play(eResource.BgmCartoon, SoundType.Bgm, 0f, 0f, true);
+            MonoSingleton<ResourceManager>.instance.instantiate<UICartoon>(c_cartoonPath, getUI<UIPlayScene>().transform);
+        }
+        else
+        {
+            MonoSingleton<SoundManager>.instance.play(mapRow.bgmResId, SoundType.Bgm, 0f, 0f, true);
+            setStateCase(PlayStateMachine.eCase.Idle);
+        }
 
         loadDone();
     }

@@ -1,9 +1,8 @@
 using NLib;
 
 /// <summary>
-/// Play state entered after the first-run cartoon (UICartoon.onSkip). The intro itself (the title,
-/// then Idle) belongs to the play flow that a later issue fills in; for now it only logs, as
-/// MoveScene does.
+/// Play state entered after the first-run cartoon (UICartoon.onSkip): the title shows, hides itself
+/// when its animation ends (UITitle.onAnimationEndEvent), and then play goes on to Idle.
 /// </summary>
 public class PlayStateMachineIntro : PlayStateMachineCase
 {
@@ -14,5 +13,15 @@ public class PlayStateMachineIntro : PlayStateMachineCase
 		base.begin(args);
 
 		Console.trace("PlayState : Intro");
+
+		m_playScene.getUI<UIPlayScene>().uiTitle.gameObject.SetActive(true);
+	}
+
+	public override void update()
+	{
+		if (m_playScene.getUI<UIPlayScene>().uiTitle.gameObject.activeSelf == false)
+		{
+			m_playScene.setStateCase(PlayStateMachine.eCase.Idle);
+		}
 	}
 }

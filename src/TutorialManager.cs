@@ -1,18 +1,42 @@
 using NLib;
+using UnityEngine;
 
 /// <summary>
-/// Runs the tutorials of the tutorial table and keeps the one on screen. The runner itself (showing
-/// a step's view, chaining nextId) comes with the tutorial issue: until then no tutorial is shown
-/// and current stays null.
+/// Runs the tutorials of the tutorial table and keeps the one on screen. A tutorial's view is
+/// "UI/Tutorial/" + its row's prefabName, put on the scene's root canvas; when it closes, the
+/// next row of its chain (nextId) runs. One tutorial is on screen at a time: a request while one
+/// runs, or for a completed one, is dropped.
 /// </summary>
 public class TutorialManager : NonMonoSingleton<TutorialManager>
 {
+    const string c_path = "UI/Tutorial/";
+
     private Tutorial m_current;
+    private bool m_isChain;
+    private bool m_isPrevTimeStop;
 
     public Tutorial current { get { return m_current; } }
 
     public void runTutorial(int tableId, bool isChain = true)
     {
+        if (m_current != null || NonMonoSingleton<User>.instance.userTutorial.isCompleted(tableId))
+            return;
+
+        TutorialRow row = NonMonoSingleton<GameTableManager>.instance.getRow<TutorialRow>(eTable.Tutorial, tableId);
+        Canvas canvas = MonoSingleton<GameUIManager>.instance.getCanvas();
+        if (row == null || canvas == null)
+            return;
+
+        m_current = MonoSingleton<ResourceManager>.instance.instantiate<Tutorial>(c_path + row.prefabName, canvas.transform);
+        if (m_current == null)
+            return;
+
+        m_isChain = isChain;
+        m_isPrevTimeStop = Time.timeScale <= 0f;
+        TutorialCreateData createData = new TutorialCreateData();
+        createData.tutorialRow = row;
+        createData.closeCallback = onClose;
+        m_current.initialize(createData);
     }
 
     /// <summary>
@@ -24,14 +48,33 @@ public class TutorialManager : NonMonoSingleton<TutorialManager>
     }
 
     /// <summary>
-    /// Removes the tutorial on screen, if any.
+    /// Removes the tutorial on screen, if any, without going on to the next one. A tutorial that
+    /// stopped time gives it back.
     /// </summary>
     public void Dispose()
     {
         if (m_current != null)
         {
-            m_current.Dispose();
+            Tutorial tutorial = m_current;
             m_current = null;
+            tutorial.Dispose();
+            if (m_isPrevTimeStop == false)
+                Time.timeScale = 1f;
         }
+        m_current = null;
+    }
+
+    /// <summary>
+    /// A tutorial finished closing: it goes, and the next of its chain runs.
+    /// </summary>
+    void onClose(Tutorial tutorial)
+    {
+        int nextId = tutorial.nextTableId;
+        if (m_current == tutorial)
+            m_current = null;
+        tutorial.Dispose();
+
+        if (m_isChain && 0 < nextId)
+            runTutorial(nextId, true);
     }
 }

@@ -2,7 +2,8 @@ using NLib;
 using UnityEngine;
 
 /// <summary>
-/// Top panel of the aquarium scene, holding the safe (stored gold and feeding).
+/// Top panel of the aquarium scene, holding the safe (stored gold and feeding), the tip button and
+/// the exit button (wired to UIAquariumScene.onExit in the view).
 /// </summary>
 public class UIAquariumTop : UIPanel
 {
@@ -21,5 +22,10 @@ public class UIAquariumTop : UIPanel
         base.initialize();
 
         m_uiAquariumSafe.initialize();
+    }
+
+    public void onOpenTipWindow()
+    {
+        MonoSingleton<GameUIManager>.instance.openAquariumTipWindow(new UIGameWindowCreateData());
     }
 }

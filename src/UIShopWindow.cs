@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The shop: crews, boats, option items and the special page (gold, in-app, ads, no-ads), one tab
-/// each. Built like UIBoxMenuWindow; the tab items' markers come with the shop issue.
+/// each (eShopTab). Built like UIBoxMenuWindow; the tab items (UIShopTabItem) light their markers.
 /// </summary>
 public class UIShopWindow : UIGameWindow
 {

@@ -180,6 +180,8 @@ public class UserAquarium
         saveData();
         if (0 < gold)
         {
+            // The safe's text counts down to empty while the player's gold counts up.
+            MonoSingleton<TextCounterManager>.instance.run<GoldCollectTextCounterListener>(gold, 0);
             NonMonoSingleton<User>.instance.userCurrency.increaseGold(gold);
         }
     }

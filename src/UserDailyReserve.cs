@@ -66,6 +66,7 @@ public class UserDailyReserve
             m_reserveEndTime = DateTime.Today.AddDays(1).AddMinutes(deliveryMinute).ToString();
 
         saveData();
+        NotificationHelper.sendDailyReserveNotify(DateTime.Parse(m_reserveEndTime));
     }
 
     public DateTime? getNotifyTime ()

@@ -132,6 +132,7 @@ namespace UnityEngine
 		{
 			GameObject go = need(path);
 			if (go == null) return false;
+			pointAt(go);
 			if (!interactable(go)) { Debug.LogWarning("Host: " + path + " is not interactable"); return false; }
 			List<IPointerClickHandler> hs = handlers<IPointerClickHandler>(go);
 			if (hs.Count == 0) { Debug.LogWarning("Host: nothing to click on " + path); return false; }
@@ -145,6 +146,7 @@ namespace UnityEngine
 		{
 			GameObject go = need(path);
 			if (go == null) return false;
+			pointAt(go);
 			List<IPointerDownHandler> hs = handlers<IPointerDownHandler>(go);
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			foreach (IPointerDownHandler h in hs) pointer(() => h.OnPointerDown(data));
@@ -156,10 +158,19 @@ namespace UnityEngine
 		{
 			GameObject go = need(path);
 			if (go == null) return false;
+			pointAt(go);
 			List<IPointerUpHandler> hs = handlers<IPointerUpHandler>(go);
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			foreach (IPointerUpHandler h in hs) pointer(() => h.OnPointerUp(data));
 			return hs.Count > 0;
+		}
+
+		/// <summary>The pointer goes where the object is: a UI object's canvas position (the canvas centred on the screen), or a world object's point through the main camera.</summary>
+		static void pointAt(GameObject go)
+		{
+			Vector3 p = go.transform.position;
+			if (go.transform is RectTransform) Input.mousePosition = new Vector3(p.x + Screen.width * 0.5f, p.y + Screen.height * 0.5f, 0f);
+			else if (Camera.main != null) Input.mousePosition = Camera.main.WorldToScreenPoint(p);
 		}
 
 		static void pointer(Action a)

@@ -114,7 +114,11 @@ namespace UnityEngine
 				if (c != null && kv.Value is JObject members) pending.Add(new Pending { component = c, members = members });
 			}
 
-			if (j["click"] != null) wiring.Add(root => addHandlers(eventOf(go, "UnityEngine.UI.Button", "onClick"), j["click"], go, root));
+			if (j["click"] != null)
+			{
+				eventOf(go, "UnityEngine.UI.Button", "onClick"); // the Button is there before members refer to it
+				wiring.Add(root => addHandlers(eventOf(go, "UnityEngine.UI.Button", "onClick"), j["click"], go, root));
+			}
 			if (j["press"] != null) wiring.Add(root => addTrigger(go, EventTriggerType.PointerDown, j["press"], root));
 			if (j["release"] != null) wiring.Add(root => addTrigger(go, EventTriggerType.PointerUp, j["release"], root));
 			if (j["events"] is JArray events)

@@ -42,8 +42,8 @@ namespace UnityEngine
 			s_frame = Time.frameCount;
 		}
 
-		/// <summary>A fresh app start on a fresh device for every SDK: waiting answers, sign-ins, recorded events and
-		/// notifications are forgotten. Files under persistentDataPath (the saved games) are left alone.</summary>
+		/// <summary>A fresh app start for every SDK: waiting answers, sign-ins and recorded events are forgotten. What the
+		/// device keeps, files under persistentDataPath (the saved games, the scheduled notifications), is left alone.</summary>
 		public static void reset()
 		{
 			s_pending.Clear();
@@ -56,7 +56,6 @@ namespace UnityEngine
 			Firebase.Analytics.FirebaseAnalytics.reset();
 			FlurrySDK.Flurry.reset();
 			MoreMountains.NiceVibrations.MMVibrationManager.reset();
-			Assets.SimpleAndroidNotifications.NotificationManager.reset();
 		}
 	}
 }

@@ -1,17 +1,21 @@
-// Stand-in for Assets.SimpleAndroidNotifications.NotificationManager (Simple Android Notifications): nothing is shown; the
-// scheduled notifications are kept in the scheduled list until cancelled.
+// Stand-in for Assets.SimpleAndroidNotifications.NotificationManager (Simple Android Notifications): nothing is shown. The
+// device keeps what is scheduled until it is cancelled, across app restarts: here in Notifications.json under persistentDataPath.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Assets.SimpleAndroidNotifications.Enums;
+using Newtonsoft.Json;
 using UnityEngine;
 
 namespace Assets.SimpleAndroidNotifications
 {
 	public static class NotificationManager
 	{
-		public static readonly List<NotificationParams> scheduled = new List<NotificationParams>();
+		static string file => Path.Combine(Application.persistentDataPath, "Notifications.json");
 
-		static int s_lastId;
+		/// <summary>The notifications scheduled on this device and not cancelled, oldest first.</summary>
+		public static List<NotificationParams> scheduled =>
+			File.Exists(file) ? JsonConvert.DeserializeObject<List<NotificationParams>>(File.ReadAllText(file)) : new List<NotificationParams>();
 
 		public static int SendWithAppIcon(TimeSpan delay, string title, string message, Color smallIconColor,
 			NotificationIcon smallIcon = NotificationIcon.Bell, bool silent = false)
@@ -23,20 +27,27 @@ namespace Assets.SimpleAndroidNotifications
 		// Schedules it (in place of one with the same id) and returns its id, a new one when Id is 0.
 		public static int SendCustom(NotificationParams notificationParams)
 		{
-			if (notificationParams.Id == 0) notificationParams.Id = ++s_lastId;
+			List<NotificationParams> all = scheduled;
+			if (notificationParams.Id == 0)
+			{
+				foreach (var n in all) notificationParams.Id = Math.Max(notificationParams.Id, n.Id);
+				notificationParams.Id++;
+			}
 			notificationParams.dueTime = DateTime.Now + notificationParams.Delay;
-			Cancel(notificationParams.Id);
-			scheduled.Add(notificationParams);
+			all.RemoveAll(n => n.Id == notificationParams.Id);
+			all.Add(notificationParams);
+			save(all);
 			return notificationParams.Id;
 		}
 
-		public static void Cancel(int id) => scheduled.RemoveAll(notification => notification.Id == id);
-		public static void CancelAll() => scheduled.Clear();
-
-		internal static void reset()
+		public static void Cancel(int id)
 		{
-			scheduled.Clear();
-			s_lastId = 0;
+			List<NotificationParams> all = scheduled;
+			if (all.RemoveAll(n => n.Id == id) > 0) save(all);
 		}
+
+		public static void CancelAll() => save(new List<NotificationParams>());
+
+		static void save(List<NotificationParams> all) => File.WriteAllText(file, JsonConvert.SerializeObject(all));
 	}
 }
