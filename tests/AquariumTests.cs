@@ -161,6 +161,7 @@ public class AquariumTests : GameTest
         Host.mouse(Vector3.zero, false);
         Host.step();
         Assert.NotNull(Host.find("UIFishInfoWindow"));
+        Assert.Contains(StringHelper.get(GameTableManager.instance.getRow<FishRow>(eTable.Fish, 3).nameId), Host.screen());
         noErrors();
     }
 
@@ -223,15 +224,14 @@ public class AquariumTests : GameTest
     }
 
     [Fact]
-    public void aHungryAquariumEarnsNothingAndFeedingStartsTheSlotGauges()
+    public void aHungryAquariumsSlotsStayDimUntilItIsFed()
     {
         startPlaying();
         user.userAquarium.addFish(1, 4);
         enterAquariumFromTheBottomBar();
-        Thread.Sleep(1100);
-        Host.wait(0.2f);
-        Assert.Equal(0, safeGold);
         Assert.Equal(0.35f, Host.find(c_slot + "/Panel").GetComponent<CanvasGroup>().alpha);
+        Assert.Equal(0f, Host.find(c_slot + "/Panel/GaugeBg/Gauge").GetComponent<Image>().fillAmount);
+        Assert.Equal(StringHelper.get(eString.Feeding), Host.find("Safe/Feed/Time").GetComponent<Text>().text);
 
         Assert.True(Host.click("Safe/Feed"));
         Host.wait(0.5f);

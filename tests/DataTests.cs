@@ -38,7 +38,9 @@ public class DataTests : GameTest
         startToPlay();
         user.userCurrency.increaseGold(777);
         user.userMap.acquire(2);
-        byte[] bytes = new UserDataSerializer().getParseCloudDataToByte();
+        var saved = new UserDataSerializer();
+        saved.readAllData();
+        byte[] bytes = saved.getParseCloudDataToByte();
 
         m_dataPath += "-other";
         restart();
@@ -47,6 +49,7 @@ public class DataTests : GameTest
 
         float done = 0f;
         GameSceneManager.instance.loadScene(eScene.LoadData, new LoadDataLoadSceneData { data = bytes, loadDoneCallback = p => done = p });
+        waitUntil(() => done == 1f, 5f);
         waitUntil(() => GameSceneManager.instance.getCurrentScene<PlayScene>() != null && !GameSceneManager.instance.isLoading, 20f);
         Assert.Equal(1f, done);
         Assert.Equal(common(eCommon.DefaultGold) + 777, user.userCurrency.gold);

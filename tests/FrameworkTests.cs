@@ -37,14 +37,16 @@ public class FrameworkTests : GameTest
     {
         startToPlay();
         bool toastClosed = false, messageClosed = false;
-        GameUIManager.instance.openToastWindow("toast", () => toastClosed = true, 0.5f);
-        GameUIManager.instance.openMessageWindow(new UIMessageWindowCreateData {
-            messageType = UIMessageWindow.eType.Toast, desc = "message", closeToastDuration = 0.5f, closeCallback = () => messageClosed = true });
-        var toast = GameUIManager.instance.getWindow<UIToastWindow>("UIToastWindow");
         Time.timeScale = 0f;
+        GameUIManager.instance.openToastWindow("toast", () => toastClosed = true, 0.5f);
+        var toast = GameUIManager.instance.getWindow<UIToastWindow>("UIToastWindow");
         Host.wait(2f);
         Assert.True(toastClosed);
         Assert.True(toast == null);
+
+        GameUIManager.instance.openMessageWindow(new UIMessageWindowCreateData {
+            messageType = UIMessageWindow.eType.Toast, desc = "message", closeToastDuration = 0.5f, closeCallback = () => messageClosed = true });
+        Host.wait(2f);
         Assert.False(messageClosed);
         Time.timeScale = 1f;
         Host.wait(2f);

@@ -13,6 +13,7 @@ namespace UnityEngine
 
 		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
 		public float speed { get; set; } = 1f;
+		public AnimatorUpdateMode updateMode { get; set; }
 
 		public void Play(string stateName) { m_time = 0f; m_next = 0; }
 		public void Play(string stateName, int layer, float normalizedTime) { m_time = 0f; m_next = 0; }
@@ -27,7 +28,7 @@ namespace UnityEngine
 		internal void tick(float dt)
 		{
 			if (m_events.Count == 0 || !isActiveAndEnabled) return;
-			m_time += dt * speed;
+			m_time += (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : dt) * speed;
 			while (m_next < m_events.Count && m_events[m_next].time <= m_time)
 			{
 				AnimationEventData e = m_events[m_next++];
@@ -43,4 +44,5 @@ namespace UnityEngine
 			public ViewHandler handler;
 		}
 	}
+	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
 }
