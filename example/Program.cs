@@ -12,7 +12,7 @@ static class Program
         Directory.CreateDirectory(saveFolder);
         Host.reset(saveFolder);
         Host.loadScene("Start");
-        Host.wait(5f);
+        wait(5f);
 
         string line;
         while ((line = Console.In.ReadLine()) != null)
@@ -26,7 +26,7 @@ static class Program
             string arg = space < 0 ? "" : line.Substring(space + 1).Trim();
             switch (verb)
             {
-                case "wait": Host.wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
+                case "wait": wait(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
                 case "click": Host.click(arg); Host.step(); break;
                 case "press": Host.press(arg); Host.step(); break;
                 case "release": Host.release(arg); Host.step(); break;
@@ -35,8 +35,21 @@ static class Program
                 default: Console.WriteLine("unknown input: " + line); break;
             }
         }
-        Host.wait(1f);
+        wait(1f);
         Console.WriteLine("scene: " + Host.sceneName + ", errors: " + Host.errors.Count);
         return Host.errors.Count == 0 ? 0 : 1;
+    }
+
+    /// <summary>Frames paced on the real clock, as on the device (the game's timers read the clock).</summary>
+    static void wait(float seconds)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        for (int frame = 1; frame * Host.frameTime <= seconds; ++frame)
+        {
+            Host.step();
+            int ahead = (int)(frame * Host.frameTime * 1000f - clock.ElapsedMilliseconds);
+            if (ahead > 0)
+                System.Threading.Thread.Sleep(ahead);
+        }
     }
 }

@@ -128,10 +128,9 @@ public class AquariumTests : GameTest
     {
         startPlaying();
         var player = GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.player;
-        Host.mouse(new Vector3(600f, 640f, 0f), false);
-        Assert.True(Host.press("Canvas/MovePanel"));
+        Assert.True(Host.press("Canvas/MovePanel/Right"));
         Host.wait(1f);
-        Host.release("Canvas/MovePanel");
+        Host.release("Canvas/MovePanel/Right");
         waitUntil(() => GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.getCurStateCase() == FishingStateMachine.eCase.Idle, 5f);
         float x = player.position.x;
         Assert.True(x > 0.5f);

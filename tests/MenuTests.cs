@@ -151,10 +151,9 @@ public class MenuTests : GameTest
     public void awayFromPortASaleStartsACooldownDuringWhichTheFishnetSellsByAd()
     {
         startPlaying();
-        Host.mouse(new Vector3(600f, 640f, 0f), false);
-        Assert.True(Host.press("Canvas/MovePanel"));
+        Assert.True(Host.press("Canvas/MovePanel/Right"));
         Host.wait(2.5f);
-        Host.release("Canvas/MovePanel");
+        Host.release("Canvas/MovePanel/Right");
         Host.wait(2f);
         user.userCarry.addFish(1);
         long gold = user.userCurrency.gold;

@@ -10,8 +10,8 @@ public class PlayTests : GameTest
 {
     const string c_movePanel = "Canvas/MovePanel";
     const string c_fishingButton = "Canvas/Main/Bottom/FishingButton";
-    static readonly Vector3 c_right = new Vector3(600f, 640f, 0f);
-    static readonly Vector3 c_left = new Vector3(100f, 640f, 0f);
+    const string c_right = c_movePanel + "/Right";
+    const string c_left = c_movePanel + "/Left";
 
     static PlayScene playScene => GameSceneManager.instance.getCurrentScene<PlayScene>();
     static FishingStateMachine fishing => playScene.fishingMgr;
@@ -27,9 +27,8 @@ public class PlayTests : GameTest
         waitUntil(() => !GameSceneManager.instance.isLoading && playScene != null && fishing.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
     }
 
-    static void hold(string path, float seconds, Vector3 at)
+    static void hold(string path, float seconds)
     {
-        Host.mouse(at, false);
         Assert.True(Host.press(path));
         Host.wait(seconds);
         Host.release(path);
@@ -46,29 +45,27 @@ public class PlayTests : GameTest
         Host.wait(0.5f);
         Assert.Equal(StringHelper.get(eString.Port), areaTitle());
 
-        hold(c_movePanel, 2.5f, c_right);
+        hold(c_right, 2.5f);
         Assert.Equal(FishingStateMachine.eCase.Move, fishing.getCurStateCase());
         waitUntil(() => fishing.getCurStateCase() == FishingStateMachine.eCase.Idle, 2f);
         Assert.True(player.position.x > 5f);
         var mapRow = GameTableManager.instance.getRow<MapRow>(eTable.Map, User.instance.userMap.curMapId);
         Assert.Equal(StringHelper.get(mapRow.mapNameId), areaTitle());
 
-        Host.mouse(c_right, false);
-        Host.press(c_movePanel);
+        Host.press(c_right);
         waitUntil(() => player.position.x == player.moveEndPosX, 12f);
         Host.step();
         Assert.Equal(User.instance.userStatus.boatMove, player.moveEndPosX);
         Assert.Contains(StringHelper.get(eString.NoMoreMove), Host.screen());
         Host.wait(1f);
         Assert.Equal(player.moveEndPosX, player.position.x);
-        Host.release(c_movePanel);
+        Host.release(c_right);
         Host.wait(0.5f);
 
-        Host.mouse(c_left, false);
-        Host.press(c_movePanel);
+        Host.press(c_left);
         waitUntil(() => areaTitle() == StringHelper.get(eString.Port), 14f);
         waitUntil(() => player.position.x == 0f, 2f);
-        Host.release(c_movePanel);
+        Host.release(c_left);
         waitUntil(() => fishing.getCurStateCase() == FishingStateMachine.eCase.Idle, 1f);
         noErrors();
     }

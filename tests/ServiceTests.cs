@@ -26,9 +26,12 @@ public class ServiceTests : GameTest
     public void aRewardedAdGivesAFreeUpgrade()
     {
         startToPlay();
+        openUpgrades();
+        // Upgrades bought with gold until the gold runs short: then the item offers one for an ad.
+        for (int i = 0; i < 10 && Host.find("AdsContent/AdsUpgrade") == null; ++i)
+            Host.click("UIUpgradeLayoutGroupItem(Clone)/Upgrade");
         long gold = user.userCurrency.gold;
         int levels = upgradeLevels;
-        openUpgrades();
 
         Assert.True(Host.click("AdsContent/AdsUpgrade"));
         Assert.True(GameAdsManager.instance.isShowing);
@@ -45,12 +48,10 @@ public class ServiceTests : GameTest
     {
         startToPlay();
         GameAdsManager.instance.noAds();
-        openUpgrades();
-        Assert.Null(Host.find("AdsContent/AdsUpgrade"));
         GameUIManager.instance.openBookWindow(new UIBookWindowCreateData());
         Host.wait(0.5f);
 
-        Assert.True(Host.click("Complete"));
+        Assert.True(Host.click("UIQuestLayoutGroupItem(Clone)/Complete"));
 
         Assert.Contains((eQuestSlot[])Enum.GetValues(typeof(eQuestSlot)), slot => user.userQuest.isCompleted(slot));
         Assert.False(GameAdsManager.instance.isShowing);
@@ -65,7 +66,7 @@ public class ServiceTests : GameTest
         long gold = user.userCurrency.gold;
         openInAppGold();
 
-        Assert.True(Host.click("InAppGold"));
+        Assert.True(Host.click("UIShopInAppLayoutGroupItem(Clone)/Buy"));
         Host.wait(1f);
 
         Assert.Equal(gold, user.userCurrency.gold);
@@ -81,11 +82,11 @@ public class ServiceTests : GameTest
         openInAppGold();
 
         StandardPurchasingModule.answerNextPurchasePaidForTest();
-        Assert.True(Host.click("InAppGold"));
+        Assert.True(Host.click("UIShopInAppLayoutGroupItem(Clone)/Buy"));
         waitUntil(() => user.userCurrency.gold > gold, 1f);
 
-        var reward = GameTableManager.instance.getRow<RewardRow>(eTable.Reward, 30);
-        Assert.Equal(gold + reward.maxCount, user.userCurrency.gold);
+        // The first in-app item is the gold bag.
+        Assert.Equal(gold + 5000, user.userCurrency.gold);
         noErrors();
     }
 

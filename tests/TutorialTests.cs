@@ -37,9 +37,9 @@ public class TutorialTests : GameTest
         tap(1, "TutorialWelcome");
         waitUntil(() => currentId == 2, 5f);
         Host.wait(1f);
-        Assert.True(Host.press("m_uiMoveTouchPanel"));
+        Assert.True(Host.press("Canvas/MovePanel"));
         waitUntil(() => playScene.fishingMgr.player.position.x >= 2f, 10f);
-        Assert.True(Host.release("m_uiMoveTouchPanel"));
+        Assert.True(Host.release("Canvas/MovePanel"));
         waitUntil(() => currentId == 3, 5f);
     }
 
@@ -83,7 +83,7 @@ public class TutorialTests : GameTest
         waitUntil(() => currentId == 1, 10f);
         Host.wait(1f);
         Assert.True(Host.click("TutorialWelcome(Clone)/Skip"));
-        Host.step();
+        Host.wait(0.5f);
         Assert.NotNull(Host.find("UITutorialSkipWindow"));
         Assert.Equal(0f, Time.timeScale);
 
