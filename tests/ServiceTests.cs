@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Assets.SimpleAndroidNotifications;
 using GooglePlayGames;
 using UnityEngine;
@@ -7,54 +8,80 @@ using Xunit;
 using Analytics = Firebase.Analytics.FirebaseAnalytics;
 
 /// <summary>
-/// The outside services through the game's own wrappers: ads, in-app purchases, cloud save, leaderboard and achievements,
-/// notifications and analytics, each reaching its stand-in.
+/// The outside services through the game's own wrappers, each reaching its stand-in: a rewarded ad, no-ads, in-app
+/// purchases, cloud save and load, the leaderboard and achievements, notifications and analytics.
 /// </summary>
 public class ServiceTests : GameTest
 {
-    static User user => User.instance;
+    const string c_fishingButton = "Canvas/Main/Bottom/FishingButton";
 
+    static User user => User.instance;
+    static PlayScene playScene => GameSceneManager.instance.getCurrentScene<PlayScene>();
+    static FishingStateMachine fishing => playScene.fishingMgr;
     static int upgradeLevels => user.userRod.level + user.userReel.level + user.userFishLine.level;
 
-    void openUpgrades()
+    /// <summary>Starts as a returning player (cartoon seen, tutorials done) and waits for the boat to be idle.</summary>
+    void startPlaying()
     {
-        GameUIManager.instance.openBoxMenuWindow(new UIBoxMenuWindowCreateData());
+        Host.loadScene("Start");
+        waitUntil(() => Host.sceneName == eScene.Play, 20f);
+        user.userInfo.isShowCartoon = true;
+        user.userTutorial.completeAll();
+        waitUntil(() => !GameSceneManager.instance.isLoading && playScene != null && fishing.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
+    }
+
+    static int questsStarted() => Array.FindAll((eQuestSlot[])Enum.GetValues(typeof(eQuestSlot)),
+        slot => user.userQuest.containFishId(slot, 1) || user.userQuest.containFishId(slot, 2)).Length;
+
+    static void click(string path)
+    {
+        Assert.True(Host.click(path), path);
         Host.wait(0.5f);
     }
 
     [Fact]
-    public void aRewardedAdGivesAFreeUpgrade()
+    public void aRewardedAdGivesAFreeUpgradeOnceItHasPlayed()
     {
-        startToPlay();
-        openUpgrades();
-        // Upgrades bought with gold until the gold runs short: then the item offers one for an ad.
-        for (int i = 0; i < 10 && Host.find("AdsContent/AdsUpgrade") == null; ++i)
-            Host.click("UIUpgradeLayoutGroupItem(Clone)/Upgrade");
-        long gold = user.userCurrency.gold;
+        startPlaying();
+        user.userCurrency.decreaseGold(user.userCurrency.gold);
+        click("WindowButtons/BoxMenu");
         int levels = upgradeLevels;
+        AudioSource music = Array.Find(SoundManager.instance.GetComponentsInChildren<AudioSource>(), s => s.isPlaying);
+        Assert.Equal("BgmHole", music?.clip?.name);
 
-        Assert.True(Host.click("AdsContent/AdsUpgrade"));
+        Assert.True(Host.click("UIUpgradeLayoutGroupItem(Clone)/AdsContent/AdsUpgrade"));
+        // The ad plays: sound is paused and nothing is given yet.
         Assert.True(GameAdsManager.instance.isShowing);
-        waitUntil(() => upgradeLevels == levels + 1, 3f);
+        Assert.DoesNotContain(SoundManager.instance.GetComponentsInChildren<AudioSource>(), s => s.isPlaying);
+        Assert.Equal(levels, upgradeLevels);
+        waitUntil(() => !GameAdsManager.instance.isShowing, 3f);
 
-        Assert.False(GameAdsManager.instance.isShowing);
-        Assert.Equal(gold, user.userCurrency.gold);
+        Assert.Equal(levels + 1, upgradeLevels);
+        Assert.Equal(0, user.userCurrency.gold);
+        Assert.True(music.isPlaying);
         Assert.Contains("EventAds AdsReward=AdsRewardUpgrade", Analytics.loggedEvents);
         noErrors();
     }
 
     [Fact]
-    public void noAdsMakesAnAdRewardFreeWithoutAnAd()
+    public void noAdsHidesTheAdOffersAndMakesAnAdRewardFree()
     {
-        startToPlay();
+        startPlaying();
         GameAdsManager.instance.noAds();
-        GameUIManager.instance.openBookWindow(new UIBookWindowCreateData());
-        Host.wait(0.5f);
+        user.userCurrency.decreaseGold(user.userCurrency.gold);
+        click("WindowButtons/BoxMenu");
+        Assert.Null(Host.find("AdsContent/AdsUpgrade"));
+        click("UIBoxMenuWindow/Close");
+        user.userQuest.addFishId(1);
+        user.userQuest.addFishId(2);
+        int started = questsStarted();
 
-        Assert.True(Host.click("UIQuestLayoutGroupItem(Clone)/Complete"));
+        click("WindowButtons/Book");
+        click("UIQuestLayoutGroupItem(Clone)/Skip");
 
-        Assert.Contains((eQuestSlot[])Enum.GetValues(typeof(eQuestSlot)), slot => user.userQuest.isCompleted(slot));
-        Assert.False(GameAdsManager.instance.isShowing);
+        // That quest is swapped for a fresh one at once, without an ad.
+        Assert.Equal(started - 1, questsStarted());
+        Assert.Contains(StringHelper.get(eString.MsgChangedQuest), Host.screen());
         Assert.DoesNotContain(Analytics.loggedEvents, e => e.StartsWith("EventAds"));
         noErrors();
     }
@@ -62,12 +89,12 @@ public class ServiceTests : GameTest
     [Fact]
     public void aPurchaseAnsweredUnpaidGrantsNothing()
     {
-        startToPlay();
+        startPlaying();
         long gold = user.userCurrency.gold;
-        openInAppGold();
+        click("Top/Info/Shop");
 
-        Assert.True(Host.click("UIShopInAppLayoutGroupItem(Clone)/Buy"));
-        Host.wait(1f);
+        click("UIShopInAppLayoutGroupItem(Clone)/Buy");
+        Host.wait(0.5f);
 
         Assert.Equal(gold, user.userCurrency.gold);
         Assert.False(InAppManager.instance.isPurchasing);
@@ -77,65 +104,62 @@ public class ServiceTests : GameTest
     [Fact]
     public void aPurchaseAnsweredPaidGrantsItsGold()
     {
-        startToPlay();
+        startPlaying();
         long gold = user.userCurrency.gold;
-        openInAppGold();
+        click("Top/Info/Shop");
 
         StandardPurchasingModule.answerNextPurchasePaidForTest();
-        Assert.True(Host.click("UIShopInAppLayoutGroupItem(Clone)/Buy"));
-        waitUntil(() => user.userCurrency.gold > gold, 1f);
+        click("UIShopInAppLayoutGroupItem(Clone)/Buy");
 
-        // The first in-app item is the gold bag.
+        // The first in-app item is the gold bag: 5,000 gold.
         Assert.Equal(gold + 5000, user.userCurrency.gold);
         noErrors();
-    }
-
-    void openInAppGold()
-    {
-        GameUIManager.instance.openShopWindow(new UIShopWindowCreateData { tabId = (int)eShopTab.Special });
-        Host.wait(0.5f);
     }
 
     [Fact]
     public void aCloudSaveLoadedIntoAFreshProfileBringsTheProgressBack()
     {
-        startToPlay();
+        startPlaying();
         user.userCurrency.increaseGold(1234);
         long gold = user.userCurrency.gold;
-        GameUIManager.instance.openOptionWindow(new UIOptionWindowCreateData());
-        Host.wait(0.5f);
-        Assert.True(Host.click("CloudSave"));
-        Host.wait(1f);
+        click("Top/Option");
+        click("CloudSave");
 
         // The app's data is cleared on the device; the cloud keeps its copy.
         restart();
         PlayerPrefs.DeleteAll();
-        startToPlay();
+        startPlaying();
         Assert.NotEqual(gold, user.userCurrency.gold);
-        GameUIManager.instance.openOptionWindow(new UIOptionWindowCreateData());
-        Host.wait(0.5f);
-        Assert.True(Host.click("CloudLoad"));
-        waitUntil(() => Host.find("UIMessageWindow/Yes") != null, 2f);
-        Assert.True(Host.click("UIMessageWindow/Yes"));
+        click("Top/Option");
+        click("CloudLoad");
+        click("UIMessageWindow/Yes");
 
-        waitUntil(() => GameSceneManager.instance.prevSceneName == eScene.LoadData && Host.sceneName == eScene.Play && !GameSceneManager.instance.isLoading, 10f);
+        waitUntil(() => GameSceneManager.instance.prevSceneName == eScene.LoadData && Host.sceneName == eScene.Play
+            && !GameSceneManager.instance.isLoading, 10f);
         Assert.Equal(gold, user.userCurrency.gold);
         restart();
-        startToPlay();
+        startPlaying();
         Assert.Equal(gold, user.userCurrency.gold);
         noErrors();
     }
 
     [Fact]
-    public void theLeaderboardAndTheCaughtFishAchievementReceiveACatch()
+    public void aCatchReachesTheLeaderboardAndTheCaughtFishAchievement()
     {
-        startToPlay();
-        for (int i = 0; i < 9; ++i) user.userInfo.addCaughtFishCount();
-        // TODO catch through play
-        GameUIManager.instance.openSuccessWindow(new UISuccessWindowCreateData { tableId = 1 });
-        user.userInfo.addCaughtFishCount();
+        startPlaying();
+        for (int i = 0; i < 9; ++i)
+            user.userInfo.addCaughtFishCount();
+
+        Assert.True(Host.press(c_fishingButton));
+        Host.wait(0.23f);
+        Host.release(c_fishingButton);
+        waitUntil(() => fishing.player.fishHook.hangedFish != null, 20f);
+        Host.press(c_fishingButton);
+        waitUntil(() => fishing.getCurStateCase() == FishingStateMachine.eCase.Success, 20f);
+        Host.release(c_fishingButton);
         Host.wait(2f);
 
+        Assert.Contains("window: UISuccessWindow", Host.screen());
         Assert.Equal(10, PlayGamesPlatform.reportedScores["YOUR_LEADERBOARD_ID"]);
         Assert.Equal(100.0, PlayGamesPlatform.reportedProgress["placeholder-achievement-catch-10"]);
         Assert.False(PlayGamesPlatform.reportedProgress.ContainsKey("placeholder-achievement-catch-100"));
@@ -145,18 +169,34 @@ public class ServiceTests : GameTest
     [Fact]
     public void aReservedDeliverySchedulesItsNotificationAndTheStartCancelsIt()
     {
-        startToPlay();
-        GameUIManager.instance.openDailyReserveWindow(UIDailyReserveWindow.eReserveType.Reserve);
-        Host.wait(0.5f);
+        startPlaying();
+        GameMsgManager.instance.addMsg(new MsgOpenReserveWindow());   // what the menu tutorial sends as it closes
+        Host.wait(1f);
+        click("UIDailyReserveWindow/Acquire");
+        Host.wait(2f);
+        Assert.Empty(NotificationManager.scheduled);
 
-        Assert.True(Host.click("Reserve"));
+        click("UIDailyReserveWindow/Reserve");
 
         var notification = Assert.Single(NotificationManager.scheduled);
         Assert.Equal(StringHelper.get(eString.DailyReserveNotifyTitle), notification.Title);
         Assert.Equal(DateTime.Parse(user.userDailyReserve.reserveEndTime), notification.dueTime, TimeSpan.FromSeconds(1));
         restart();
-        startToPlay();
+        startPlaying();
         Assert.Empty(NotificationManager.scheduled);
+        noErrors();
+    }
+
+    [Fact]
+    public void aCompletedTutorialIsRecordedInAnalytics()
+    {
+        startToPlay();
+        waitUntil(() => TutorialManager.instance.current != null && TutorialManager.instance.current.tableId == 1, 30f);
+        Host.wait(1f);
+
+        Assert.True(Host.release("TutorialWelcome(Clone)/Block"));
+
+        Assert.Contains("EventTutorialComplete_1", Analytics.loggedEvents);
         noErrors();
     }
 }

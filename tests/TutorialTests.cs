@@ -121,13 +121,18 @@ public class TutorialTests : GameTest
         Host.wait(1.5f);
         Assert.NotNull(GameObject.Find("ObserveFishPathRootDummy"));
         Assert.False(ui.mainCanvas.enabled);
-        Vector3 far = start;
+        // The camera follows the dummy along the path.
+        Transform camera = Camera.main.transform;
+        Vector3 cameraStart = camera.position;
+        float far = 0f, cameraFar = 0f;
         waitUntil(() =>
         {
-            if ((dummy.position - start).magnitude > (far - start).magnitude) far = dummy.position;
+            far = Mathf.Max(far, (dummy.position - start).magnitude);
+            cameraFar = Mathf.Max(cameraFar, (camera.position - cameraStart).magnitude);
             return Host.find("UIObserveMapWindow") == null;
         }, 15f);
-        Assert.True((far - start).magnitude > 10f);
+        Assert.True(far > 10f);
+        Assert.True(cameraFar > 10f);
 
         // The path ends where it began; the window, the path and the step are gone, and the main panel is back.
         Assert.Equal(start, dummy.position);
