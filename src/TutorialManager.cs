@@ -61,7 +61,6 @@ public class TutorialManager : NonMonoSingleton<TutorialManager>
             if (m_isPrevTimeStop == false)
                 Time.timeScale = 1f;
         }
-        m_current = null;
     }
 
     /// <summary>

@@ -1,4 +1,3 @@
-using NLib;
 using UnityEngine;
 using Xunit;
 
@@ -37,9 +36,9 @@ public class TutorialTests : GameTest
         tap(1, "TutorialWelcome");
         waitUntil(() => currentId == 2, 5f);
         Host.wait(1f);
-        Assert.True(Host.press("Canvas/MovePanel"));
+        Assert.True(Host.press("Canvas/MovePanel/Right"));
         waitUntil(() => playScene.fishingMgr.player.position.x >= 2f, 10f);
-        Assert.True(Host.release("Canvas/MovePanel"));
+        Assert.True(Host.release("Canvas/MovePanel/Right"));
         waitUntil(() => currentId == 3, 5f);
     }
 
