@@ -16,17 +16,6 @@ public class AquariumTests : GameTest
     static User user => User.instance;
     static long safeGold => user.userAquarium.getSafeGold(1);
 
-    /// <summary>Starts as a returning player (cartoon seen, tutorials done) and waits for the Play scene to be idle.</summary>
-    void startPlaying()
-    {
-        Host.loadScene("Start");
-        waitUntil(() => Host.sceneName == eScene.Play, 20f);
-        user.userInfo.isShowCartoon = true;
-        user.userTutorial.completeAll();
-        waitUntil(() => !GameSceneManager.instance.isLoading && GameSceneManager.instance.getCurrentScene<PlayScene>() != null
-            && GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
-    }
-
     static void enterAquariumFromTheBottomBar()
     {
         Assert.True(Host.click("Bottom/WindowButtons/Aquarium"));

@@ -37,6 +37,19 @@ public abstract class GameTest : IDisposable
         waitUntil(() => Host.sceneName == eScene.Play && !GameSceneManager.instance.isLoading, 20f);
     }
 
+    /// <summary>Starts as a returning player (cartoon seen, tutorials done) and waits for the boat to be idle at the port.</summary>
+    protected void startPlaying()
+    {
+        Host.loadScene("Start");
+        waitUntil(() => Host.sceneName == eScene.Play, 20f);
+        User.instance.userInfo.isShowCartoon = true;
+        User.instance.userTutorial.completeAll();
+        waitUntil(() => !GameSceneManager.instance.isLoading && GameSceneManager.instance.getCurrentScene<PlayScene>() != null
+            && GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
+    }
+
+    protected static bool isOpen(string window) => Host.screen().Contains("window: " + window + " ");
+
     protected static void waitUntil(Func<bool> done, float seconds)
     {
         for (float t = 0f; t < seconds && !done(); t += Host.frameTime)

@@ -17,16 +17,6 @@ public class PlayTests : GameTest
     static FishingStateMachine fishing => playScene.fishingMgr;
     static FishHook hook => fishing.player.fishHook;
 
-    /// <summary>Starts as a returning player (cartoon seen, tutorials done) and waits for the boat to be idle.</summary>
-    void startPlaying()
-    {
-        Host.loadScene("Start");
-        waitUntil(() => Host.sceneName == eScene.Play, 20f);
-        User.instance.userInfo.isShowCartoon = true;
-        User.instance.userTutorial.completeAll();
-        waitUntil(() => !GameSceneManager.instance.isLoading && playScene != null && fishing.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
-    }
-
     static void hold(string path, float seconds)
     {
         Assert.True(Host.press(path));

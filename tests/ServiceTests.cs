@@ -20,16 +20,6 @@ public class ServiceTests : GameTest
     static FishingStateMachine fishing => playScene.fishingMgr;
     static int upgradeLevels => user.userRod.level + user.userReel.level + user.userFishLine.level;
 
-    /// <summary>Starts as a returning player (cartoon seen, tutorials done) and waits for the boat to be idle.</summary>
-    void startPlaying()
-    {
-        Host.loadScene("Start");
-        waitUntil(() => Host.sceneName == eScene.Play, 20f);
-        user.userInfo.isShowCartoon = true;
-        user.userTutorial.completeAll();
-        waitUntil(() => !GameSceneManager.instance.isLoading && playScene != null && fishing.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
-    }
-
     static int questsStarted() => Array.FindAll((eQuestSlot[])Enum.GetValues(typeof(eQuestSlot)),
         slot => user.userQuest.containFishId(slot, 1) || user.userQuest.containFishId(slot, 2)).Length;
 

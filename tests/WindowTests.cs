@@ -9,25 +9,12 @@ public class WindowTests : GameTest
     static User user => User.instance;
     static Player player => GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.player;
 
-    /// <summary>Starts as a returning player (cartoon seen, tutorials done) and waits for the boat to be idle at the port.</summary>
-    void startPlaying()
-    {
-        Host.loadScene("Start");
-        waitUntil(() => Host.sceneName == eScene.Play, 20f);
-        user.userInfo.isShowCartoon = true;
-        user.userTutorial.completeAll();
-        waitUntil(() => !GameSceneManager.instance.isLoading && GameSceneManager.instance.getCurrentScene<PlayScene>() != null
-            && GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
-    }
-
     /// <summary>A click, then time for the toast it may open to go away.</summary>
     static void click(string path)
     {
         Assert.True(Host.click(path), path);
         Host.wait(2f);
     }
-
-    static bool isOpen(string window) => Host.screen().Contains("window: " + window + " ");
 
     [Fact]
     public void buyAndEquipACrewAndABoat()
