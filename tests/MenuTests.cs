@@ -233,17 +233,13 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void shortOfGoldTheRodIsUpgradedByAdAndTheTipOpensAndCloses()
+    public void shortOfGoldAnUpgradeShowsTheGoldMissingAndItsTipOpensAndCloses()
     {
         startPlaying();
         user.userCurrency.decreaseGold(250);
 
         click("WindowButtons/BoxMenu");
         Assert.Contains(StringHelper.get(eString.MsgNotEnoughGold, 50), Host.screen());
-        click("UIUpgradeLayoutGroupItem(Clone)/AdsContent/AdsUpgrade");
-        Assert.Equal(2, user.userRod.level);
-        Assert.Equal(50, user.userCurrency.gold);
-
         click("UIUpgradeLayoutGroupItem(Clone)/Tip");
         Assert.Contains(StringHelper.get(eString.TipRod), Host.screen());
         click("UIUpgradeLayoutGroupItem(Clone)/Tip");

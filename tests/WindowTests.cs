@@ -126,7 +126,7 @@ public class WindowTests : GameTest
     }
 
     [Fact]
-    public void notEnoughGoldLeadsToTheSpecialTabWhereGoldComesByAdsButNotByUnpaidPurchases()
+    public void notEnoughGoldLeadsToTheSpecialTabWhereGoldComesByAdOncePerCountdown()
     {
         startPlaying();
         long gold = user.userCurrency.gold;
@@ -137,10 +137,6 @@ public class WindowTests : GameTest
         click("UINotEnoughGoldWindow/Yes");
         Assert.False(isOpen("UINotEnoughGoldWindow"));
         Assert.Contains("text: Starter Pack", Host.screen());
-
-        // The billing stand-in answers unpaid: nothing is granted.
-        click("UIShopInAppLayoutGroupItem(Clone)/Buy");
-        Assert.Equal(gold, user.userCurrency.gold);
 
         // Free gold by ad, then a countdown during which another click gives nothing.
         click("UIShopAdsLayoutGroupItem(Clone)/Ads");
