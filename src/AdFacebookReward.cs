@@ -5,6 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine;
 using NLib;
+using Debug = UnityEngine.Debug;
 
 /// <summary>
 /// Audience Network rewarded video, placed in the same reward package as AdMobReward. Load state is
@@ -46,7 +47,7 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidLoad = delegate ()
         {
-            UnityEngine.Debug.Log("RewardedVideo ad loaded.");
+            Debug.Log("RewardedVideo ad loaded.");
 
             m_isLoaded = true;
             m_isLoading = false;
@@ -54,7 +55,7 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidFailWithError = delegate (string error)
         {
-            UnityEngine.Debug.Log("RewardedVideo ad failed to load with error: " + error);
+            Debug.Log("RewardedVideo ad failed to load with error: " + error);
 
             // Clearing the flag lets the next request retry. The pending callback gets PlayError
             // but stays set.
@@ -68,17 +69,17 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdWillLogImpression = delegate ()
         {
-            UnityEngine.Debug.Log("RewardedVideo ad logged impression.");
+            Debug.Log("RewardedVideo ad logged impression.");
         };
 
         m_rewardedVideoAd.RewardedVideoAdDidClick = delegate ()
         {
-            UnityEngine.Debug.Log("RewardedVideo ad clicked.");
+            Debug.Log("RewardedVideo ad clicked.");
         };
 
         m_rewardedVideoAd.RewardedVideoAdComplete = delegate ()
         {
-            UnityEngine.Debug.Log("Sent after the FBRewardedVideoAd object has finished playing the video successfully");
+            Debug.Log("Sent after the FBRewardedVideoAd object has finished playing the video successfully");
 
             // Finishing playback is what counts as the reward. The server validation delegates
             // below only log.
@@ -87,7 +88,7 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidClose = delegate ()
         {
-            UnityEngine.Debug.Log("Rewarded video ad did close.");
+            Debug.Log("Rewarded video ad did close.");
 
             m_isClosed = true;
 
@@ -98,12 +99,12 @@ public class AdFacebookReward : AdFacebook
 
         m_rewardedVideoAd.RewardedVideoAdDidSucceed = delegate ()
         {
-            UnityEngine.Debug.Log("Rewarded video ad validated by server");
+            Debug.Log("Rewarded video ad validated by server");
         };
 
         m_rewardedVideoAd.RewardedVideoAdDidFail = delegate ()
         {
-            UnityEngine.Debug.Log("Rewarded video ad not validated, or no response from server");
+            Debug.Log("Rewarded video ad not validated, or no response from server");
         };
 
         // If the ad activity is torn down, loading is released so later requests are not blocked
@@ -200,6 +201,6 @@ public class AdFacebookReward : AdFacebook
             m_rewardedVideoAd.Dispose();
         }
 
-        UnityEngine.Debug.Log("RewardedVideoAdTest was destroyed!");
+        Debug.Log("RewardedVideoAdTest was destroyed!");
     }
 }

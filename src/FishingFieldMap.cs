@@ -164,7 +164,7 @@ public class FishingFieldMap : FieldMap
         var fish = m_cullFishes[ev.index];
         if (fish != null)
         {
-            // A scared fish is left exactly as it is, whether visible or not.
+            // A competing fish is left exactly as it is, whether visible or not.
             if (fish.getCurStateCase() == Fish.eState.Compete)
             {
                 return;

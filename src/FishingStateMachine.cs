@@ -26,7 +26,6 @@ public class FishingStateMachine : StateMachine
     private PortAreaTrigger m_portAreaTrigger;
     private bool m_isFishing;
 
-    public PlayScene playScene { get { return m_playScene; } }
     public Player player { get { return m_player; } }
     public PortAreaTrigger portAreaTrigger { get { return m_portAreaTrigger; } }
     public UIPlayScene uiPlayScene { get { return m_playScene.getUI<UIPlayScene>(); } }

@@ -27,7 +27,7 @@ public class MsgYesNoMessageWindow : Msg
 {
     public MsgYesNoMessageWindow(int _priority, float _delay) : base(_priority, _delay) { }
 
-    public MsgYesNoMessageWindow(string desc, Action yesCallback, Action noCallback, Action closeCallback, bool userBlur = false, bool lastWindowDeactive = false, int _priority = 0, float _delay = 0) : base(_priority, _delay)
+    public MsgYesNoMessageWindow(string desc, Action yesCallback, Action noCallback = null, Action closeCallback = null, bool userBlur = false, bool lastWindowDeactive = false, int _priority = 0, float _delay = 0) : base(_priority, _delay)
     {
         var createData = new UIMessageWindowCreateData();
         createData.lastWindowDeactive = lastWindowDeactive;

@@ -7,6 +7,7 @@ using UnityEngine;
 
 using Facebook.Unity;
 using Facebook.MiniJSON;
+using Console = NLib.Console;
 
 /// <summary>
 /// Facebook side of the social layer; results arrive through Graph API callbacks that are fed into
@@ -48,12 +49,12 @@ public class GameSocialFaceBook : SocialFaceBook
     }
 
     void callFbAPI(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback) {
-        NLib.Console.trace("FB.API {0}", query);
+        Console.trace("FB.API {0}", query);
         FB.API(query, method, callback);
     }
 
     protected override void getUser(System.Action<bool> callback) {
-        NLib.Console.trace("getUser");
+        Console.trace("getUser");
 
         // The base call is made before the request is sent, so the callback is already stored when
         // apiMeCallback reports back.
@@ -134,10 +135,10 @@ public class GameSocialFaceBook : SocialFaceBook
     }
 
     void apiMeCallback(IResult result) {
-        NLib.Console.trace("apiMeCallback");
+        Console.trace("apiMeCallback");
 
         handleResult("apiMeCallback", result, (bool success, IResult _result) => {
-            NLib.Console.trace("getUser success {0}", success);
+            Console.trace("getUser success {0}", success);
 
             if (success) {
                 string id = string.Empty;
@@ -179,7 +180,7 @@ public class GameSocialFaceBook : SocialFaceBook
     }
 
     void handleResult(string callFunction, IResult result, System.Action<bool, IResult> callback) {
-        NLib.Console.trace("handleResult call {0}", callFunction);
+        Console.trace("handleResult call {0}", callFunction);
 
         string message = string.Empty;
         string status = string.Empty;
@@ -208,7 +209,7 @@ public class GameSocialFaceBook : SocialFaceBook
             message = "Empty Response\n";
         }
 
-        NLib.Console.trace("handleResult(), Status : {0}, LastRespose : {1}, success : {2}", status, message, bSucccess);
+        Console.trace("handleResult(), Status : {0}, LastRespose : {1}, success : {2}", status, message, bSucccess);
 
         if (callback != null) {
             // The callback gets the original result even when it is null, so callbacks that read
@@ -224,7 +225,7 @@ public class GameSocialFaceBook : SocialFaceBook
                 List<SocialUser> users = new List<SocialUser>();
 
                 IList datas = (IList)result.ResultDictionary["data"];
-                NLib.Console.trace("FaceBook Friend Count {0}", datas.Count);
+                Console.trace("FaceBook Friend Count {0}", datas.Count);
 
                 for (int i = 0; i < datas.Count; i++) {
                     var user = (IDictionary)datas[i];
@@ -280,7 +281,7 @@ public class GameSocialFaceBook : SocialFaceBook
                 sb.AppendFormat("[{0}] {1}", kvp.Key, kvp.Value);
             }
         }
-        NLib.Console.error(sb.ToString());
+        Console.error(sb.ToString());
     }
 
     void OnApplicationPause(bool pause) {

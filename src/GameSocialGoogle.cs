@@ -263,7 +263,7 @@ public class GameSocialGoogle : SocialGoogle
                                 m_isLogining = true;
                                 openWithAutomaticConflictResolution(callback, loadWithAutomaticConflictResolutionCallback);
                             },
-                            null, null
+                            null
                         ));
                     });
                 }

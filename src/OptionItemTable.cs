@@ -66,18 +66,4 @@ public class OptionItemTable : Table<OptionItemRow>
 	public OptionItemTable()
 	{
 	}
-
-	/// <summary>
-	/// A random row id, each row equally likely; 0 for an empty table.
-	/// </summary>
-	public int getRandId()
-	{
-		var ids = new System.Collections.Generic.List<int>();
-		var iter = getEnumerator();
-		while(iter.MoveNext())
-			ids.Add(iter.Current.Key);
-		if(ids.Count == 0)
-			return 0;
-		return ids[SystemRandom.range(0, ids.Count - 1)];
-	}
 }

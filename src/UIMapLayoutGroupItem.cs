@@ -175,7 +175,7 @@ public class UIMapLayoutGroupItem : UILayoutGroupItem
                     loadingContainer.start();
 
                     GameMsgManager.instance.addMsg(new MsgSetPlayState(PlayStateMachine.eCase.MoveScene));
-                }, null, null));
+                }));
             }
         }
     }

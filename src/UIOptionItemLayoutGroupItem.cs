@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using NLib;
 using System;
+using Console = NLib.Console;
 
 //---------------------------------------------------------------------------------------
 
@@ -60,15 +61,15 @@ public class UIOptionItemLayoutGroupItem : UILayoutGroupItem
 
     void Awake()
     {
-        NLib.Console.assert(m_imgItemIcon != null);
-        NLib.Console.assert(m_textCount != null);
-        NLib.Console.assert(m_btnEquip != null);
-        NLib.Console.assert(m_btnBuy != null);
-        NLib.Console.assert(m_textName != null);
-        NLib.Console.assert(m_textPrice != null);
-        NLib.Console.assert(m_textDesc != null);
-        NLib.Console.assert(m_imgDefaultPanel != null);
-        NLib.Console.assert(m_objEquippedPanel != null);
+        Console.assert(m_imgItemIcon != null);
+        Console.assert(m_textCount != null);
+        Console.assert(m_btnEquip != null);
+        Console.assert(m_btnBuy != null);
+        Console.assert(m_textName != null);
+        Console.assert(m_textPrice != null);
+        Console.assert(m_textDesc != null);
+        Console.assert(m_imgDefaultPanel != null);
+        Console.assert(m_objEquippedPanel != null);
     }
 
     //---------------------------------------------------------------------------------------
@@ -181,7 +182,7 @@ public class UIOptionItemLayoutGroupItem : UILayoutGroupItem
                     User.instance.userOptionItem.acquire(m_tableId);
                     GameUIManager.instance.openToastWindow(StringHelper.get(eString.MsgEquip, StringHelper.get(row.nameId)));
                     onEquip();
-                }, null, null));
+                }));
             }
             else
             {

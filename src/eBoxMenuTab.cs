@@ -3,5 +3,4 @@
 /// </summary>
 public enum eBoxMenuTab
 {
-    Upgrade = 0,        // rod, reel and line upgrades (tab 0 runs tutorial 400)
 }

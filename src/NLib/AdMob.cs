@@ -7,11 +7,6 @@ namespace NLib
     /// </summary>
     public abstract class AdMob : AdsUnit
     {
-        public override eCom comType
-        {
-            get { return eCom.AdMob; }
-        }
-
         protected AdRequest createAdRequest()
         {
             return new AdRequest.Builder().Build();

@@ -31,19 +31,7 @@ namespace NLib
 
         protected Action<eAdsShowResult, eAdsPlayResult> m_callback;
 
-        int m_uuid;
-        string m_appId;
         string m_unitId;
-
-        public int uuid
-        {
-            get { return m_uuid; }
-        }
-
-        public string appId
-        {
-            get { return m_appId; }
-        }
 
         public string unitId
         {
@@ -62,8 +50,6 @@ namespace NLib
 
         public virtual void initialize(int _uuid, string _appId, string _unitId)
         {
-            m_uuid = _uuid;
-            m_appId = _appId;
             m_unitId = _unitId;
         }
 

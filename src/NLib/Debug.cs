@@ -3,9 +3,6 @@ namespace NLib
     public enum eLogColor
     {
         red,
-        green,
-        blue,
-        yellow,
     }
 
     /// <summary>

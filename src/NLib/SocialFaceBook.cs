@@ -20,16 +20,6 @@ namespace NLib
             get { return ePlatform.Facebook; }
         }
 
-        public override bool isLoggedIn
-        {
-            get { return FB.IsLoggedIn; }
-        }
-
-        public override bool isInitialized
-        {
-            get { return FB.IsInitialized; }
-        }
-
         public override void initialize(Action<bool, bool> callback)
         {
             m_initCallback = callback;

@@ -39,11 +39,6 @@ namespace NLib
             get { return m_isInitialized; }
         }
 
-        public SocialUser user
-        {
-            get { return m_user; }
-        }
-
         /// <summary>
         /// The callback gets (initialized, logged in).
         /// </summary>

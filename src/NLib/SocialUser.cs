@@ -22,26 +22,6 @@ namespace NLib
             m_isInvited = isInvited;
         }
 
-        public SocialPlatform.ePlatform platform
-        {
-            get { return m_platform; }
-        }
-
-        public string id
-        {
-            get { return m_id; }
-        }
-
-        public string name
-        {
-            get { return m_name; }
-        }
-
-        public string imageUrl
-        {
-            get { return m_imageUrl; }
-        }
-
         public Texture2D profilePhotoTexture2D { get; set; }
     }
 }

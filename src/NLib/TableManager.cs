@@ -75,21 +75,5 @@ namespace NLib
         {
             return getTable<TT>(Convert.ToInt32(tableKey));
         }
-
-        /// <summary>
-        /// The loaded table of that type, or null.
-        /// </summary>
-        public TT getTable<TT>()
-        {
-            foreach (ITable table in m_tables.Values)
-            {
-                if (table is TT)
-                {
-                    return (TT)table;
-                }
-            }
-
-            return default(TT);
-        }
     }
 }

@@ -13,10 +13,6 @@ namespace NLib
     {
         int m_id;
 
-        public TableRow()
-        {
-        }
-
         public int id
         {
             get { return m_id; }
