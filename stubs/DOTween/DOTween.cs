@@ -54,22 +54,6 @@ namespace DG.Tweening
 			return count;
 		}
 
-		public static int KillAll(bool complete = false)
-		{
-			int count = 0;
-			foreach (var tween in s_tweens.ToArray())
-			{
-				if (!tween.active)
-					continue;
-				if (complete)
-					tween.complete();
-				tween.active = false;
-				count++;
-			}
-			s_tweens.Clear();
-			return count;
-		}
-
 		/// <summary>One frame (after LateUpdate): tweens made by a callback here run from the next frame; a tween whose target was destroyed is killed.</summary>
 		static void update()
 		{

@@ -1,21 +1,8 @@
 // Stand-in for DG.Tweening.Ease (DOTween).
 namespace DG.Tweening
 {
-	/// <summary>DOTween's order: after Linear, each family comes as In, Out, InOut (EaseManager relies on it).</summary>
 	public enum Ease
 	{
-		Unset, Linear,
-		InSine, OutSine, InOutSine,
-		InQuad, OutQuad, InOutQuad,
-		InCubic, OutCubic, InOutCubic,
-		InQuart, OutQuart, InOutQuart,
-		InQuint, OutQuint, InOutQuint,
-		InExpo, OutExpo, InOutExpo,
-		InCirc, OutCirc, InOutCirc,
-		InElastic, OutElastic, InOutElastic,
-		InBack, OutBack, InOutBack,
-		InBounce, OutBounce, InOutBounce,
-		Flash, InFlash, OutFlash, InOutFlash,
-		INTERNAL_Zero, INTERNAL_Custom,
+		Linear, InOutSine, InQuad, OutQuad, OutCubic,
 	}
 }

@@ -5,7 +5,5 @@ namespace DG.Tweening
 	{
 		Restart,
 		Yoyo,
-		/// <summary>Played as Restart by the stand-in.</summary>
-		Incremental,
 	}
 }

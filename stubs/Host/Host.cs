@@ -20,8 +20,6 @@ namespace UnityEngine
 		/// <summary>When false, log lines are kept but not printed.</summary>
 		public static bool echo = true;
 
-		static readonly List<Action> s_afterScene = new List<Action>();
-
 		public static string sceneName => World.s_sceneName;
 		public static float frameTime => Time.c_frame;
 
@@ -38,7 +36,6 @@ namespace UnityEngine
 			PlayerPrefs.reset();
 			Resources.reset();
 			ViewLoader.reset();
-			s_afterScene.Clear();
 			log.Clear();
 			errors.Clear();
 			Application.s_persistentDataPath = persistentDataPath;
@@ -46,20 +43,9 @@ namespace UnityEngine
 		}
 
 		public static void loadScene(string name) => SceneManagement.SceneManager.LoadScene(name);
-		internal static void afterScene(Action a) => s_afterScene.Add(a);
 
 		/// <summary>One frame of 1/30 s unscaled time.</summary>
-		public static void step()
-		{
-			bool scene = World.s_pendingScene != null;
-			World.frame();
-			if (scene || s_afterScene.Count > 0)
-			{
-				Action[] done = s_afterScene.ToArray();
-				s_afterScene.Clear();
-				foreach (Action a in done) a();
-			}
-		}
+		public static void step() => World.frame();
 
 		/// <summary>Frames for that many unscaled seconds.</summary>
 		public static void wait(float seconds)
@@ -186,12 +172,11 @@ namespace UnityEngine
 			step();
 		}
 
-		/// <summary>Moves the mouse and sets button 0; a change of the button is seen as an edge on the next frame.</summary>
+		/// <summary>Moves the mouse and sets button 0; a press is seen as an edge on the next frame.</summary>
 		public static void mouse(Vector3 screenPos, bool down)
 		{
 			Input.mousePosition = screenPos;
 			if (down && !Input.s_mouseHeld) Input.s_pendingDown = true;
-			if (!down && Input.s_mouseHeld) Input.s_pendingUp = true;
 			Input.s_mouseHeld = down;
 		}
 

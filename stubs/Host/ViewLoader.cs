@@ -60,8 +60,6 @@ namespace UnityEngine
 			return s_views[path] = j;
 		}
 
-		internal static bool exists(string path) => view(path) != null;
-
 		// A fresh object from the view at `path` (no life-cycle messages yet: the caller activates it), or null.
 		internal static GameObject build(string path, bool template)
 		{

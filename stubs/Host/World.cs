@@ -16,7 +16,6 @@ namespace UnityEngine
 		internal static readonly List<CullingGroup> s_cullingGroups = new List<CullingGroup>();
 		internal static readonly HashSet<AudioSource> s_playing = new HashSet<AudioSource>();
 		static readonly List<Object> s_toDestroy = new List<Object>();
-		static readonly List<KeyValuePair<Object, float>> s_destroyTimers = new List<KeyValuePair<Object, float>>();
 		static Dictionary<long, KeyValuePair<Collider, Collider>> s_touching = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 		static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
 		internal static int s_suspend;     // > 0 while a view or clone is being built: no life-cycle messages yet
@@ -28,7 +27,7 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_roots.ToArray()) markDestroyed(go);
 			s_roots.Clear(); s_behaviours.Clear(); s_colliders.Clear(); s_animators.Clear(); s_cullingGroups.Clear();
-			s_playing.Clear(); s_toDestroy.Clear(); s_destroyTimers.Clear(); s_touching.Clear();
+			s_playing.Clear(); s_toDestroy.Clear(); s_touching.Clear();
 			Coroutine.clear();
 			s_suspend = 0; s_inFrame = false; s_pendingScene = null; s_sceneName = "";
 		}
@@ -36,7 +35,6 @@ namespace UnityEngine
 		// ---- registry ----
 		internal static void addRoot(GameObject go) { if (!go.m_template && !s_roots.Contains(go)) s_roots.Add(go); }
 		internal static void removeRoot(GameObject go) => s_roots.Remove(go);
-		internal static List<GameObject> roots() => new List<GameObject>(s_roots);
 		internal static List<Collider> colliders() => new List<Collider>(s_colliders);
 
 		internal static List<GameObject> allObjects()
@@ -207,7 +205,6 @@ namespace UnityEngine
 			if (!Object.alive(obj) || s_toDestroy.Contains(obj)) return;
 			s_toDestroy.Add(obj);
 		}
-		internal static void destroyLater(Object obj, float t) => s_destroyTimers.Add(new KeyValuePair<Object, float>(obj, Time.time + t));
 
 		internal static void destroyNow(Object obj)
 		{
@@ -264,8 +261,6 @@ namespace UnityEngine
 
 		static void flushDestroys()
 		{
-			for (int i = 0; i < s_destroyTimers.Count; ++i)
-				if (s_destroyTimers[i].Value <= Time.time) { destroy(s_destroyTimers[i].Key); s_destroyTimers.RemoveAt(i--); }
 			while (s_toDestroy.Count > 0)
 			{
 				Object o = s_toDestroy[0];
@@ -341,7 +336,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_roots.ToArray()) if (!go.m_keep) destroyNow(go);
 			s_sceneName = name;
-			Time.m_levelStart = Time.time;
 			GameObject root = ViewLoader.build("Scene/" + name + "Scene", false);
 			if (root != null) { activateTree(root); return; }
 			Type type = ViewLoader.findType(name + "Scene");
@@ -362,7 +356,7 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate ----
-		internal static Object instantiate(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+		internal static Object instantiate(Object original, Transform parent, bool worldStays)
 		{
 			if (!Object.alive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcGo = original as GameObject ?? (original as Component)?.m_gameObject;
@@ -379,8 +373,6 @@ namespace UnityEngine
 				copy.m_transform.m_localRotation = srcGo.m_transform.m_localRotation;
 				copy.m_transform.m_localPosition = srcGo.m_transform.m_localPosition;
 				if (parent != null) copy.m_transform.SetParent(parent, worldStays);
-				if (position.HasValue) copy.m_transform.position = position.Value;
-				if (rotation.HasValue) copy.m_transform.rotation = rotation.Value;
 			}
 			finally { s_suspend--; }
 			activateTree(copy);

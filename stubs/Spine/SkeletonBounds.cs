@@ -7,8 +7,6 @@ namespace Spine
 		public float MinY { get; private set; }
 		public float MaxX { get; private set; }
 		public float MaxY { get; private set; }
-		public float Width { get { return MaxX - MinX; } }
-		public float Height { get { return MaxY - MinY; } }
 
 		public void Update(Skeleton skeleton, bool updateAabb)
 		{

@@ -6,7 +6,5 @@ namespace UnityEngine.EventSystems
 		public PointerEventData(EventSystem eventSystem) : base(eventSystem)
 		{
 		}
-
-		public Vector2 position { get; set; }
 	}
 }

@@ -19,7 +19,7 @@ namespace UnityEngine.Events
 			m_listeners.RemoveAll(l => l == call);
 		}
 
-		public override void RemoveAllListeners()
+		public void RemoveAllListeners()
 		{
 			m_listeners.Clear();
 		}

@@ -19,13 +19,6 @@ namespace UnityEngine.Events
 			m_persistentCalls.Add(call);
 		}
 
-		public int GetPersistentEventCount()
-		{
-			return m_persistentCalls.Count;
-		}
-
-		public abstract void RemoveAllListeners();
-
 		protected void invokePersistent()
 		{
 			foreach (var call in m_persistentCalls.ToArray())

@@ -27,19 +27,10 @@ namespace UnityEngine.UI
 			get { return GetComponent<RectTransform>(); }
 		}
 
-		public virtual void SetNativeSize()
-		{
-		}
-
 		/// <summary>Called at once each time the graphic's layout changes (for a Text: its text or font).</summary>
 		public void RegisterDirtyLayoutCallback(UnityAction action)
 		{
 			m_OnDirtyLayoutCallback += action;
-		}
-
-		public void UnregisterDirtyLayoutCallback(UnityAction action)
-		{
-			m_OnDirtyLayoutCallback -= action;
 		}
 
 		public virtual void SetLayoutDirty()

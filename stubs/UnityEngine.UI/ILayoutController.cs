@@ -3,7 +3,5 @@ namespace UnityEngine.UI
 {
 	public interface ILayoutController
 	{
-		void SetLayoutHorizontal();
-		void SetLayoutVertical();
 	}
 }

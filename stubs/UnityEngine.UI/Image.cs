@@ -20,7 +20,7 @@ namespace UnityEngine.UI
 		}
 
 		/// <summary>Sizes the rect to the sprite's pixel size (100 pixels per unit on both sides, as by default).</summary>
-		public override void SetNativeSize()
+		public void SetNativeSize()
 		{
 			var rt = rectTransform;
 			if (m_Sprite == null || rt == null)

@@ -32,18 +32,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public int fontSize
-		{
-			get { return m_FontSize; }
-			set
-			{
-				if (m_FontSize == value)
-					return;
-				m_FontSize = value;
-				SetLayoutDirty();
-			}
-		}
-
 		/// <summary>
 		/// An estimate with no font metrics: the longest line, half the font size for each narrow
 		/// character and the full size for each wide (CJK) one.

@@ -5,14 +5,11 @@ namespace UnityEngine
 {
 	public class AndroidJavaObject : IDisposable
 	{
-		public AndroidJavaObject(string className, params object[] args) { throw new AndroidJavaException("No Java VM: " + className); }
 		protected AndroidJavaObject() { }
 
 		public T Call<T>(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM: " + methodName); }
 		public void Call(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM: " + methodName); }
 		public T GetStatic<T>(string fieldName) { throw new AndroidJavaException("No Java VM: " + fieldName); }
-		public T CallStatic<T>(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM: " + methodName); }
-		public void CallStatic(string methodName, params object[] args) { throw new AndroidJavaException("No Java VM: " + methodName); }
 		public void Dispose() { }
 	}
 

@@ -19,14 +19,6 @@ namespace UnityEngine
 		List<Keyframe> m_keys = new List<Keyframe>();
 
 		public AnimationCurve() { }
-		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-		public Keyframe[] keys
-		{
-			get => m_keys.ToArray();
-			set { m_keys = new List<Keyframe>(value ?? new Keyframe[0]); m_keys.Sort((a, b) => a.time.CompareTo(b.time)); }
-		}
-		public int length => m_keys.Count;
 
 		public int AddKey(float time, float value)
 		{
@@ -47,7 +39,5 @@ namespace UnityEngine
 			}
 			return m_keys[m_keys.Count - 1].value;
 		}
-
-		public static AnimationCurve Linear(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
 	}
 }

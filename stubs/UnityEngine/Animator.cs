@@ -11,16 +11,7 @@ namespace UnityEngine
 		internal float m_time;
 		internal int m_next;
 
-		public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-		public float speed { get; set; } = 1f;
 		public AnimatorUpdateMode updateMode { get; set; }
-
-		public void Play(string stateName) { m_time = 0f; m_next = 0; }
-		public void Play(string stateName, int layer, float normalizedTime) { m_time = 0f; m_next = 0; }
-		public void SetTrigger(string name) { }
-		public void SetBool(string name, bool value) { }
-		public void SetFloat(string name, float value) { }
-		public void SetInteger(string name, int value) { }
 
 		internal void restart() { m_time = 0f; m_next = 0; }
 
@@ -28,7 +19,7 @@ namespace UnityEngine
 		internal void tick(float dt)
 		{
 			if (m_events.Count == 0 || !isActiveAndEnabled) return;
-			m_time += (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : dt) * speed;
+			m_time += (updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : dt);
 			while (m_next < m_events.Count && m_events[m_next].time <= m_time)
 			{
 				AnimationEventData e = m_events[m_next++];
@@ -44,5 +35,5 @@ namespace UnityEngine
 			public ViewHandler handler;
 		}
 	}
-	public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+	public enum AnimatorUpdateMode { Normal, UnscaledTime = 2 }
 }

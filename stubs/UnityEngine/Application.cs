@@ -9,20 +9,11 @@ namespace UnityEngine
 		internal static readonly List<string> s_openedUrls = new List<string>();
 
 		public static string persistentDataPath => s_persistentDataPath ?? (s_persistentDataPath = Host.defaultDataPath());
-		public static string temporaryCachePath => persistentDataPath;
-		public static string dataPath => System.AppContext.BaseDirectory;
-		public static string streamingAssetsPath => System.IO.Path.Combine(System.AppContext.BaseDirectory, "StreamingAssets");
 		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static bool isPlaying => true;
-		public static bool isEditor => false;
-		public static bool isMobilePlatform => true;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static string identifier => "com.example.fishing";
-		public static string version => "1.0.0";
-		public static string productName => "Fishing";
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-		public static NetworkReachability internetReachability => NetworkReachability.NotReachable;
 
 		public static void OpenURL(string url)
 		{
@@ -31,6 +22,4 @@ namespace UnityEngine
 		}
 		public static void Quit() => Debug.Log("Application.Quit");
 	}
-
-	public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
 }

@@ -1,13 +1,10 @@
-// Stand-in for the Unity inspector and script attributes: SerializeField, Range, Space, Header, Tooltip, ExecuteInEditMode, RequireComponent, DisallowMultipleComponent, HideInInspector (Unity engine).
+// Stand-in for the Unity inspector and script attributes: SerializeField, Range, Space, ExecuteInEditMode (Unity engine).
 using System;
 
 namespace UnityEngine
 {
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public sealed class HideInInspector : Attribute { }
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute
@@ -22,33 +19,8 @@ namespace UnityEngine
 	{
 		public readonly float height;
 		public SpaceAttribute() { height = 8f; }
-		public SpaceAttribute(float height) { this.height = height; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-	public class HeaderAttribute : Attribute
-	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
-	}
-
-	[AttributeUsage(AttributeTargets.Field)]
-	public class TooltipAttribute : Attribute
-	{
-		public readonly string tooltip;
-		public TooltipAttribute(string tooltip) { this.tooltip = tooltip; }
 	}
 
 	[AttributeUsage(AttributeTargets.Class)]
 	public sealed class ExecuteInEditMode : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class)]
-	public sealed class DisallowMultipleComponent : Attribute { }
-
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-	public sealed class RequireComponent : Attribute
-	{
-		public Type m_Type0;
-		public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-	}
 }

@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		public float length { get; set; } = 1f;
 		public int frequency => 44100;
-		public int channels => 2;
 		public int samples => (int)(length * frequency);
 	}
 }

@@ -10,12 +10,9 @@ namespace UnityEngine
 
 		public AudioClip clip { get => m_clip; set { m_clip = value; m_time = 0f; } }
 		public float volume { get; set; } = 1f;
-		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
-		public bool mute { get; set; }
 		public bool playOnAwake { get; set; } = true;
 		public bool isPlaying => m_playing && !m_paused && isActiveAndEnabled;
-		public float time { get => m_time; set => m_time = value; }
 		public int timeSamples
 		{
 			get => m_clip != null ? (int)(m_time * m_clip.frequency) : 0;
@@ -23,9 +20,6 @@ namespace UnityEngine
 		}
 
 		public void Play() { m_time = 0f; m_paused = false; m_playing = m_clip != null; if (m_playing) World.s_playing.Add(this); }
-		public void Play(ulong delay) => Play();
-		public void PlayOneShot(AudioClip clip) { }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { }
 		public void Stop() { m_playing = false; m_paused = false; m_time = 0f; World.s_playing.Remove(this); }
 		public void Pause() { m_paused = true; }
 		public void UnPause() { m_paused = false; }
@@ -35,7 +29,7 @@ namespace UnityEngine
 		{
 			if (!Object.alive(this) || !m_playing) return false;
 			if (m_paused || !isActiveAndEnabled) return true;
-			m_time += dt * pitch;
+			m_time += dt;
 			if (m_clip == null) { m_playing = false; return false; }
 			if (m_time >= m_clip.length)
 			{

@@ -11,7 +11,6 @@ namespace UnityEngine
 
 		public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size * 0.5f; }
 
-		public Vector3 size { get => extents * 2f; set => extents = value * 0.5f; }
 		public Vector3 min => center - extents;
 		public Vector3 max => center + extents;
 
@@ -19,12 +18,6 @@ namespace UnityEngine
 		{
 			Vector3 a0 = min, a1 = max, b0 = o.min, b1 = o.max;
 			return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
-		}
-
-		public bool Contains(Vector3 p)
-		{
-			Vector3 a0 = min, a1 = max;
-			return p.x >= a0.x && p.x <= a1.x && p.y >= a0.y && p.y <= a1.y && p.z >= a0.z && p.z <= a1.z;
 		}
 
 		// Slab test; distance along the (normalized) ray to the first point inside, or false.

@@ -16,17 +16,8 @@ namespace UnityEngine
 			}
 		}
 
-		public bool orthographic { get; set; } = true;
 		public float orthographicSize { get; set; } = 5f;
-		public float fieldOfView { get; set; } = 60f;
-		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public float aspect => (float)Screen.width / Screen.height;
-		public int pixelWidth => Screen.width;
-		public int pixelHeight => Screen.height;
-		public Color backgroundColor { get; set; } = Color.black;
-		public int cullingMask { get; set; } = -1;
-		public int depth { get; set; }
 
 		public Vector3 WorldToViewportPoint(Vector3 p)
 		{
@@ -46,7 +37,6 @@ namespace UnityEngine
 		}
 		public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(ScreenToViewportPoint(s));
 		public Vector3 ScreenToViewportPoint(Vector3 s) => new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
-		public Vector3 ViewportToScreenPoint(Vector3 v) => new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
 		public Ray ScreenPointToRay(Vector3 s)
 		{
 			Vector3 p = ScreenToWorldPoint(new Vector3(s.x, s.y, 0f));

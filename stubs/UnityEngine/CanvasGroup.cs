@@ -7,7 +7,6 @@ namespace UnityEngine
 
 		public float alpha { get => m_alpha; set => m_alpha = Mathf.Clamp01(value); }
 		public bool interactable { get; set; } = true;
-		public bool blocksRaycasts { get; set; } = true;
 		public bool ignoreParentGroups { get; set; }
 	}
 }

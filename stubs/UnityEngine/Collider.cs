@@ -5,9 +5,7 @@ namespace UnityEngine
 	{
 		internal bool m_enabled = true;
 
-		public bool enabled { get => m_enabled; set => m_enabled = value; }
 		public bool isTrigger { get; set; }
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		public virtual Bounds bounds => new Bounds(transform.position, Vector3.zero);
 		internal bool live => Object.alive(this) && m_enabled && m_gameObject.activeInHierarchy;
 	}

@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Component (Unity engine).
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,17 +11,8 @@ namespace UnityEngine
 		public Transform transform => m_gameObject?.m_transform;
 		public override string name { get => m_gameObject != null ? m_gameObject.name : base.name; set { if (m_gameObject != null) m_gameObject.name = value; } }
 		public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
-		public bool CompareTag(string tag) => m_gameObject.CompareTag(tag);
 
 		public T GetComponent<T>() => m_gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
-		public T[] GetComponents<T>()
-		{
-			List<T> r = new List<T>();
-			foreach (Component c in m_gameObject.m_components)
-				if (c is T t && !c.m_destroyed) r.Add(t);
-			return r.ToArray();
-		}
 
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive)
@@ -49,16 +39,6 @@ namespace UnityEngine
 			foreach (Component c in t.m_gameObject.m_components)
 				if (c is T x && !c.m_destroyed) result.Add(x);
 			foreach (Transform ch in t.m_children.ToArray()) collect(ch, includeInactive, result);
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.m_parent)
-			{
-				T c = t.m_gameObject.GetComponent<T>();
-				if (c != null && (object)c is Object o && Object.alive(o)) return c;
-			}
-			return default(T);
 		}
 	}
 }

@@ -26,8 +26,6 @@ namespace UnityEngine
 		}
 		public void SetBoundingSphereCount(int count) => m_count = Math.Min(count, m_spheres.Length);
 		public void SetDistanceReferencePoint(Transform point) => m_reference = point;
-		public void SetBoundingDistances(float[] distances) { }
-		public bool IsVisible(int index) => index < m_visible.Length && m_visible[index];
 		public void Dispose() { World.s_cullingGroups.Remove(this); onStateChanged = null; }
 
 		internal void tick()
@@ -54,7 +52,5 @@ namespace UnityEngine
 		public int index { get; }
 		public bool isVisible { get; }
 		public bool wasVisible { get; }
-		public bool hasBecomeVisible => isVisible && !wasVisible;
-		public bool hasBecomeInvisible => !isVisible && wasVisible;
 	}
 }

@@ -1,26 +1,20 @@
-// Stand-in for the small Unity enums and constants: KeyCode, RuntimePlatform, SystemLanguage, SleepTimeout, Space, SendMessageOptions (Unity engine).
+// Stand-in for the small Unity enums and constants: KeyCode, RuntimePlatform, SystemLanguage, SleepTimeout, Space (Unity engine).
 namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		Mouse0 = 323, Mouse1, Mouse2,
+		Escape = 27,
 	}
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16,
+		OSXPlayer = 1, IPhonePlayer = 8, Android = 11,
 	}
 
 	public enum SystemLanguage
 	{
-		Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese,
-		Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian,
-		Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish,
-		Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown, Hungarian = Hugarian,
+		Arabic, Dutch, English, French, German, Indonesian, Italian, Japanese, Korean, Portuguese, Russian, Spanish, Thai, Turkish,
+		Vietnamese, ChineseSimplified, ChineseTraditional,
 	}
 
 	public static class SleepTimeout
@@ -29,5 +23,5 @@ namespace UnityEngine
 		public const int SystemSetting = -2;
 	}
 
-	public enum Space { World = 0, Self = 1 }
+	public enum Space { Self = 1 }
 }

@@ -4,6 +4,5 @@ namespace UnityEngine
 	public static class GUIUtility
 	{
 		public static Vector2 ScreenToGUIPoint(Vector2 screenPoint) => screenPoint;
-		public static Vector2 GUIToScreenPoint(Vector2 guiPoint) => guiPoint;
 	}
 }

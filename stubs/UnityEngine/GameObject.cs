@@ -12,16 +12,10 @@ namespace UnityEngine
 		internal bool m_keep;           // DontDestroyOnLoad (on roots)
 		internal bool m_template;       // a loaded prefab: kept out of the world, never updated
 		internal string m_viewPath;     // set on the root of an object built from a view: Instantiate builds it again
-		internal List<ViewHandler> m_pressHandlers;
-		internal List<ViewHandler> m_releaseHandlers;
 		string m_tag = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
-		public GameObject(string name, params Type[] components) : this(name, false)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
 
 		internal GameObject(string name, bool rect)
 		{
@@ -65,13 +59,8 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.m_destroyed) return c;
 			return null;
 		}
-		public T[] GetComponents<T>() => m_transform.GetComponents<T>();
 		public T GetComponentInChildren<T>() => m_transform.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => m_transform.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => m_transform.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => m_transform.GetComponentsInChildren<T>(includeInactive);
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) => m_transform.GetComponentsInChildren(includeInactive, result);
-		public T GetComponentInParent<T>() => m_transform.GetComponentInParent<T>();
 
 		public static GameObject FindWithTag(string tag)
 		{
@@ -79,8 +68,6 @@ namespace UnityEngine
 				if (go.m_tag == tag && go.activeInHierarchy) return go;
 			return null;
 		}
-		public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
-		public static GameObject[] FindGameObjectsWithTag(string tag) => World.allObjects().FindAll(go => go.m_tag == tag && go.activeInHierarchy).ToArray();
 		public static GameObject Find(string name)
 		{
 			foreach (GameObject go in World.allObjects())

@@ -31,7 +31,5 @@ namespace UnityEngine
 		public static string ToJson(object obj) => ToJson(obj, false);
 		public static string ToJson(object obj, bool prettyPrint) => obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, s_settings);
 		public static T FromJson<T>(string json) => JsonConvert.DeserializeObject<T>(json, s_settings);
-		public static object FromJson(string json, Type type) => JsonConvert.DeserializeObject(json, type, s_settings);
-		public static void FromJsonOverwrite(string json, object target) => JsonConvert.PopulateObject(json, target, s_settings);
 	}
 }

@@ -18,11 +18,7 @@ namespace UnityEngine
 
 		internal override Object cloneAsset() => new Material(this);
 
-		public Color color { get => GetColor("_Color"); set => SetColor("_Color", value); }
 		public void SetColor(string name, Color value) => m_colors[name] = value;
-		public Color GetColor(string name) => m_colors.TryGetValue(name, out Color c) ? c : Color.white;
 		public void SetFloat(string name, float value) => m_floats[name] = value;
-		public float GetFloat(string name) => m_floats.TryGetValue(name, out float f) ? f : 0f;
-		public bool HasProperty(string name) => m_colors.ContainsKey(name) || m_floats.ContainsKey(name);
 	}
 }

@@ -14,7 +14,6 @@ namespace UnityEngine
 		public void StopCoroutine(IEnumerator routine) => Coroutine.stop(this, routine);
 		// The string form only stops coroutines started by name, which the game never does.
 		public void StopCoroutine(string methodName) { }
-		public void StopAllCoroutines() => Coroutine.stopAll(this);
 
 		public static void print(object message) => Debug.Log(message);
 	}

@@ -13,7 +13,6 @@ namespace UnityEngine
 		string m_name = "";
 
 		public virtual string name { get => m_name; set => m_name = value ?? ""; }
-		public int GetInstanceID() => m_instanceId;
 
 		// Instantiate of an asset (not a game object or component): a shallow copy.
 		internal virtual Object cloneAsset()
@@ -38,26 +37,15 @@ namespace UnityEngine
 		public override string ToString() => alive(this) ? m_name + " (" + GetType().Name + ")" : "null";
 
 		public static void Destroy(Object obj) => World.destroy(obj);
-		public static void Destroy(Object obj, float t)
-		{
-			if (t <= 0f) World.destroy(obj);
-			else World.destroyLater(obj, t);
-		}
-		public static void DestroyImmediate(Object obj) => World.destroyNow(obj);
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go != null) go.transform.root.gameObject.m_keep = true;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object => (T)World.instantiate(original, null, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)World.instantiate(original, parent, false, null, null);
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)World.instantiate(original, parent, worldPositionStays, null, null);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)World.instantiate(original, null, true, position, rotation);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => (T)World.instantiate(original, parent, true, position, rotation);
-		public static Object Instantiate(Object original) => World.instantiate(original, null, false, null, null);
-		public static Object Instantiate(Object original, Transform parent) => World.instantiate(original, parent, false, null, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => World.instantiate(original, null, true, position, rotation);
+		public static T Instantiate<T>(T original) where T : Object => (T)World.instantiate(original, null, false);
+		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)World.instantiate(original, parent, false);
+		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object => (T)World.instantiate(original, parent, worldPositionStays);
 
 		public static Object FindObjectOfType(Type type)
 		{
@@ -65,7 +53,6 @@ namespace UnityEngine
 			return null;
 		}
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object[] FindObjectsOfType(Type type) => World.findObjects(type, false).ToArray();
 		public static T[] FindObjectsOfType<T>() where T : Object => World.findObjects(typeof(T), false).ConvertAll(o => (T)o).ToArray();
 	}
 }

@@ -19,11 +19,9 @@ namespace UnityEngine
 					found = true;
 					hitInfo.m_collider = c;
 					hitInfo.m_distance = d;
-					hitInfo.m_point = ray.GetPoint(d);
 				}
 			}
 			return found;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction) => Raycast(new Ray(origin, direction), out RaycastHit _);
 	}
 }

@@ -29,17 +29,12 @@ namespace UnityEngine
 		internal static void reset() { s_values = null; }
 
 		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => values.TryGetValue(key, out JValue v) && v.Type == JTokenType.Integer ? (int)v : defaultValue;
-		public static float GetFloat(string key) => GetFloat(key, 0f);
-		public static float GetFloat(string key, float defaultValue) => values.TryGetValue(key, out JValue v) && v.Type == JTokenType.Float ? (float)v : defaultValue;
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => values.TryGetValue(key, out JValue v) && v.Type == JTokenType.String ? (string)v : defaultValue;
 
 		public static void SetInt(string key, int value) { values[key] = new JValue(value); Save(); }
-		public static void SetFloat(string key, float value) { values[key] = new JValue((double)value); Save(); }
 		public static void SetString(string key, string value) { values[key] = new JValue(value ?? ""); Save(); }
-		public static void DeleteKey(string key) { if (values.Remove(key)) Save(); }
 		public static void DeleteAll() { values.Clear(); Save(); }
 
 		public static void Save()

@@ -22,7 +22,6 @@ namespace UnityEngine
 			return qy * qx * qz;
 		}
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-		public static Quaternion AngleAxis(float angle, Vector3 a) { a = a.normalized; return axis(a.x, a.y, a.z, angle); }
 
 		static Quaternion axis(float ax, float ay, float az, float deg)
 		{
@@ -43,7 +42,6 @@ namespace UnityEngine
 				double ez = Math.Atan2(2.0 * (w * z + x * y), 1.0 - 2.0 * (x * x + z * z));
 				return new Vector3(norm(ex), norm(ey), norm(ez));
 			}
-			set { this = Euler(value); }
 		}
 
 		static float norm(double rad)
@@ -57,7 +55,6 @@ namespace UnityEngine
 		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
 		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
-		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
 		static Quaternion LerpUnclamped(Quaternion a, Quaternion b, float t)
 		{
 			float dot = a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;

@@ -8,9 +8,8 @@ namespace UnityEngine
 
 		public Ray(Vector3 origin, Vector3 direction) { m_origin = origin; m_direction = direction.normalized; }
 
-		public Vector3 origin { get => m_origin; set => m_origin = value; }
-		public Vector3 direction { get => m_direction; set => m_direction = value.normalized; }
-		public Vector3 GetPoint(float distance) => m_origin + m_direction * distance;
+		public Vector3 origin => m_origin;
+		public Vector3 direction => m_direction;
 		public override string ToString() => string.Format("Origin: {0}, Dir: {1}", m_origin, m_direction);
 	}
 }

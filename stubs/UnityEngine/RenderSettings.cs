@@ -5,9 +5,6 @@ namespace UnityEngine
 	{
 		public static Color ambientLight { get; set; } = Color.gray;
 		public static Color fogColor { get; set; } = Color.gray;
-		public static bool fog { get; set; }
-		public static float fogStartDistance { get; set; }
 		public static float fogEndDistance { get; set; } = 300f;
-		public static float fogDensity { get; set; } = 0.01f;
 	}
 }

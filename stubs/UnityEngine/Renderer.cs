@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Renderer (Unity engine): a material (instanced on first read, as Unity does) and sorting values.
+// Stand-in for UnityEngine.Renderer (Unity engine): a material (instanced on first read, as Unity does).
 namespace UnityEngine
 {
 	public class Renderer : Component
@@ -6,11 +6,6 @@ namespace UnityEngine
 		Material m_shared;
 		bool m_instanced;
 
-		public bool enabled { get; set; } = true;
-		public bool isVisible => enabled && m_gameObject != null && m_gameObject.activeInHierarchy;
-		public int sortingOrder { get; set; }
-		public string sortingLayerName { get; set; } = "Default";
-		public Material sharedMaterial { get => m_shared; set { m_shared = value; m_instanced = false; } }
 		public Material material
 		{
 			get
@@ -20,7 +15,5 @@ namespace UnityEngine
 			}
 			set { m_shared = value; m_instanced = true; }
 		}
-		public Bounds bounds => new Bounds(transform.position, lossyScaleAbs());
-		Vector3 lossyScaleAbs() { Vector3 s = transform.lossyScale; return new Vector3(System.Math.Abs(s.x), System.Math.Abs(s.y), System.Math.Abs(s.z)); }
 	}
 }

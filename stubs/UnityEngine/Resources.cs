@@ -63,9 +63,5 @@ namespace UnityEngine
 			o.name = Path.GetFileName(path);
 			return o;
 		}
-
-		public static T[] LoadAll<T>(string path) where T : Object => new T[0];
-		public static void UnloadAsset(Object asset) { }
-		public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation();
 	}
 }

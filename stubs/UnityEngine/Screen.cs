@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		public static int width => 720;
 		public static int height => 1280;
-		public static float dpi => 320f;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
 	}
 }

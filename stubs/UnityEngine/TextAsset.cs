@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.TextAsset (Unity engine): a file's text and bytes.
+// Stand-in for UnityEngine.TextAsset (Unity engine): a file's text.
 using System.Text;
 
 namespace UnityEngine
@@ -12,7 +12,6 @@ namespace UnityEngine
 		internal TextAsset(byte[] bytes) { m_bytes = bytes; }
 
 		public string text => Encoding.UTF8.GetString(m_bytes);
-		public byte[] bytes => m_bytes;
 		public override string ToString() => text;
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		byte[] m_bytes = new byte[0];
 
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
 		public bool LoadImage(byte[] data)
 		{
@@ -22,8 +21,5 @@ namespace UnityEngine
 			return true;
 		}
 		public byte[] EncodeToPNG() => (byte[])m_bytes.Clone();
-		public void Apply() { }
 	}
-
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 }

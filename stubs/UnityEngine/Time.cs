@@ -11,16 +11,12 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 		public static float unscaledTime { get; internal set; }
 		public static float realtimeSinceStartup => unscaledTime;
-		public static float timeSinceLevelLoad => time - m_levelStart;
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime => time;
-		public static float smoothDeltaTime => deltaTime;
 		public static int frameCount { get; internal set; }
-		internal static float m_levelStart;
 
 		internal static void reset()
 		{
-			timeScale = 1f; deltaTime = 0f; unscaledDeltaTime = 0f; time = 0f; unscaledTime = 0f; frameCount = 0; m_levelStart = 0f;
+			timeScale = 1f; deltaTime = 0f; unscaledDeltaTime = 0f; time = 0f; unscaledTime = 0f; frameCount = 0;
 			fixedDeltaTime = 0.02f;
 		}
 

@@ -14,12 +14,9 @@ namespace UnityEngine
 
 		public Transform parent { get => m_parent; set => SetParent(value, true); }
 		public Transform root { get { Transform t = this; while (t.m_parent != null) t = t.m_parent; return t; } }
-		public int childCount => m_children.Count;
-		public Transform GetChild(int index) => m_children[index];
 		public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
 
 		public Vector3 localPosition { get => m_localPosition; set => m_localPosition = value; }
-		public Quaternion localRotation { get => m_localRotation; set => m_localRotation = value; }
 		public Vector3 localScale { get => m_localScale; set => m_localScale = value; }
 		public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => m_localRotation = Quaternion.Euler(value); }
 
@@ -37,7 +34,6 @@ namespace UnityEngine
 		public Vector3 lossyScale => m_parent != null ? Vector3.Scale(m_parent.lossyScale, m_localScale) : m_localScale;
 
 		public Vector3 right { get => rotation * Vector3.right; }
-		public Vector3 up { get => rotation * Vector3.up; }
 		public Vector3 forward { get => rotation * Vector3.forward; }
 
 		public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
@@ -47,14 +43,9 @@ namespace UnityEngine
 			return new Vector3(s.x != 0f ? l.x / s.x : 0f, s.y != 0f ? l.y / s.y : 0f, s.z != 0f ? l.z / s.z : 0f);
 		}
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
 		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
 		public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.Self ? TransformDirection(translation) : translation;
-		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z));
-		public void Rotate(Vector3 eulers) => m_localRotation = m_localRotation * Quaternion.Euler(eulers);
-		public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-		public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
 		public void SetParent(Transform p) => SetParent(p, true);
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -80,7 +71,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int GetSiblingIndex() => m_parent != null ? m_parent.m_children.IndexOf(this) : 0;
 		public void SetSiblingIndex(int index)
 		{
 			if (m_parent == null) return;
@@ -89,7 +79,6 @@ namespace UnityEngine
 			list.Insert(Mathf.Clamp(index, 0, list.Count), this);
 		}
 		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 
 		public Transform Find(string n)
 		{
@@ -103,7 +92,5 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in m_children.ToArray()) c.SetParent(null); }
 	}
 }

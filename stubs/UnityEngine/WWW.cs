@@ -10,13 +10,9 @@ namespace UnityEngine
 		}
 
 		public string url { get; }
-		public bool isDone => true;
-		public float progress => 1f;
 		public string error => "Cannot resolve destination host";
 		public string text => "";
-		public byte[] bytes => new byte[0];
 		public Texture2D texture => new Texture2D(2, 2);
 		public override bool keepWaiting => false;
-		public void Dispose() { }
 	}
 }

@@ -9,8 +9,6 @@ namespace Facebook.Unity
 
 	public enum HttpMethod
 	{
-		GET,
-		POST,
-		DELETE
+		GET
 	}
 }

@@ -37,7 +37,7 @@ namespace Facebook.Unity
 					var token = new AccessToken("local-access-token", localUserId, DateTime.Now.AddDays(60), granted);
 					AccessToken.CurrentAccessToken = token;
 					result = new FBResult(Json.Serialize(new Dictionary<string, object> {
-						{ "access_token", token.TokenString }, { "user_id", token.UserId }, { "permissions", string.Join(",", granted) } }), token);
+						{ "access_token", token.TokenString }, { "user_id", token.UserId }, { "permissions", string.Join(",", granted) } }));
 				}
 				callback?.Invoke(result);
 			});
@@ -64,7 +64,7 @@ namespace Facebook.Unity
 				case "me":
 					return new FBResult(Json.Serialize(new Dictionary<string, object> { { "id", localUserId }, { "name", localUserName } }));
 				case "me/picture":
-					return new FBResult("{\"data\":{\"is_silhouette\":true,\"url\":\"\"}}", null, new Texture2D(100, 100));
+					return new FBResult("{\"data\":{\"is_silhouette\":true,\"url\":\"\"}}", new Texture2D(100, 100));
 				case "me/friends":
 				case "me/invitable_friends":
 					return new FBResult("{\"data\":[]}");

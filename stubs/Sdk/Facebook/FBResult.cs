@@ -11,15 +11,13 @@ namespace Facebook.Unity
 		public IDictionary<string, object> ResultDictionary { get; }
 		public string RawResult { get; }
 		public bool Cancelled => false;
-		public AccessToken AccessToken { get; }
 		public Texture2D Texture { get; }
 
 		// The result of a raw JSON answer; an "error" object in it gives the Error text, as the SDK does.
-		internal FBResult(string rawResult, AccessToken accessToken = null, Texture2D texture = null)
+		internal FBResult(string rawResult, Texture2D texture = null)
 		{
 			RawResult = rawResult;
 			ResultDictionary = Json.Deserialize(rawResult) as Dictionary<string, object> ?? new Dictionary<string, object>();
-			AccessToken = accessToken;
 			Texture = texture;
 			if (ResultDictionary.TryGetValue("error", out object error))
 				Error = error is IDictionary<string, object> e && e.ContainsKey("message") ? (string)e["message"] : rawResult;

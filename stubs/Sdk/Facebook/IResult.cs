@@ -14,7 +14,6 @@ namespace Facebook.Unity
 
 	public interface ILoginResult : IResult
 	{
-		AccessToken AccessToken { get; }
 	}
 
 	public interface IGraphResult : IResult

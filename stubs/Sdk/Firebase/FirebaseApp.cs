@@ -7,10 +7,7 @@ namespace Firebase
 	{
 		FirebaseApp() { }
 
-		public static FirebaseApp DefaultInstance { get; } = new FirebaseApp();
-
 		public static DependencyStatus CheckDependencies() => DependencyStatus.Available;
 		public static Task FixDependenciesAsync() => Task.CompletedTask;
-		public static Task<DependencyStatus> CheckAndFixDependenciesAsync() => Task.FromResult(DependencyStatus.Available);
 	}
 }

@@ -3,7 +3,7 @@ namespace FlurrySDK
 {
 	public class Flurry
 	{
-		public enum LogLevel { VERBOSE = 2, DEBUG = 3, INFO = 4, WARN = 5, ERROR = 6, ASSERT = 7 }
+		public enum LogLevel { VERBOSE = 2, WARN = 5 }
 
 		/// <summary>The key of the started session (null before Build), and its settings.</summary>
 		public static string startedApiKey { get; private set; }

@@ -1,5 +1,5 @@
 // Stand-in for GoogleMobileAds.Api.AdPosition (Google Mobile Ads Unity plugin 3.x).
 namespace GoogleMobileAds.Api
 {
-	public enum AdPosition { Top = 0, Bottom = 1, TopLeft = 2, TopRight = 3, BottomLeft = 4, BottomRight = 5, Center = 6 }
+	public enum AdPosition { Bottom = 1 }
 }

@@ -14,7 +14,6 @@ namespace GooglePlayGames
 		public string userName => m_platform.GetUserDisplayName();
 		public string id => m_platform.GetUserId();
 
-		public void Authenticate(Action<bool> callback) => m_platform.Authenticate(callback);
 		public void Authenticate(Action<bool, string> callback) => m_platform.Authenticate(callback);
 	}
 }

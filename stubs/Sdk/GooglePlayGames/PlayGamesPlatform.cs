@@ -50,8 +50,6 @@ namespace GooglePlayGames
 		/// <summary>Null unless the configuration enabled saved games.</summary>
 		public ISavedGameClient SavedGame => m_configuration.EnableSavedGames ? m_savedGameClient : null;
 
-		public void Authenticate(Action<bool> callback, bool silent = false) => Authenticate((bool success, string error) => callback?.Invoke(success), silent);
-
 		public void Authenticate(Action<bool, string> callback, bool silent = false)
 		{
 			SdkHost.post(() => {
@@ -60,11 +58,7 @@ namespace GooglePlayGames
 			});
 		}
 
-		public void Authenticate(ILocalUser user, Action<bool> callback) => Authenticate(callback);
-		public void Authenticate(ILocalUser user, Action<bool, string> callback) => Authenticate(callback);
-
 		public bool IsAuthenticated() => m_authenticated;
-		public void SignOut() { m_authenticated = false; }
 		public string GetUserId() => m_authenticated ? localUserId : "0";
 		public string GetUserDisplayName() => m_authenticated ? localUserName : string.Empty;
 		public string GetUserImageUrl() => m_authenticated ? string.Empty : null;   // the local player has no picture

@@ -1,15 +1,14 @@
 // Stand-in for the Unity IAP enums ProductType, PurchaseProcessingResult, PurchaseFailureReason, InitializationFailureReason.
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
+	public enum ProductType { Consumable }
 
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum PurchaseProcessingResult { Complete }
 
 	public enum PurchaseFailureReason
 	{
-		PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined,
-		DuplicateTransaction, Unknown
+		ExistingPurchasePending, ProductUnavailable, PaymentDeclined
 	}
 
-	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
+	public enum InitializationFailureReason { NoProductsAvailable }
 }

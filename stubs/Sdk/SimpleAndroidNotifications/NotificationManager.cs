@@ -40,12 +40,6 @@ namespace Assets.SimpleAndroidNotifications
 			return notificationParams.Id;
 		}
 
-		public static void Cancel(int id)
-		{
-			List<NotificationParams> all = scheduled;
-			if (all.RemoveAll(n => n.Id == id) > 0) save(all);
-		}
-
 		public static void CancelAll() => save(new List<NotificationParams>());
 
 		static void save(List<NotificationParams> all) => File.WriteAllText(file, JsonConvert.SerializeObject(all));

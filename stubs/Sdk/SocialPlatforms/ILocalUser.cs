@@ -7,8 +7,6 @@ namespace UnityEngine.SocialPlatforms
 	{
 		bool authenticated { get; }
 
-		void Authenticate(Action<bool> callback);
-
 		void Authenticate(Action<bool, string> callback);
 	}
 }

@@ -1,5 +1,5 @@
 // Stand-in for Assets.SimpleAndroidNotifications.Enums.NotificationIcon (Simple Android Notifications).
 namespace Assets.SimpleAndroidNotifications.Enums
 {
-	public enum NotificationIcon { Bell, Clock, Event, Heart, Message, Skull, Star, Warning }
+	public enum NotificationIcon { Bell, Event }
 }

@@ -5,10 +5,6 @@ namespace GooglePlayGames.BasicApi.SavedGame
 {
 	public interface ISavedGameMetadata
 	{
-		bool IsOpen { get; }
-		string Filename { get; }
-		string Description { get; }
 		TimeSpan TotalTimePlayed { get; }
-		DateTime LastModifiedTimestamp { get; }
 	}
 }
