@@ -1,63 +1,9 @@
-using System.Collections.Generic;
-
 namespace NLib
 {
     /// <summary>
     /// A state machine whose cases are functions (StateFunctionCase), by int type.
     /// </summary>
-    public class StateFunction
+    public class StateFunction : StateMachine
     {
-        Dictionary<int, StateFunctionCase> m_cases = new Dictionary<int, StateFunctionCase>();
-        StateFunctionCase m_curCase;
-        int m_curType = -1;
-
-        /// <summary>
-        /// -1 until a case is set.
-        /// </summary>
-        public int curType
-        {
-            get { return m_curType; }
-        }
-
-        public void initialize()
-        {
-            m_cases.Clear();
-            m_curCase = null;
-            m_curType = -1;
-        }
-
-        public void addCase(int type, StateFunctionCase stateCase)
-        {
-            m_cases[type] = stateCase;
-        }
-
-        /// <summary>
-        /// Ends the current case, then begins the new one with the arguments.
-        /// </summary>
-        public void setCase(int type, params object[] args)
-        {
-            if (m_curCase != null)
-            {
-                m_curCase.end();
-            }
-
-            Console.assert(m_cases.ContainsKey(type), "no case {0}", type);
-
-            m_curType = type;
-            m_cases.TryGetValue(type, out m_curCase);
-
-            if (m_curCase != null)
-            {
-                m_curCase.begin(args);
-            }
-        }
-
-        public void update()
-        {
-            if (m_curCase != null)
-            {
-                m_curCase.update();
-            }
-        }
     }
 }

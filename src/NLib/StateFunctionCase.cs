@@ -5,20 +5,20 @@ namespace NLib
     /// <summary>
     /// A case made of three functions; any of them may be null.
     /// </summary>
-    public class StateFunctionCase
+    public class StateFunctionCase : StateMachineCase
     {
         Action<object[]> m_begin;
         Action m_update;
         Action m_end;
 
-        public StateFunctionCase(Action<object[]> begin, Action update, Action end)
+        public StateFunctionCase(Action<object[]> begin, Action update, Action end) : base(null)
         {
             m_begin = begin;
             m_update = update;
             m_end = end;
         }
 
-        public void begin(object[] args)
+        public override void begin(object[] args)
         {
             if (m_begin != null)
             {
@@ -26,7 +26,7 @@ namespace NLib
             }
         }
 
-        public void update()
+        public override void update()
         {
             if (m_update != null)
             {
@@ -34,7 +34,7 @@ namespace NLib
             }
         }
 
-        public void end()
+        public override void end()
         {
             if (m_end != null)
             {

@@ -24,6 +24,16 @@ namespace NLib
             get { return m_curType; }
         }
 
+        /// <summary>
+        /// No cases and none current.
+        /// </summary>
+        public void initialize()
+        {
+            m_cases.Clear();
+            m_curCase = null;
+            m_curType = -1;
+        }
+
         public void addCase(int type, StateMachineCase stateCase)
         {
             m_cases[type] = stateCase;
