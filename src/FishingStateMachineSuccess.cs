@@ -43,6 +43,9 @@ public class FishingStateMachineSuccess : FishingStateMachineCase
     {
         if (!MonoSingleton<GameUIManager>.instance.isOpenedByPath(c_successWindowPath))
         {
+            // A window closed without keeping the fish or using it as bait lets it go.
+            if (fishHook.hangedFish != null)
+                MonoSingleton<GameMsgManager>.instance.addMsg(new MsgRespawnHangedFish());
             m_fishingMgr.setStateCase(FishingStateMachine.eCase.Idle);
         }
     }

@@ -141,4 +141,26 @@ public class TutorialTests : GameTest
         waitUntil(() => currentId == 4, 5f);
         noErrors();
     }
+
+    [Fact]
+    public void QuestTutorialClosesTheCatchSoTheMenuTutorialOpensTheDailyDelivery()
+    {
+        // A player who has kept a first fish: the tutorials up to the keep-fish one are done.
+        Host.loadScene("Start");
+        waitUntil(() => Host.sceneName == eScene.Play, 20f);
+        User.instance.userInfo.isShowCartoon = true;
+        foreach (int id in new[] { 1, 2, 3, 4, 5, 6, 100 })
+            tutorials.complete(id);
+        waitUntil(() => !GameSceneManager.instance.isLoading && playScene.getCurStateCase() == PlayStateMachine.eCase.Idle, 20f);
+
+        // The second catch's window runs the quest tutorial; its tap closes the window, then the menu tutorial follows.
+        GameUIManager.instance.openSuccessWindow(new UISuccessWindowCreateData { tableId = 1 });
+        tap(200, "TutorialQuest");
+        waitUntil(() => currentId == 300, 5f);
+        Assert.False(isOpen("UISuccessWindow"));
+        tap(300, "TutorialMenu");
+        waitUntil(() => isOpen("UIDailyReserveWindow"), 5f);
+        Assert.True(tutorials.isCompleted(300));
+        noErrors();
+    }
 }

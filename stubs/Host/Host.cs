@@ -180,7 +180,7 @@ namespace UnityEngine
 			Input.s_mouseHeld = down;
 		}
 
-		/// <summary>What is on screen: the scene, active root objects and windows, the text of every active Text, the clickable buttons.</summary>
+		/// <summary>What is on screen: the scene, active root objects, windows and tutorials, the text of every active Text, the clickable buttons.</summary>
 		public static string screen()
 		{
 			StringBuilder sb = new StringBuilder();
@@ -191,8 +191,8 @@ namespace UnityEngine
 				if (!go.activeInHierarchy) continue;
 				if (go.transform.parent == null) sb.Append("root: ").Append(go.name).Append('\n');
 				foreach (Component c in go.m_components)
-					if (c is MonoBehaviour mb && mb.enabled && c.GetType().Name.EndsWith("Window"))
-						sb.Append("window: ").Append(c.GetType().Name).Append(" at ").Append(World.pathOf(go)).Append('\n');
+					if (c is MonoBehaviour mb && mb.enabled && (c.GetType().Name.EndsWith("Window") || c.GetType().Name.EndsWith("Tutorial")))
+						sb.Append(c.GetType().Name.EndsWith("Window") ? "window: " : "tutorial: ").Append(c.GetType().Name).Append(" at ").Append(World.pathOf(go)).Append('\n');
 			}
 			foreach (GameObject go in all)
 			{
