@@ -64,6 +64,11 @@ public class PlayScene : GameScene
         {
             MonoSingleton<SoundManager>.instance.play(mapRow.bgmResId, SoundType.Bgm, 0f, 0f, true);
             setStateCase(PlayStateMachine.eCase.Idle);
+
+            // Entered from the boot: a delivery that is waiting (or due) is offered, as the menu tutorial's close does.
+            string prevScene = MonoSingleton<GameSceneManager>.instance.prevSceneName;
+            if (prevScene == eScene.Logo || prevScene == eScene.LoadData)
+                MonoSingleton<GameMsgManager>.instance.addMsg(new MsgOpenReserveWindow());
         }
 
         loadDone();

@@ -37,13 +37,14 @@ public abstract class GameTest : IDisposable
         waitUntil(() => Host.sceneName == eScene.Play && !GameSceneManager.instance.isLoading, 20f);
     }
 
-    /// <summary>Starts as a returning player (cartoon seen, tutorials done) and waits for the boat to be idle at the port.</summary>
+    /// <summary>Starts as a returning player (cartoon seen, tutorials done, a delivery reserved) and waits for the boat to be idle at the port.</summary>
     protected void startPlaying()
     {
         Host.loadScene("Start");
         waitUntil(() => Host.sceneName == eScene.Play, 20f);
         User.instance.userInfo.isShowCartoon = true;
         User.instance.userTutorial.completeAll();
+        User.instance.userDailyReserve.reserveEndTime = DateTime.Now.AddDays(1).ToString();   // a delivery reserved, not yet due
         waitUntil(() => !GameSceneManager.instance.isLoading && GameSceneManager.instance.getCurrentScene<PlayScene>() != null
             && GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
     }

@@ -107,28 +107,34 @@ public class MenuTests : GameTest
     [Fact]
     public void reserveAndClaimADailyDelivery()
     {
-        startPlaying();
+        startToPlay();                  // a first run, then a later start with the tutorials done: the first delivery is offered
+        user.userInfo.isShowCartoon = true;
+        user.userTutorial.completeAll();
+        restart();
+        startToPlay();
         long gold = user.userCurrency.gold;
-        GameMsgManager.instance.addMsg(new MsgOpenReserveWindow());   // what the menu tutorial sends as it closes
-        Host.wait(1f);
         Assert.True(isOpen("UIDailyReserveWindow"));
-
         click("UIDailyReserveWindow/Acquire");
         Assert.Equal(gold + 500, user.userCurrency.gold);
         Host.wait(2f);
-        Assert.True(isOpen("UIDailyReserveWindow"));
         click("UIDailyReserveWindow/Reserve");
         Assert.Equal(2, user.userDailyReserve.curTableId);
-        Assert.False(user.userDailyReserve.isDoneReserve());
         Assert.Contains(StringHelper.get(eString.ReserveComplete), Host.screen());
-        Host.wait(2f);
 
-        // The delivery time comes.
-        user.userDailyReserve.reserveEndTime = DateTime.Now.AddSeconds(-1).ToString();
-        GameMsgManager.instance.addMsg(new MsgOpenReserveWindow());
+        restart();                      // not yet due: nothing opens
+        startToPlay();
         Host.wait(1f);
+        Assert.False(isOpen("UIDailyReserveWindow"));
+
+        user.userDailyReserve.reserveEndTime = DateTime.Now.AddHours(-1).ToString();   // the delivery time has passed
+        restart();
+        startToPlay();
+        Assert.True(isOpen("UIDailyReserveWindow"));
         click("UIDailyReserveWindow/Acquire");
         Assert.Equal(gold + 1500, user.userCurrency.gold);
+        Host.wait(2f);
+        Assert.True(isOpen("UIDailyReserveWindow"));
+        Assert.Contains(ExtensionHelper.intComma(2000), Host.screen());   // row 3's reward offered next
         noErrors();
     }
 

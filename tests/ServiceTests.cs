@@ -160,6 +160,7 @@ public class ServiceTests : GameTest
     public void aReservedDeliverySchedulesItsNotificationAndTheStartCancelsIt()
     {
         startPlaying();
+        user.userDailyReserve.reserveEndTime = string.Empty;           // none reserved yet
         GameMsgManager.instance.addMsg(new MsgOpenReserveWindow());   // what the menu tutorial sends as it closes
         Host.wait(1f);
         click("UIDailyReserveWindow/Acquire");
