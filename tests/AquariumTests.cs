@@ -13,7 +13,6 @@ public class AquariumTests : GameTest
     const string c_slot = "Slots/List/UIAquariumFishLayoutGroupItem(Clone)";
     const string c_mapTabMarker = "UIBookWindow/Tab/Map/m_uiMarker";
 
-    static User user => User.instance;
     static long safeGold => user.userAquarium.getSafeGold(1);
 
     static void enterAquariumFromTheBottomBar()

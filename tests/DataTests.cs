@@ -7,7 +7,6 @@ using Xunit;
 /// <summary>Tables, saved progress, the boot scenes and the rules of the user sections.</summary>
 public class DataTests : GameTest
 {
-    static User user => User.instance;
     static GameTableManager tables => GameTableManager.instance;
     static int common(eCommon id) => tables.getRow<CommonRow>(eTable.Common, (int)id).intValue;
 

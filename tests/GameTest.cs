@@ -49,6 +49,8 @@ public abstract class GameTest : IDisposable
             && GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);
     }
 
+    protected static User user => User.instance;
+
     protected static bool isOpen(string window) => Host.screen().Contains("window: " + window + " ");
 
     protected static void waitUntil(Func<bool> done, float seconds)

@@ -9,7 +9,6 @@ using Xunit;
 /// </summary>
 public class MenuTests : GameTest
 {
-    static User user => User.instance;
 
     static void click(string path)
     {

@@ -15,7 +15,6 @@ public class ServiceTests : GameTest
 {
     const string c_fishingButton = "Canvas/Main/Bottom/FishingButton";
 
-    static User user => User.instance;
     static PlayScene playScene => GameSceneManager.instance.getCurrentScene<PlayScene>();
     static FishingStateMachine fishing => playScene.fishingMgr;
     static int upgradeLevels => user.userRod.level + user.userReel.level + user.userFishLine.level;

@@ -6,7 +6,6 @@ using Xunit;
 /// </summary>
 public class WindowTests : GameTest
 {
-    static User user => User.instance;
     static Player player => GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.player;
 
     /// <summary>A click, then time for the toast it may open to go away.</summary>
