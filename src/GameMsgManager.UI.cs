@@ -119,10 +119,10 @@ public class MsgUIRefreshOptionItem : Msg
         if(MonoSingleton<GameUIManager>.instance.isOpenedByPath("UI/Window/UIShopWindow/UIShopWindow"))
         {
             var uiShop = MonoSingleton<GameUIManager>.instance.getWindowByPath<UIShopWindow>("UI/Window/UIShopWindow/UIShopWindow");
-            // The item is looked up by ability type and table id and refreshed without a null
-            // check.
+            // The item is looked up by ability type and table id; a type the shop does not list
+            // (Fish) has no item to refresh.
             var uiOptionItemLayoutGroupItem = uiShop.uiOptionItemLayoutGroup.getItemByTableId(type, tableId);
-            uiOptionItemLayoutGroupItem.refresh();
+            uiOptionItemLayoutGroupItem?.refresh();
         }
     }
 }

@@ -65,7 +65,7 @@ public class UIAquariumScene : UIScene
         {
             // The canvas is disabled only when the fade-out completes, so the fade stays visible
             // until the end.
-            TweenHelper.fadeCanvasGroup(gameObject, 1.0f, 0.0f, 0.2f, false, Ease.Linear, null, () =>
+            TweenHelper.fadeCanvasGroup(m_mainCanvas.gameObject, 1.0f, 0.0f, 0.2f, false, Ease.Linear, null, () =>
             {
                 m_mainCanvas.enabled = false;
             });

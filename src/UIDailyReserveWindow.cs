@@ -133,13 +133,32 @@ public class UIDailyReserveWindow : UIGameWindow
 
         if(rewardRow.rewardType == eRewardType.Gold)
         {
-            // Only gold rewards are credited, yet the follow-up toast after closing always names
-            // gold.
             NLib.NonMonoSingleton<User>.instance.userCurrency.increaseGold(rewardRow.maxCount);
+        }
+        else if (rewardRow.rewardType == eRewardType.OptionItem)
+        {
+            NLib.NonMonoSingleton<User>.instance.userOptionItem.acquire(rewardRow.optionItemId);
+        }
+        else if (rewardRow.rewardType == eRewardType.NoAds)
+        {
+            NLib.MonoSingleton<GameAdsManager>.instance.noAds();
+        }
+        else if (rewardRow.rewardType == eRewardType.Package)
+        {
+            // A package grants each of its gold and no-ads rows, as the shop does.
+            var enumerator = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>(eTable.RewardPackage, rewardRow.rewardPackageId).getPackageEnumerator();
+            while (enumerator.MoveNext())
+            {
+                RewardRow packageRewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(eTable.Reward, enumerator.Current.rewardItemId);
+                if (packageRewardRow.rewardType == eRewardType.Gold)
+                    NLib.NonMonoSingleton<User>.instance.userCurrency.increaseGold(packageRewardRow.maxCount);
+                else if (packageRewardRow.rewardType == eRewardType.NoAds)
+                    NLib.MonoSingleton<GameAdsManager>.instance.noAds();
+            }
         }
       
 
-        // After closing, the gold toast is shown, and once it is dismissed the Reserve window
+        // After closing, the reward's toast is shown, and once it is dismissed the Reserve window
         // opens, chaining claim into booking.
         onClose(onCloseCallbackByAcquire);
     }
@@ -157,10 +176,26 @@ public class UIDailyReserveWindow : UIGameWindow
         DailyReserveRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<DailyReserveRow>(23, NLib.NonMonoSingleton<User>.instance.userDailyReserve.curTableId);
         RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, row.rewardId);
 
-        NLib.MonoSingleton<GameUIManager>.instance.openGoldToastWindow(StringHelper.get(eString.MsgAcquire, StringHelper.get(eString.Gold)), rewardRow.maxCount, () =>
+        System.Action openReserve = () =>
         {
             NLib.MonoSingleton<GameUIManager>.instance.openDailyReserveWindow(eReserveType.Reserve);
-        });
+        };
+
+        if (rewardRow.rewardType == eRewardType.Gold)
+        {
+            NLib.MonoSingleton<GameUIManager>.instance.openGoldToastWindow(StringHelper.get(eString.MsgAcquire, StringHelper.get(eString.Gold)), rewardRow.maxCount, openReserve);
+        }
+        else if (rewardRow.rewardType == eRewardType.Package)
+        {
+            NLib.MonoSingleton<GameUIManager>.instance.openPackageToastWindow(rewardRow.rewardPackageId, openReserve);
+        }
+        else
+        {
+            string name = (rewardRow.rewardType == eRewardType.OptionItem)
+                ? StringHelper.get(NLib.NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>(eTable.OptionItem, rewardRow.optionItemId).nameId)
+                : StringHelper.get(eString.NoAds);
+            NLib.MonoSingleton<GameUIManager>.instance.openImageToastWindow(StringHelper.get(eString.MsgAcquire, name), rewardRow.spriteName, openReserve);
+        }
     }
 
     private void onCloseCallbackByReserve()

@@ -176,7 +176,8 @@ public class UIGameWindow : NLib.UIWindow
 				base.onClose(lastCallback, delay);
 			}, 0.0f);
 
-			if (m_useBlur)
+			// Blur stays on while the window below still uses it, as initialize left it.
+			if (m_useBlur && (m_prevWindow == null || m_prevWindow.useBlur == false))
 				MonoSingleton<GameMsgManager>.instance.addMsg(new MsgSetActiveBlur(false));
 
 			// Window count is read before this window is removed, so a value of 1 means this is

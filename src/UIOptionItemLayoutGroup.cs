@@ -67,10 +67,10 @@ public class UIOptionItemLayoutGroup : UILayoutGroup
 
     public UIOptionItemLayoutGroupItem getItemByTableId(eAbilityType type, int tableId)
     {
-        var enumerator = new List<UILayoutGroupItem>.Enumerator();
+        var enumerator = new List<UILayoutGroupItem>().GetEnumerator();
 
         // Only BaitGuard, HideBait and BaitGrade pick a child group to search. The search is by
-        // table id within that group.
+        // table id within that group; any other type finds nothing and returns null.
         if(type == eAbilityType.BaitGuard)
         {
             enumerator = m_uiBaitGuardLayoutGroup.getEnumerator();

@@ -123,7 +123,8 @@ public class UIOptionItemLayoutGroupItem : UILayoutGroupItem
             m_textCount.setText(User.instance.userOptionItem.getCount(m_tableId).ToString());
 
             // An item that is owned and equipped shows the equipped panel and turns off the
-            // default panel image. In every other case the buy button is shown.
+            // default panel image; one owned but not equipped shows the equip button. An item not
+            // owned shows the buy button.
             if(0 < User.instance.userOptionItem.getCount(m_tableId))
             {
                 if(User.instance.userOptionItem.isEquip(m_tableId))
@@ -133,7 +134,7 @@ public class UIOptionItemLayoutGroupItem : UILayoutGroupItem
                 }
                 else
                 {
-                    m_btnBuy.gameObject.SetActive(true);
+                    m_btnEquip.gameObject.SetActive(true);
                 }
             }
             else

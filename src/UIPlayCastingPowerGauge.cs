@@ -35,6 +35,8 @@ public class UIPlayCastingPowerGauge : MonoBehaviour
 		else
 		{
 			reset();
+			m_canvasGroup.DOKill();
+			m_canvasGroup.alpha = 1.0f;
 			if(m_coMoveCastingBar != null)
 			{
 				StopCoroutine(m_coMoveCastingBar);

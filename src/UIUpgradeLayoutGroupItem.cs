@@ -88,8 +88,11 @@ public class UIUpgradeLayoutGroupItem : UILayoutGroupItem
         // The tag is set before refresh so a tutorial can find this row's button by tag as soon as
         // the row exists.
         initializeTutorialTag();
-        // A reused row always starts with its tip bubble closed.
+        // A reused row always starts with its tip bubble closed and its icon at full alpha.
         m_objTipBubble.SetActive(false);
+        var imgColor = m_imgIcon.color;
+        imgColor.a = 1.0f;
+        m_imgIcon.color = imgColor;
         this.refresh();
     }
 
@@ -156,6 +159,7 @@ public class UIUpgradeLayoutGroupItem : UILayoutGroupItem
                         long lackGold = System.Math.Abs(NonMonoSingleton<User>.instance.userRod.upgradePrice - NonMonoSingleton<User>.instance.userCurrency.gold);  
                         m_textEnoughGold.setText(StringHelper.get(eString.MsgNotEnoughGold, lackGold));
 
+                        m_btnAdsUpgrade.interactable = true;
                         m_objUpgradeButtonContent.SetActive(false);
                         m_objUgradeAdsButtonContent.SetActive(true);
                         m_objUpgradeMaxButtonContent.SetActive(false);
@@ -206,6 +210,7 @@ public class UIUpgradeLayoutGroupItem : UILayoutGroupItem
                         long lackGold = System.Math.Abs(NonMonoSingleton<User>.instance.userReel.upgradePrice - NonMonoSingleton<User>.instance.userCurrency.gold);
                         m_textEnoughGold.setText(StringHelper.get(eString.MsgNotEnoughGold, lackGold));
 
+                        m_btnAdsUpgrade.interactable = true;
                         m_objUpgradeButtonContent.SetActive(false);
                         m_objUgradeAdsButtonContent.SetActive(true);
                         m_objUpgradeMaxButtonContent.SetActive(false);
@@ -253,6 +258,7 @@ public class UIUpgradeLayoutGroupItem : UILayoutGroupItem
                         long lackGold = System.Math.Abs(NonMonoSingleton<User>.instance.userFishLine.upgradePrice - NonMonoSingleton<User>.instance.userCurrency.gold);
                         m_textEnoughGold.setText(StringHelper.get(eString.MsgNotEnoughGold, lackGold));
 
+                        m_btnAdsUpgrade.interactable = true;
                         m_objUpgradeButtonContent.SetActive(false);
                         m_objUgradeAdsButtonContent.SetActive(true);
                         m_objUpgradeMaxButtonContent.SetActive(false);
@@ -415,7 +421,8 @@ public class UIUpgradeLayoutGroupItem : UILayoutGroupItem
         }
 
         // While a ClickTutorial is current, both buttons are disabled after any press, whether or
-        // not the upgrade succeeded. This stops further presses during that tutorial step.
+        // not the upgrade succeeded. This stops further presses during that tutorial step; the
+        // next refresh turns them on again.
         if (NonMonoSingleton<TutorialManager>.instance.current != null
             && NonMonoSingleton<TutorialManager>.instance.current is ClickTutorial)
         {

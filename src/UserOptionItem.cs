@@ -104,7 +104,7 @@ public class UserOptionItem
             m_items.TryGetValue(tableId, out var item) &&
             0 < item.count)
         {
-            item.count = 0;
+            --item.count;
 
             if (item.count == 0)
             {

@@ -37,13 +37,16 @@ public abstract class GameTest : IDisposable
         waitUntil(() => Host.sceneName == eScene.Play && !GameSceneManager.instance.isLoading, 20f);
     }
 
-    /// <summary>Starts as a returning player (cartoon seen, tutorials done, a delivery reserved) and waits for the boat to be idle at the port.</summary>
-    protected void startPlaying()
+    /// <summary>Starts as a returning player (cartoon seen, tutorials done but tutorialLeft, a delivery reserved) and waits for the boat to be idle at the port.</summary>
+    protected void startPlaying(int tutorialLeft = 0)
     {
         Host.loadScene("Start");
         waitUntil(() => Host.sceneName == eScene.Play, 20f);
         User.instance.userInfo.isShowCartoon = true;
-        User.instance.userTutorial.completeAll();
+        if (tutorialLeft == 0)
+            User.instance.userTutorial.completeAll();
+        else
+            GameTableManager.instance.getTable<TutorialTable>(eTable.Tutorial).forEach((int id, TutorialRow row) => { if (id != tutorialLeft) User.instance.userTutorial.complete(id); });
         User.instance.userDailyReserve.reserveEndTime = DateTime.Now.AddDays(1).ToString();   // a delivery reserved, not yet due
         waitUntil(() => !GameSceneManager.instance.isLoading && GameSceneManager.instance.getCurrentScene<PlayScene>() != null
             && GameSceneManager.instance.getCurrentScene<PlayScene>().fishingMgr.getCurStateCase() == FishingStateMachine.eCase.Idle, 20f);

@@ -31,9 +31,17 @@ public class ServiceTests : GameTest
     [Fact]
     public void aRewardedAdGivesAFreeUpgradeOnceItHasPlayed()
     {
-        startPlaying();
-        user.userCurrency.decreaseGold(user.userCurrency.gold);
+        startPlaying(400);
         click("WindowButtons/BoxMenu");
+        // The upgrade tutorial's press (rod to level 2, 200 gold left) turns both of the row's buttons off; the reel's
+        // upgrade then refreshes the list, and the rod, short of gold, offers its ad again.
+        waitUntil(() => TutorialManager.instance.current is ClickTutorial, 3f);
+        Host.wait(1f);
+        click("UIUpgradeLayoutGroupItem(Clone)/Upgrade");
+        waitUntil(() => TutorialManager.instance.current == null, 3f);
+        GameUIManager.instance.getWindowByPath<UIBoxMenuWindow>("UI/Window/UIBoxMenuWindow/UIBoxMenuWindow")
+            .GetComponentsInChildren<UIUpgradeLayoutGroupItem>()[1].onUpgrade();
+        Assert.Equal(100, user.userCurrency.gold);
         int levels = upgradeLevels;
         AudioSource music = Array.Find(SoundManager.instance.GetComponentsInChildren<AudioSource>(), s => s.isPlaying);
         Assert.Equal("BgmHole", music?.clip?.name);
@@ -46,7 +54,7 @@ public class ServiceTests : GameTest
         waitUntil(() => !GameAdsManager.instance.isShowing, 3f);
 
         Assert.Equal(levels + 1, upgradeLevels);
-        Assert.Equal(0, user.userCurrency.gold);
+        Assert.Equal(100, user.userCurrency.gold);
         Assert.True(music.isPlaying);
         Assert.Contains("EventAds AdsReward=AdsRewardUpgrade", Analytics.loggedEvents);
         noErrors();

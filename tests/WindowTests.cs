@@ -61,6 +61,15 @@ public class WindowTests : GameTest
         click("HideBait/m_layoutGroup/UIOptionItemLayoutGroupItem(Clone)/Equipped");
         Assert.False(user.userOptionItem.isEquip(eAbilityType.HideBait));
         Assert.False(player.fishHook.isHide);
+
+        // An item owned and not worn, as a chest gives it, offers Equip instead of Buy.
+        user.userOptionItem.acquire(5);
+        click("UIShopWindow/Close");
+        click("WindowButtons/Shop");
+        click("Tab/OptionItem");
+        click("HideBait/m_layoutGroup/UIOptionItemLayoutGroupItem(Clone)/Equip");
+        Assert.True(user.userOptionItem.isEquip(eAbilityType.HideBait));
+        Assert.Equal(gold + 1000 - 400, user.userCurrency.gold);
         noErrors();
     }
 
