@@ -52,6 +52,8 @@ public class Boat : MonoBehaviour
 		{
 			instantiateBoat(tableId);
 		}
+		// A new model keeps the splash on the side the boat faces.
+		flipParticle(m_isParticleFlip);
 	}
 
 	private void instantiateBoat(int tableId)

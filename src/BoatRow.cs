@@ -57,9 +57,7 @@ public class BoatRow : TableRow
         m_spriteName = toString(cells, ref i, false);
         m_speed = toFloat(cells, ref i);
         m_carry = toInt(cells, ref i);
-        // This column is read as an int and stored as float, so fractions in the table are not
-        // kept.
-        m_move = toInt(cells, ref i);
+        m_move = toFloat(cells, ref i);
         m_price = toInt(cells, ref i);
     }
 }

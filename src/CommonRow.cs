@@ -34,9 +34,9 @@ public class CommonRow : TableRow
         try
         {
             // The float is set first, so a value such as "1.5" keeps its float while the int
-            // conversion throws and int stays 0.
-            m_floatValue = Convert.ToSingle(m_stringValue);
-            m_intValue = Convert.ToInt32(m_stringValue);
+            // conversion throws and int stays 0. Table numbers are read the same on every device.
+            m_floatValue = Convert.ToSingle(m_stringValue, System.Globalization.CultureInfo.InvariantCulture);
+            m_intValue = Convert.ToInt32(m_stringValue, System.Globalization.CultureInfo.InvariantCulture);
         }
         catch (Exception e)
         {

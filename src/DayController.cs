@@ -82,8 +82,8 @@ public class DayController : MonoBehaviour
                     
                     if (1f < dayEv)
                     {
-                        m_delta = dayEv - 1;
-                        m_dayEvaluate = dayEv;
+                        m_delta -= m_daySec;
+                        m_dayEvaluate = m_delta / m_daySec;
                     }
                     else
                     {

@@ -72,9 +72,9 @@ public class MapManager : MonoBehaviour, System.IDisposable
 
         if (m_bgMap != null)
         {
-            // The old background is disposed, but no new one is created for an aquarium, so
-            // m_bgMap keeps pointing at the disposed object.
+            // The old background is disposed, and no new one is created for an aquarium.
             m_bgMap.Dispose();
+            m_bgMap = null;
         }
 
         var aquariumFieldMap = NLib.MonoSingleton<ResourceManager>.instance.instantiate<AquariumFieldMap>("Map/AquariumFieldMap/AquariumFieldMap", transform);

@@ -25,12 +25,13 @@ public class RewardPackageRow : TableRow
 	{
 		Reward reward = new Reward();
 		int rewardItemId = toInt(cells, ref i);
-		// A non-positive item id skips its count cell as well, so later pairs are read from
-		// shifted columns.
+		int rewardCount = toInt(cells, ref i);
+		// A non-positive item id adds no reward; its count cell is read all the same, so later
+		// pairs keep their columns.
 		if(rewardItemId <=0)
 			return;
 		reward.rewardItemId = rewardItemId;
-		reward.count = toInt(cells, ref i);
+		reward.count = rewardCount;
 		m_rewardPackage.Add(reward);
 	}
 	public List<Reward>.Enumerator getPackageEnumerator()

@@ -163,8 +163,9 @@ public class SoundManager : NLib.MonoSingleton<SoundManager>
             List<Speaker> sameSpeakers = new List<Speaker>();
             foreach (Speaker speaker in m_seSpeakerPool)
             {
-                // Finished speakers drop their clip so the check below treats them as free.
-                if (!speaker.m_sound.isPlaying)
+                // Finished speakers (stopped, back at the start) drop their clip so the check below
+                // treats them as free; a paused one keeps its clip and its place.
+                if (!speaker.m_sound.isPlaying && speaker.m_sound.timeSamples == 0)
                 {
                     speaker.m_sound.clip = null;
                 }
@@ -280,7 +281,8 @@ public class SoundManager : NLib.MonoSingleton<SoundManager>
     }
 
     /// <summary>
-    /// Only the first speaker with this res id is faded; any other copies keep playing.
+    /// Only the first speaker with this res id is faded; any other copies keep playing. A sound
+    /// effect's finished copy is passed over.
     /// </summary>
     public void stop(int resId, float curFadeIn = 0)
     {
@@ -298,7 +300,7 @@ public class SoundManager : NLib.MonoSingleton<SoundManager>
 
         foreach (Speaker speaker in m_seSpeakerPool)
         {
-            if (speaker.m_resId == resId)
+            if (speaker.m_resId == resId && speaker.m_sound.isPlaying)
             {
                 speaker.m_sound.DOFade(0, curFadeIn).SetUpdate(true).onComplete = () =>
                 {
@@ -501,12 +503,14 @@ public class SoundManager : NLib.MonoSingleton<SoundManager>
     {
         while (true)
         {
-            // A finished clip is detected by its sample position reaching the clip length; the
-            // index then wraps, so 3 tracks play 0,1,2,0.
+            // A finished clip is detected by its sample position reaching the clip length, or by
+            // the speaker having stopped with its position back at the start (a paused track keeps
+            // its position); the index then wraps, so 3 tracks play 0,1,2,0. While an ad holds the
+            // first track back the speaker has no clip yet.
             var curPos = m_bgmSpeakerPool[0].m_sound.timeSamples;
-            var samples = m_bgmSpeakerPool[0].m_sound.clip.samples;
+            var clip = m_bgmSpeakerPool[0].m_sound.clip;
 
-            if (samples <= curPos && 0 < m_bgmList.Count)
+            if (clip != null && (clip.samples <= curPos || (curPos == 0 && !m_bgmSpeakerPool[0].m_sound.isPlaying)) && 0 < m_bgmList.Count)
             {
                 m_bgmListIndex = (m_bgmListIndex + 1) % m_bgmList.Count;
                 play(false, m_bgmList[m_bgmListIndex], SoundType.Bgm);

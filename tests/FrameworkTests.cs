@@ -1,3 +1,4 @@
+using System.Globalization;
 using System;
 using System.Threading;
 using NLib;
@@ -80,5 +81,26 @@ public class FrameworkTests : GameTest
         var habitat = fish.getHabitatMapIdsEnumerator();
         Assert.True(habitat.MoveNext() && habitat.Current == 1);
         Assert.Null(GameTableManager.instance.getRow<FishRow>(eTable.Fish, 99999));
+
+        // A package pair with no item is skipped whole, so the pairs after it keep their columns.
+        var package = new RewardPackageRow();
+        int i = 0;
+        package.parse(new[] { "2", "3", "0", "0", "35", "1", "32", "1" }, ref i);
+        var rewards = package.getPackageEnumerator();
+        Assert.True(rewards.MoveNext() && rewards.Current.rewardItemId == 35 && rewards.Current.count == 1);
+        Assert.True(rewards.MoveNext() && rewards.Current.rewardItemId == 32 && rewards.Current.count == 1);
+        Assert.False(rewards.MoveNext());
+
+        // Table numbers are written with a dot, whatever the device's language.
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var common = new CommonRow();
+            i = 0;
+            common.parse(new[] { "7", "1.5" }, ref i);
+            Assert.Equal(1.5f, common.floatVlaue);
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 }
