@@ -69,6 +69,7 @@ public class GameAdsManager : AdsManager<GameAdsManager>
 
         initInterstitial(device, 0, adsIdTable);
         initReward(device, 0, adsIdTable);
+        initBanner(isNoAds, device, adsIdTable);
 
         m_gameAdsSystem.initialize();
     }

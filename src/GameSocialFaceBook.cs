@@ -88,16 +88,19 @@ public class GameSocialFaceBook : SocialFaceBook
 
     void apiMePictureCallback(IGraphResult result) {
         if (string.IsNullOrEmpty(result.Error) && result.Texture != null) {
-            // Invoked only when there is no error and a texture arrived; on failure the photo
-            // callback is never called, so apiMeCallback never reports success for this user.
             m_profilePhotoCallback.Invoke(result.Texture);
-        }   
+        }
+        else {
+            // A failed picture still ends the user fetch, with no photo.
+            m_profilePhotoCallback.Invoke(null);
+        }
 
         handleResult("apiMePictureCallback", result, null);
     }
 
     public override void login(System.Action<bool, string> callback) {
         base.login(callback);
+        m_isLogining = true;
         FB.LogInWithReadPermissions(new List<string>() { "public_profile", "email" }, loginCallback);
     }
 
@@ -106,8 +109,7 @@ public class GameSocialFaceBook : SocialFaceBook
     }
 
     protected void loginCallback(IResult result) {
-        // Set at the moment the login dialog returns, and cleared only after the handleResult
-        // callback finishes.
+        // Set from login until the handleResult callback finishes.
         m_isLogining = true;
 
         handleResult("loginCallback", result, (bool success, IResult _result) => {
@@ -115,10 +117,10 @@ public class GameSocialFaceBook : SocialFaceBook
                 FB.ActivateApp();
 
                 getUser((bool userSuccess) => {
-                    // When the profile fetch fails, the login callback is not called at all, even
-                    // though the login itself succeeded.
-                    if (userSuccess && m_loginCallback != null) {
-                        m_loginCallback(success, null);
+                    // The login reports success once the profile is fetched, and failure when that
+                    // fetch fails.
+                    if (m_loginCallback != null) {
+                        m_loginCallback(userSuccess, null);
                     }
                 });
             }

@@ -39,6 +39,10 @@ public class GameSocialGoogle : SocialGoogle
         // Activate the Google Play Games platform
         Console.trace("GameSocialGoogle Activate");
         PlayGamesPlatform.Activate();
+
+        if (callback != null) {
+            callback(true, isLoggedIn);
+        }
     }
 
     protected override string getUserImageUrl() {
@@ -206,7 +210,8 @@ public class GameSocialGoogle : SocialGoogle
                 });
             }
         }
-        else {
+        else if (m_isLogining == false) {
+            m_isLogining = true;
             openWithAutomaticConflictResolution(callback, saveWithAutomaticConflictResolutionCallback);
         }
     }

@@ -116,9 +116,10 @@ namespace CrossApp
                 if (string.IsNullOrEmpty(www.error))
                 {
                     string jsonStr = www.text;
-                    // JsonUtility throws on malformed text, so a bad download ends the coroutine
-                    // and the callback never runs.
-                    appData = JsonUtility.FromJson<AppData>(jsonStr);
+                    // JsonUtility throws on malformed text; a bad download leaves no appData, which
+                    // CheckAppData reports as a failure.
+                    try { appData = JsonUtility.FromJson<AppData>(jsonStr); }
+                    catch (System.Exception) { appData = null; }
 
                     CheckAppData(callback);
                 }
@@ -222,13 +223,15 @@ namespace CrossApp
                 if (string.IsNullOrEmpty(www.error))
                 {
                     // The file is written before the stored version is raised, so a crash in
-                    // between forces a re-download instead of trusting a stale file.
-                    SaveImage(www.texture, fileId);
+                    // between forces a re-download instead of trusting a stale file. Each read of
+                    // www.texture makes a new texture, so it is read once.
+                    Texture2D texture = www.texture;
+                    SaveImage(texture, fileId);
 
                     PlayerPrefs.SetInt(VerstionIconPrefix + fileId, appData.ver);
                     PlayerPrefs.Save();
 
-                    if (callback != null) callback(true, www.texture);
+                    if (callback != null) callback(true, texture);
                 }
                 else
                 {
@@ -238,8 +241,8 @@ namespace CrossApp
             else if (IsExistImage(fileId))
             {
                 Texture2D image = LoadImage(fileId);
-                // If the cached file fails to decode, the callback is not called at all.
-                if (image != null && callback != null) callback(true, image);
+                // A cached file that fails to decode reports false.
+                if (callback != null) callback(image != null, image);
             }
             else
             {
@@ -251,8 +254,9 @@ namespace CrossApp
                     PlayerPrefs.SetInt(VerstionIconPrefix + fileId, appData.ver);
                     PlayerPrefs.Save();
 
-                    SaveImage(www.texture, fileId);
-                    if (callback != null) callback(true, www.texture);
+                    Texture2D texture = www.texture;
+                    SaveImage(texture, fileId);
+                    if (callback != null) callback(true, texture);
                 }
                 else
                 {

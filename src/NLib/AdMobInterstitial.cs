@@ -4,8 +4,7 @@ using System;
 namespace NLib
 {
     /// <summary>
-    /// Full-screen AdMob ad. A load starts at initialize and again after each show that had a
-    /// pending callback.
+    /// Full-screen AdMob ad. A load starts at initialize and again after each close.
     /// </summary>
     public class AdMobInterstitial : AdMob
     {
@@ -94,11 +93,11 @@ namespace NLib
                 {
                     m_callback(eAdsShowResult.Result, eAdsPlayResult.Play);
 
-                    // The next ad is requested only when a show callback was pending.
-                    request();
-
                     m_callback = null;
                 }
+
+                // The next ad is requested after every close, with or without a show callback.
+                request();
             }
         }
 

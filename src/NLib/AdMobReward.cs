@@ -130,13 +130,14 @@ namespace NLib
 
                     m_callback(eAdsShowResult.Result, playResult);
 
-                    // The flag and the callback are cleared before reloading, so the next show
-                    // starts with no reward.
-                    m_isRecivedReward = false;
                     m_callback = null;
-
-                    request();
                 }
+
+                // The flag is cleared and the next video loaded after every close, with or without
+                // a show callback, so the next show starts with no reward.
+                m_isRecivedReward = false;
+
+                request();
             }
         }
 

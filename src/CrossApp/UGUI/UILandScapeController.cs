@@ -81,9 +81,9 @@ namespace CrossApp.UGUI
                                 });
                         }
 
-                        UINormalData[] dataArr = listParent.GetComponentsInChildren<UINormalData>();
-                        // Destroy is deferred to frame end, but the old items are already
-                        // scheduled before new ones are added.
+                        UINormalData[] dataArr = listParent.GetComponentsInChildren<UINormalData>(true);
+                        // Destroy is deferred to frame end, but the old items, hidden ones
+                        // included, are already scheduled before new ones are added.
                         for (int i = 0; i < dataArr.Length; i++) Destroy(dataArr[i].gameObject);
 
                         for (int i = 0; i < appData.normalDatas.Count; i++)

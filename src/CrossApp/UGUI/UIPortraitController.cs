@@ -76,9 +76,9 @@ namespace CrossApp.UGUI
 
 
 
-                        UINormalData[] dataArr = listParent.GetComponentsInChildren<UINormalData>();
-                        // Old items are destroyed before new ones are made so a repeat request
-                        // does not stack entries.
+                        UINormalData[] dataArr = listParent.GetComponentsInChildren<UINormalData>(true);
+                        // Old items, hidden ones included, are destroyed before new ones are made so
+                        // a repeat request does not stack entries.
                         for (int i = 0; i < dataArr.Length; i++) Destroy(dataArr[i].gameObject);
 
                         for (int i = 0; i < appData.normalDatas.Count; i++)
