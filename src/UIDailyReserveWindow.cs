@@ -176,26 +176,25 @@ public class UIDailyReserveWindow : UIGameWindow
         DailyReserveRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<DailyReserveRow>(23, NLib.NonMonoSingleton<User>.instance.userDailyReserve.curTableId);
         RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, row.rewardId);
 
-        System.Action openReserve = () =>
+        // A reward other than gold names itself in its toast, then leads on to the Reserve window too.
+        if (rewardRow.rewardType == eRewardType.Package)
         {
-            NLib.MonoSingleton<GameUIManager>.instance.openDailyReserveWindow(eReserveType.Reserve);
-        };
-
-        if (rewardRow.rewardType == eRewardType.Gold)
-        {
-            NLib.MonoSingleton<GameUIManager>.instance.openGoldToastWindow(StringHelper.get(eString.MsgAcquire, StringHelper.get(eString.Gold)), rewardRow.maxCount, openReserve);
+            NLib.MonoSingleton<GameUIManager>.instance.openPackageToastWindow(rewardRow.rewardPackageId, () => NLib.MonoSingleton<GameUIManager>.instance.openDailyReserveWindow(eReserveType.Reserve));
+            return;
         }
-        else if (rewardRow.rewardType == eRewardType.Package)
-        {
-            NLib.MonoSingleton<GameUIManager>.instance.openPackageToastWindow(rewardRow.rewardPackageId, openReserve);
-        }
-        else
+        else if (rewardRow.rewardType != eRewardType.Gold)
         {
             string name = (rewardRow.rewardType == eRewardType.OptionItem)
                 ? StringHelper.get(NLib.NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>(eTable.OptionItem, rewardRow.optionItemId).nameId)
                 : StringHelper.get(eString.NoAds);
-            NLib.MonoSingleton<GameUIManager>.instance.openImageToastWindow(StringHelper.get(eString.MsgAcquire, name), rewardRow.spriteName, openReserve);
+            NLib.MonoSingleton<GameUIManager>.instance.openImageToastWindow(StringHelper.get(eString.MsgAcquire, name), rewardRow.spriteName, () => NLib.MonoSingleton<GameUIManager>.instance.openDailyReserveWindow(eReserveType.Reserve));
+            return;
         }
+
+        NLib.MonoSingleton<GameUIManager>.instance.openGoldToastWindow(StringHelper.get(eString.MsgAcquire, StringHelper.get(eString.Gold)), rewardRow.maxCount, () =>
+        {
+            NLib.MonoSingleton<GameUIManager>.instance.openDailyReserveWindow(eReserveType.Reserve);
+        });
     }
 
     private void onCloseCallbackByReserve()

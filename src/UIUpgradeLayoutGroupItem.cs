@@ -88,7 +88,7 @@ public class UIUpgradeLayoutGroupItem : UILayoutGroupItem
         // The tag is set before refresh so a tutorial can find this row's button by tag as soon as
         // the row exists.
         initializeTutorialTag();
-        // A reused row always starts with its tip bubble closed and its icon at full alpha.
+        // A reused row always starts with its tip bubble closed.
         m_objTipBubble.SetActive(false);
         var imgColor = m_imgIcon.color;
         imgColor.a = 1.0f;
@@ -421,8 +421,7 @@ public class UIUpgradeLayoutGroupItem : UILayoutGroupItem
         }
 
         // While a ClickTutorial is current, both buttons are disabled after any press, whether or
-        // not the upgrade succeeded. This stops further presses during that tutorial step; the
-        // next refresh turns them on again.
+        // not the upgrade succeeded. This stops further presses during that tutorial step.
         if (NonMonoSingleton<TutorialManager>.instance.current != null
             && NonMonoSingleton<TutorialManager>.instance.current is ClickTutorial)
         {

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public class Rigidbody : Component
 	{
-		public bool isKinematic { get; set; }
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 	}
 }
