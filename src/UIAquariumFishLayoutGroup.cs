@@ -151,8 +151,8 @@ public class UIAquariumFishLayoutGroupItem : UILayoutGroupItem
                     aquariumScene.mapMgr.removeAquariumFish(m_aquariumSlot.uid);
                 }
 
-                var userCreBonusRow = NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>(4, NonMonoSingleton<User>.instance.userCrew.equipId);
-                var fishRow = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>(1, m_aquariumSlot.fishId);
+                var userCreBonusRow = NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>((int)eTable.Crew, NonMonoSingleton<User>.instance.userCrew.equipId);
+                var fishRow = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>((int)eTable.Fish, m_aquariumSlot.fishId);
                 int price = fishRow.price;
                 // Crew bonus on the sale price, truncated to int: price 100 with rate 0.25 gives
                 // 125.
@@ -185,7 +185,7 @@ public class UIAquariumFishLayoutGroupItem : UILayoutGroupItem
         {
             if (0 < m_aquariumSlot.fishId)
             {
-                var fishRow = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>(1, m_aquariumSlot.fishId);
+                var fishRow = NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>((int)eTable.Fish, m_aquariumSlot.fishId);
                 m_fishIcon.sprite = MonoSingleton<ResourceManager>.instance.getSprite(fishRow.spriteName);
                 m_fishIcon.gameObject.SetActive(true);
                 m_imgGaugeBg.gameObject.SetActive(true);

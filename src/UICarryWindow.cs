@@ -196,7 +196,7 @@ public class UICarryWindow : UIGameWindow
     /// </summary>
     private void sell()
     {
-        CrewRow crewRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>(4, NLib.NonMonoSingleton<User>.instance.userCrew.equipId);
+        CrewRow crewRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>((int)eTable.Crew, NLib.NonMonoSingleton<User>.instance.userCrew.equipId);
         int price = NLib.NonMonoSingleton<User>.instance.userCarry.getPrice();
         price = (int)(price + (price * crewRow.goldBonusRate));
 
@@ -248,7 +248,7 @@ public class UICarryWindow : UIGameWindow
                 }
             }
 
-            AdsSystemRow timeRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<AdsSystemRow>(12, 3);
+            AdsSystemRow timeRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<AdsSystemRow>((int)eTable.AdsSystem, 3);
 
             if(timeRow != null)
             {
@@ -432,7 +432,7 @@ public class UICarryWindow : UIGameWindow
         int price = NLib.NonMonoSingleton<User>.instance.userCarry.getPrice();
         m_textPrice.setText(ExtensionHelper.intComma(price));
 
-        CrewRow crewRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>(4, NLib.NonMonoSingleton<User>.instance.userCrew.equipId);
+        CrewRow crewRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<CrewRow>((int)eTable.Crew, NLib.NonMonoSingleton<User>.instance.userCrew.equipId);
         // The bonus text shows only the crew share, so with no bonus the label is cleared instead
         // of showing "+0".
         int sellBonusPrice = (int)(price * crewRow.goldBonusRate);

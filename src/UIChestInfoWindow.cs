@@ -69,8 +69,8 @@ public class UIChestInfoWindow : UIGameWindow
         m_btnAdsGet.gameObject.SetActive(false);
         m_btnGet.gameObject.SetActive(false);
 
-        ChestRow chestRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>(8, m_tableId);
-        RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, chestRow.rewardId);
+        ChestRow chestRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>((int)eTable.Chest, m_tableId);
+        RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>((int)eTable.Reward, chestRow.rewardId);
         UserChest.Chest chest = NLib.NonMonoSingleton<User>.instance.userChest.getChest(m_uid);
 
         m_imgChestIcon.sprite = NLib.MonoSingleton<ResourceManager>.instance.getSprite(chestRow.openSpriteName);
@@ -102,7 +102,7 @@ public class UIChestInfoWindow : UIGameWindow
     /// </summary>
     private void refreshByRewardType(eRewardType rewardType)
     {
-        ChestRow chestRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>(8, m_tableId);        
+        ChestRow chestRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>((int)eTable.Chest, m_tableId);        
         UserChest.Chest chest = NLib.NonMonoSingleton<User>.instance.userChest.getChest(m_uid);
 
         if (rewardType == eRewardType.Gold)
@@ -113,7 +113,7 @@ public class UIChestInfoWindow : UIGameWindow
         }
         else if (rewardType == eRewardType.OptionItem)
         {
-            OptionItemRow optionItemRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>(3, chest.itemId);
+            OptionItemRow optionItemRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<OptionItemRow>((int)eTable.OptionItem, chest.itemId);
 
             m_textName.setText(StringHelper.get(optionItemRow.nameId));
             m_textPieces.setText(string.Format("x{0}", chest.rewardCount));
@@ -145,12 +145,12 @@ public class UIChestInfoWindow : UIGameWindow
     /// </summary>
     private void getReward()
     {
-        ChestRow chestRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>(8, m_tableId);
+        ChestRow chestRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>((int)eTable.Chest, m_tableId);
         UserChest.Chest chest = NLib.NonMonoSingleton<User>.instance.userChest.getChest(m_uid);
 
         if (chest != null)
         {
-            RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, chestRow.rewardId);
+            RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>((int)eTable.Reward, chestRow.rewardId);
 
             if (rewardRow.rewardType == eRewardType.Gold)
             {

@@ -63,7 +63,7 @@ public class UIDailyReserveWindow : UIGameWindow
 
     private void initializeByType(eReserveType type)
     {
-        DailyReserveTable dailyReserveTable = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<DailyReserveTable>(23);
+        DailyReserveTable dailyReserveTable = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<DailyReserveTable>((int)eTable.DailyReserve);
         DailyReserveRow curRow = dailyReserveTable.getRow<DailyReserveRow>(NLib.NonMonoSingleton<User>.instance.userDailyReserve.curTableId);
 
         if (type == eReserveType.AcquireFirst)
@@ -74,7 +74,7 @@ public class UIDailyReserveWindow : UIGameWindow
             m_btnAqcuire.gameObject.SetActive(true);
             m_btnReserve.gameObject.SetActive(false);
 
-            RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, curRow.rewardId);
+            RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>((int)eTable.Reward, curRow.rewardId);
             m_imgItemIcon.sprite = NLib.MonoSingleton<ResourceManager>.instance.getSprite(rewardRow.spriteName);
 
             // Only gold rewards set the count text; other types keep the prefab text.
@@ -91,7 +91,7 @@ public class UIDailyReserveWindow : UIGameWindow
             m_btnAqcuire.gameObject.SetActive(true);
             m_btnReserve.gameObject.SetActive(false);
 
-            RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, curRow.rewardId);
+            RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>((int)eTable.Reward, curRow.rewardId);
             m_imgItemIcon.sprite = NLib.MonoSingleton<ResourceManager>.instance.getSprite(rewardRow.spriteName);
 
             if (rewardRow.rewardType == eRewardType.Gold)
@@ -110,7 +110,7 @@ public class UIDailyReserveWindow : UIGameWindow
             // Reserve previews the row after the current one, so curRow.nextId must point to an
             // existing row.
             DailyReserveRow nextRow = dailyReserveTable.getRow<DailyReserveRow>(curRow.nextId);
-            RewardRow nextRewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, nextRow.rewardId);
+            RewardRow nextRewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>((int)eTable.Reward, nextRow.rewardId);
             m_imgItemIcon.sprite = NLib.MonoSingleton<ResourceManager>.instance.getSprite(nextRewardRow.spriteName);
 
             if (nextRewardRow.rewardType == eRewardType.Gold)
@@ -128,8 +128,8 @@ public class UIDailyReserveWindow : UIGameWindow
         NLib.NonMonoSingleton<User>.instance.userDailyReserve.reserveEndTime = string.Empty; // 예약 종료 시간 초기화
         NLib.NonMonoSingleton<User>.instance.userDailyReserve.isGetReward = true; // 보상을 받았다
 
-        DailyReserveRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<DailyReserveRow>(23, NLib.NonMonoSingleton<User>.instance.userDailyReserve.curTableId);
-        RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, row.rewardId);
+        DailyReserveRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<DailyReserveRow>((int)eTable.DailyReserve, NLib.NonMonoSingleton<User>.instance.userDailyReserve.curTableId);
+        RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>((int)eTable.Reward, row.rewardId);
 
         if(rewardRow.rewardType == eRewardType.Gold)
         {
@@ -173,8 +173,8 @@ public class UIDailyReserveWindow : UIGameWindow
 
     private void onCloseCallbackByAcquire()
     {
-        DailyReserveRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<DailyReserveRow>(23, NLib.NonMonoSingleton<User>.instance.userDailyReserve.curTableId);
-        RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>(15, row.rewardId);
+        DailyReserveRow row = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<DailyReserveRow>((int)eTable.DailyReserve, NLib.NonMonoSingleton<User>.instance.userDailyReserve.curTableId);
+        RewardRow rewardRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardRow>((int)eTable.Reward, row.rewardId);
 
         // A reward other than gold names itself in its toast, then leads on to the Reserve window too.
         if (rewardRow.rewardType == eRewardType.Package)
