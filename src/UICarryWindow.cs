@@ -115,7 +115,7 @@ public class UICarryWindow : UIGameWindow
         bool isEmpty = NLib.NonMonoSingleton<User>.instance.userAquarium.isFishEmpty(NLib.NonMonoSingleton<User>.instance.userInfo.curAquariumId);
         if (!isEmpty)
         {
-            Scheduler autoScheduler = NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduler(3);
+            Scheduler autoScheduler = NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduler(eScheduleType.FishingAquarium);
             // With no scheduler 3 the marker keeps whatever state it already had.
             if(autoScheduler != null)
             {
@@ -177,7 +177,7 @@ public class UICarryWindow : UIGameWindow
         }
 
         // Schedule work (7, 3) is the sell cooldown created in onSell.
-        ScheduleWork work = NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(7, 3);
+        ScheduleWork work = NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eScheduleType.AdsCarryFish, eAdsSystem.SellCarryFish);
 
         if (work != null)
         {
@@ -229,7 +229,7 @@ public class UICarryWindow : UIGameWindow
             }
 
             // An existing cooldown is never restarted, so repeated free sells don't extend it.
-            if (NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(7, 3) != null)
+            if (NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eScheduleType.AdsCarryFish, eAdsSystem.SellCarryFish) != null)
             {
                 return;
             }
@@ -248,15 +248,15 @@ public class UICarryWindow : UIGameWindow
                 }
             }
 
-            AdsSystemRow timeRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<AdsSystemRow>((int)eTable.AdsSystem, 3);
+            AdsSystemRow timeRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<AdsSystemRow>((int)eTable.AdsSystem, (int)eAdsSystem.SellCarryFish);
 
             if(timeRow != null)
             {
                 // The callback may run after the window is closed, so it refreshes the buttons
                 // only while this window is still open.
                 NLib.MonoSingleton<GameSchedulerManager>.instance.CreateScheduler(
-                    7,
-                    3,
+                    eScheduleType.AdsCarryFish,
+                    eAdsSystem.SellCarryFish,
                     DateTime.Now,
                     TimeSpan.FromSeconds(timeRow.intervalTime),
                     (int result) =>
@@ -299,7 +299,7 @@ public class UICarryWindow : UIGameWindow
                 }
                 else
                 {
-                    ScheduleWork schedulerWork = NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(7, 3);
+                    ScheduleWork schedulerWork = NLib.MonoSingleton<GameSchedulerManager>.instance.GetScheduleWork(eScheduleType.AdsCarryFish, eAdsSystem.SellCarryFish);
 
                     if (schedulerWork != null)
                     {
