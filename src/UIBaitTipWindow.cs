@@ -24,12 +24,12 @@ public class UIBaitTipWindow : UIGameWindow
     {
         base.initialize(createData);
 
-        var tipGroupCreateData = createData as UIBaitTipWindowCreateData;
+        var uiBaitTipWindowCreateData = createData as UIBaitTipWindowCreateData;
 
-        var fishRow = GameTableManager.instance.getRow<FishRow>((int)eTable.Fish, tipGroupCreateData.fishTableId);
+        var fishRow = GameTableManager.instance.getRow<FishRow>((int)eTable.Fish, uiBaitTipWindowCreateData.fishTableId);
         m_desc.setText(string.Format(StringHelper.get(eString.UseBaitToCaughtFish, StringHelper.get(fishRow.nameId))));
 
-        var uiBaitTipWindowCreateData = new UIBaitTipLayoutGroupCreateData();
+        var uiBaitTipLayoutGroupCreateData = new UIBaitTipLayoutGroupCreateData();
 
         // Index of the last eSizeType value; correct only while the enum values run 0..n without
         // gaps.
@@ -38,13 +38,13 @@ public class UIBaitTipWindow : UIGameWindow
         // The hint names the size one step above the fish's own, capped at the largest size.
         if (fishRow.eSizeType < (eSizeType)maxValue)
         {
-            uiBaitTipWindowCreateData.sizeType = fishRow.eSizeType + 1;
+            uiBaitTipLayoutGroupCreateData.sizeType = fishRow.eSizeType + 1;
         }
         else
         {
-            uiBaitTipWindowCreateData.sizeType = (eSizeType)maxValue;
+            uiBaitTipLayoutGroupCreateData.sizeType = (eSizeType)maxValue;
         }
 
-        m_uiBaitTipLayoutGroup.initialize(uiBaitTipWindowCreateData);
+        m_uiBaitTipLayoutGroup.initialize(uiBaitTipLayoutGroupCreateData);
     }
 }
