@@ -85,11 +85,11 @@ public class UICarryWindow : UIGameWindow
         base.initialize(createData);
               
 
-        UIFishLayoutGroupCreateData ifgcd = new UIFishLayoutGroupCreateData();
+        UIFishLayoutGroupCreateData fishLayoutGroupCreateData = new UIFishLayoutGroupCreateData();
 
-        ifgcd.type = UIFishLayoutGroup.eType.Carry;
+        fishLayoutGroupCreateData.type = UIFishLayoutGroup.eType.Carry;
 
-        m_uiFishLayoutGroup.initialize(ifgcd);
+        m_uiFishLayoutGroup.initialize(fishLayoutGroupCreateData);
 
         // Always opens in Sell mode, so the send panel is faded out even if it was left visible in
         // the prefab.

@@ -14,10 +14,10 @@ public class UIEquippedOptionItemLayoutGroup : UILayoutGroup
         var enumerator = User.instance.userOptionItem.getEquipsEnumerator();
         while (enumerator.MoveNext())
         {
-            var createData2 = new UIEquippedOptionItemLayoutGroupItemCreateData();
-            createData2.type = enumerator.Current.Key;
-            createData2.tableId = enumerator.Current.Value;
-            addItem<UIEquippedOptionItemLayoutGroupItem>(createData2);
+            var itemCreateData = new UIEquippedOptionItemLayoutGroupItemCreateData();
+            itemCreateData.type = enumerator.Current.Key;
+            itemCreateData.tableId = enumerator.Current.Value;
+            addItem<UIEquippedOptionItemLayoutGroupItem>(itemCreateData);
         }
     }
 

@@ -51,8 +51,8 @@ public class UIFishInfoWindow : UIGameWindow
 		}
 		// The fish card gets its own create data built from the same table id, so card and text
 		// describe one row.
-		var itemData2 = new UIFishLayoutGroupItemCreateData();
-		itemData2.tableId = data.tableId;
-		m_fishLayoutGroupItem.initialize(itemData2);
+		var fishItemData = new UIFishLayoutGroupItemCreateData();
+		fishItemData.tableId = data.tableId;
+		m_fishLayoutGroupItem.initialize(fishItemData);
 	}
 }

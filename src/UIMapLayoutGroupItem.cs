@@ -78,11 +78,11 @@ public class UIMapLayoutGroupItem : UILayoutGroupItem
 
         // The embedded fish entry is built from openConditionFishId, the same fish that is named
         // in the open-condition text below.
-        var createData2 = new UIFishLayoutGroupItemCreateData();
-        createData2.itemType = UIFishLayoutGroupItem.ItemType.None;
-        createData2.tableId = m_mapRow.openConditionFishId;
-        createData2.forceActiveIcon = true;
-        m_uiFishLayoutGroupItem.initialize(createData2);
+        var fishItemCreateData = new UIFishLayoutGroupItemCreateData();
+        fishItemCreateData.itemType = UIFishLayoutGroupItem.ItemType.None;
+        fishItemCreateData.tableId = m_mapRow.openConditionFishId;
+        fishItemCreateData.forceActiveIcon = true;
+        m_uiFishLayoutGroupItem.initialize(fishItemCreateData);
 
         // refresh reads m_mapRow, so it has to run after the row is stored above.
         refresh();
