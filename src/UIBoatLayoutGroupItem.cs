@@ -145,7 +145,7 @@ public class UIBoatLayoutGroupItem : UILayoutGroupItem
             // Each gauge is the stat over its common maximum: carry 30 with a maximum of 60 fills
             // half. Image clamps fillAmount to 0..1, so a stat above the maximum shows a full
             // gauge.
-            m_imgCarryGauge.fillAmount = (float)boatRow.carry / NonMonoSingleton<GameTableManager>.instance.getCommonFloatValue(eCommon.BoatMaxCarry);
+            m_imgCarryGauge.fillAmount = boatRow.carry / NonMonoSingleton<GameTableManager>.instance.getCommonFloatValue(eCommon.BoatMaxCarry);
             m_imgSpeedGauge.fillAmount = boatRow.speed / NonMonoSingleton<GameTableManager>.instance.getCommonFloatValue(eCommon.BoatMaxSpeed);
             m_imgMoveGauge.fillAmount = boatRow.move / NonMonoSingleton<GameTableManager>.instance.getCommonFloatValue(eCommon.BoatMaxMove);
 

@@ -75,7 +75,7 @@ public class UIBookWindow : UIGameWindow
 
         var uiBookWindowCreateData = createData as UIBookWindowCreateData;
 
-        ((UIPanel)m_tab).initialize();
+        m_tab.initialize();
         // The tab is initialised before it is selected, so selecting works on a ready panel.
         m_tab.setTab(uiBookWindowCreateData.tabId);
 

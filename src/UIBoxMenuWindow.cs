@@ -65,7 +65,7 @@ public class UIBoxMenuWindow : UIGameWindow
 
         var enhanceWindowCreateData = createData as UIBoxMenuWindowCreateData;
 
-        ((UIPanel)m_tab).initialize();
+        m_tab.initialize();
         // The upgrade group is built before the tab is selected, so the first tab shown has its
         // content ready.
         m_uiUpgradeLayoutGroup.initialize(new UILayoutGroupCreateData());
