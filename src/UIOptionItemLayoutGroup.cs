@@ -37,9 +37,9 @@ public class UIOptionItemLayoutGroup : UILayoutGroup
         
         while(optionItemEnumerator.MoveNext())
         {
-            var createData2 = new UIOptionItemLayoutGroupItemCreateData();
+            var itemCreateData = new UIOptionItemLayoutGroupItemCreateData();
             var tableId = optionItemEnumerator.Current.Key;
-            createData2.tableId = tableId;
+            itemCreateData.tableId = tableId;
 
             var optionItemRow = GameTableManager.instance.getRow<OptionItemRow>((int)eTable.OptionItem, tableId);
 
@@ -47,15 +47,15 @@ public class UIOptionItemLayoutGroup : UILayoutGroup
             // entry.
             if(optionItemRow.eAbilityType == eAbilityType.BaitGuard)
             {
-                m_uiBaitGuardLayoutGroup.addItem<UIOptionItemLayoutGroupItem>(createData2);
+                m_uiBaitGuardLayoutGroup.addItem<UIOptionItemLayoutGroupItem>(itemCreateData);
             }
             else if(optionItemRow.eAbilityType == eAbilityType.HideBait)
             {
-                m_uiHideBaitLayoutGroup.addItem<UIOptionItemLayoutGroupItem>(createData2);
+                m_uiHideBaitLayoutGroup.addItem<UIOptionItemLayoutGroupItem>(itemCreateData);
             }
             else if(optionItemRow.eAbilityType == eAbilityType.BaitGrade)
             {
-                m_uiHookLayoutGroup.addItem<UIOptionItemLayoutGroupItem>(createData2);
+                m_uiHookLayoutGroup.addItem<UIOptionItemLayoutGroupItem>(itemCreateData);
             }
             else if(optionItemRow.eAbilityType == eAbilityType.Fish)
             {

@@ -77,8 +77,8 @@ public class UIOptionItemLayoutGroupItem : UILayoutGroupItem
     public override void initialize(UILayoutGroupItemCreateData createData)
     {
         base.initialize(createData);
-        var optionItemCreateData2 = createData as UIOptionItemLayoutGroupItemCreateData;
-        m_tableId = optionItemCreateData2.tableId;
+        var optionItemCreateData = createData as UIOptionItemLayoutGroupItemCreateData;
+        m_tableId = optionItemCreateData.tableId;
         refresh();
     }
 

@@ -8,10 +8,10 @@ public class UIPackageToastWindow : UIToastWindow
 
         // The cast yields null for any other create data type, and the next lines then throw, so
         // this window needs UIPackageToastWindowCreateData.
-        var urfCreateData = createData as UIPackageToastWindowCreateData;
+        var packageCreateData = createData as UIPackageToastWindowCreateData;
 
         var rewardTable = NLib.NonMonoSingleton<GameTableManager>.instance.getTable<RewardTable>((int)eTable.Reward);
-        var rewardPackageRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>((int)eTable.RewardPackage, urfCreateData.rewardPackageId);
+        var rewardPackageRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<RewardPackageRow>((int)eTable.RewardPackage, packageCreateData.rewardPackageId);
 
         var sb = new StringBuilder();
         var rewardEnumerator = rewardPackageRow.getPackageEnumerator();

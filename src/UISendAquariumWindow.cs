@@ -31,17 +31,17 @@ public class UISendAquariumWindow : UIGameWindow
 
         // Requires UISendAquariumWindowCreateData; other create data makes the cast null and the
         // next line throw.
-        var urfCreateData = createData as UISendAquariumWindowCreateData;
-        m_tableId = urfCreateData.tableId;
-        m_sendAquariumCallback = urfCreateData.sendAquariumCallback;
+        var sendAquariumCreateData = createData as UISendAquariumWindowCreateData;
+        m_tableId = sendAquariumCreateData.tableId;
+        m_sendAquariumCallback = sendAquariumCreateData.sendAquariumCallback;
 
         var fishRow = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<FishRow>((int)eTable.Fish, m_tableId);
         m_textPrice.setText(fishRow.price.intComma());
         m_textName.setText(StringHelper.get(fishRow.nameId));
 
-        var createData2 = new UIFishLayoutGroupItemCreateData();
-        createData2.tableId = urfCreateData.tableId;
-        m_fishLayoutGroupItem.initialize(createData2);
+        var itemCreateData = new UIFishLayoutGroupItemCreateData();
+        itemCreateData.tableId = sendAquariumCreateData.tableId;
+        m_fishLayoutGroupItem.initialize(itemCreateData);
     }
 
     public void onSendAquarium()
