@@ -10,8 +10,8 @@ public class UISummonLayoutGroup : UILayoutGroup
 	{
 		base.initialize(createData);
 		// The cast gives null for any other create data type, and the next line then throws.
-		var summonDataExcel = createData as UISummonLayoutGroupCreateData;
-		m_mapTableId = summonDataExcel.mapTableId;
+		var summonCreateData = createData as UISummonLayoutGroupCreateData;
+		m_mapTableId = summonCreateData.mapTableId;
 		// Runs after base initialize so the group is ready to receive items.
 		addItems();
 	}

@@ -69,11 +69,11 @@ public class UIWindowTabItem : UITabItem, ILayoutController
             m_objTabWindow.SetActive(true);
         });
 
-        // Assumes the owning tab is a UIWindowTab; any other owner makes bookTab null.
-        var bookTab = tab as UIWindowTab;
+        // Assumes the owning tab is a UIWindowTab; any other owner makes windowTab null.
+        var windowTab = tab as UIWindowTab;
 
         Console.assert(0 < m_tabDescStringId);
-        bookTab.textTabDesc.setText(StringHelper.get(m_tabDescStringId));
+        windowTab.textTabDesc.setText(StringHelper.get(m_tabDescStringId));
 
         // The window starts 25 units below its resting position and rises into place while it
         // fades in.
