@@ -99,7 +99,7 @@ public class UIShopAdsLayoutGroupItem : UIShopLayoutGroupItem
                     }
 
                     // Only ads system id 2 logs the shop free-gold reward event.
-                    if (m_shopRow.adsSystemId == 2)
+                    if (m_shopRow.adsSystemId == (int)eAdsSystem.ShopFreeGold)
                     {
                         FirebaseAnalytics.logEvent("EventAds", "AdsReward", "AdsRewardShopFreeGold");
                     }
@@ -151,7 +151,7 @@ public class UIShopAdsLayoutGroupItem : UIShopLayoutGroupItem
                             m_canUpdate = true;
                             GameUIManager.instance.openGoldToastWindow(StringHelper.get(eString.MsgAcquire, StringHelper.get(eString.Gold)), count);
                            
-                            if (m_shopRow.adsSystemId == 2)
+                            if (m_shopRow.adsSystemId == (int)eAdsSystem.ShopFreeGold)
                             {
                                 FirebaseAnalytics.logEvent("EventAds", "AdsReward", "AdsRewardShopFreeGold");
                             }
