@@ -39,7 +39,7 @@ public class UIShopWindow : UIGameWindow
 
         var shopWindowCreateData = createData as UIShopWindowCreateData;
 
-        ((UIPanel)m_tab).initialize();
+        m_tab.initialize();
         // The groups are built before the tab is selected, so the first tab shown has its content.
         m_uiCrewLayoutGroup.initialize(new UILayoutGroupCreateData());
         m_uiBoatLayoutGroup.initialize(new UILayoutGroupCreateData());
