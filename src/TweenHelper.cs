@@ -21,12 +21,9 @@ public class TweenHelper
 		Ease ease = Ease.Linear, System.Action startCallback = null ,System.Action endCallback = null, float delay = 0f)
 	{
 		Console.assert(canvasGroup != null);
-		float _start = start;
-		float _end = end;
-		float _duration = duration;
 		canvasGroup.DOKill();
-		canvasGroup.alpha = _start;
-		canvasGroup.DOFade(_end, _duration).SetEase(ease)
+		canvasGroup.alpha = start;
+		canvasGroup.DOFade(end, duration).SetEase(ease)
 			.SetDelay(delay).SetUpdate(isUnscaledTime).OnStart(() => { if (startCallback != null) startCallback(); })
 			.OnComplete(()=> { if (endCallback != null) endCallback(); });
 	}
