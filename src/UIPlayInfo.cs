@@ -29,7 +29,7 @@ public class UIPlayInfo : UIPanel
 		m_carryText.setText($"{User.instance.userCarry.count}/{User.instance.userStatus.maxCarry}");
 		// The gauge fraction is count over capacity, for example 12/40 gives 0.3. With a capacity
 		// of 0, float division yields infinity or NaN instead of throwing.
-		m_carryGauge.fillAmount = (float)User.instance.userCarry.count / (float)User.instance.userStatus.maxCarry;
+		m_carryGauge.fillAmount = (float)User.instance.userCarry.count / User.instance.userStatus.maxCarry;
 	}
 
 	public void onOpenShopWindow()
