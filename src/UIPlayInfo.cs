@@ -36,7 +36,7 @@ public class UIPlayInfo : UIPanel
 	{
 		UIShopWindowCreateData createData = new UIShopWindowCreateData();
 		// Opens the shop directly at tab 3.
-		createData.tabId = 3;
+		createData.tabId = (int)eShopTab.Special;
 
 		MonoSingleton<GameUIManager>.instance.openShopWindow(createData);
 	}
