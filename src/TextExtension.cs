@@ -13,20 +13,20 @@ public static class TextExtension
             // Only these two font names are swapped; any other font is left unchanged.
             if (_text.font.name == "NotoSansCJKkr-Regular")
             {
-                Font jpMedium = NLib.NonMonoSingleton<FontManager>.instance.getFont("Font/SpoqaHanSansJP-Regular");
+                Font jpRegular = NLib.NonMonoSingleton<FontManager>.instance.getFont("Font/SpoqaHanSansJP-Regular");
                 // If the Japanese font cannot be loaded, the current font stays and the text is
                 // still set.
-                if (jpMedium != null)
+                if (jpRegular != null)
                 {
-                    _text.font = jpMedium;
+                    _text.font = jpRegular;
                 }
             }
             else if (_text.font.name == "NotoSansCJKkr-Thin")
             {
-                Font jpMedium = NLib.NonMonoSingleton<FontManager>.instance.getFont("Font/SpoqaHanSansJP-Thin");
-                if (jpMedium != null)
+                Font jpThin = NLib.NonMonoSingleton<FontManager>.instance.getFont("Font/SpoqaHanSansJP-Thin");
+                if (jpThin != null)
                 {
-                    _text.font = jpMedium;
+                    _text.font = jpThin;
                 }
             }
         }
