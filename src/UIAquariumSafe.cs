@@ -124,10 +124,10 @@ public class UIAquariumSafe : UIPanel
         else
         {
             m_objAdsFeedIcon.SetActive(false);
-            var rcTransform2 = m_textFeedTime.GetComponent<RectTransform>();
-            var anchor2 = rcTransform2.anchoredPosition;
-            anchor2.x = 0.0f;
-            rcTransform2.anchoredPosition = anchor2;
+            var rcTransform = m_textFeedTime.GetComponent<RectTransform>();
+            var anchor = rcTransform.anchoredPosition;
+            anchor.x = 0.0f;
+            rcTransform.anchoredPosition = anchor;
         }
     }
 }
