@@ -137,7 +137,7 @@ public class Chest : MonoBehaviour
                 objChestGetEffect.transform.position = m_cachedTransform.position;
             }
             // 리스폰
-            MonoSingleton<GameSchedulerManager>.instance.CreateScheduler(1, m_uid, DateTime.Now, TimeSpan.FromSeconds(m_respawnTime), (int result) =>
+            MonoSingleton<GameSchedulerManager>.instance.CreateScheduler(eScheduleType.OpenChest, m_uid, DateTime.Now, TimeSpan.FromSeconds(m_respawnTime), (int result) =>
             {
                 {
                     PlayScene fieldScene;

@@ -730,7 +730,7 @@ public class Fish : BasePool
 
 			// The callback looks the fish up again by uid in the current map instead of using this
 			// instance, so nothing respawns if the scene or map changed meanwhile.
-			MonoSingleton<GameSchedulerManager>.instance.CreateScheduler(0, m_uid, DateTime.Now, TimeSpan.FromSeconds(m_respawnTime), (result) => 
+			MonoSingleton<GameSchedulerManager>.instance.CreateScheduler(eScheduleType.Fishing, m_uid, DateTime.Now, TimeSpan.FromSeconds(m_respawnTime), (result) => 
 			{
 				if(MonoSingleton<GameSceneManager>.instance.tryGetCurrentScene<PlayScene>(eScene.Play, out playScene))
 				{
