@@ -85,7 +85,7 @@ public class Chest : MonoBehaviour
 #endif
         NLib.NonMonoSingleton<TutorialManager>.instance.runTutorial(900, false);
         
-        int     chestTutorialUID        = 0;
+        int     chestUID        = 0;
         int optionItemId = 0;
         int getGold      = 0;
         ChestRow    row     = NLib.NonMonoSingleton<GameTableManager>.instance.getRow<ChestRow>(eTable.Chest, (int)m_eChest);
@@ -106,12 +106,12 @@ public class Chest : MonoBehaviour
             optionItemId = optionItemTable.getRandId();
         }
         
-        if (NLib.NonMonoSingleton<User>.instance.userChest.acquireChest((int)m_eChest, out chestTutorialUID, optionItemId, getGold))
+        if (NLib.NonMonoSingleton<User>.instance.userChest.acquireChest((int)m_eChest, out chestUID, optionItemId, getGold))
         {
             gameObject.SetActive(false);
             
             UIPlayChestNotificatorItemCreateData    itemCreateData      = new UIPlayChestNotificatorItemCreateData();
-            itemCreateData.uid              = chestTutorialUID;
+            itemCreateData.uid              = chestUID;
             itemCreateData.tableId          = (int)m_eChest;
             itemCreateData.itemPrefabIndex  = row.notificatorPrefabIndex;
         
