@@ -240,26 +240,26 @@ public class Fish : BasePool
 				var widthHalf = mapArea.width * 0.5f;
 				var heightHalf = mapArea.height * 0.5f;
 
-				float length2;
+				float minDistance;
 				if (widthHalf < heightHalf)
 				{
-					length2 = heightHalf;
+					minDistance = heightHalf;
 				}
 				else if (heightHalf < widthHalf)
 				{
-					length2 = widthHalf;
+					minDistance = widthHalf;
 				}
 				else
 				{
-					length2 = widthHalf;
+					minDistance = widthHalf;
 				}
 
-				length2 *= 0.9f;
+				minDistance *= 0.9f;
 
 				while (true)
 				{
 					targetPos = getCalcRandomPatrolPos(targetPos, mapArea);
-					if (length2 < Vector3.Distance(targetPos, m_patrolPoses[0]))
+					if (minDistance < Vector3.Distance(targetPos, m_patrolPoses[0]))
 					{
 						break;
 					}
@@ -573,34 +573,34 @@ public class Fish : BasePool
 
 		var distance = (targetPos - curPos).sqrMagnitude;
 
-		float length3;
+		float minDistance;
 		if (widthHalf < heightHalf)
 		{
-			length3 = heightHalf;
+			minDistance = heightHalf;
 		}
 		else if (heightHalf < widthHalf)
 		{
-			length3 = widthHalf;
+			minDistance = widthHalf;
 		}
 		else
 		{
-			length3 = widthHalf;
+			minDistance = widthHalf;
 		}
-		length3 *= 0.9f;
+		minDistance *= 0.9f;
 
 		if (m_eCreateType == eCreateType.None)
 		{
 			// Retries until the point is at least 0.9 of the larger half-extent away (area 10x6
 			// gives 4.5, compared squared as 20.25), and, in the field, not above the surface at y
 			// = 0. Points are drawn around m_lifeAreaPoint, not the area's own centre.
-			if (distance < (length3 * length3) || 0 < targetPos.y)
+			if (distance < (minDistance * minDistance) || 0 < targetPos.y)
 			{
 				return getCalcRandomPatrolPos(curPos, area);
 			}
 		}
 		else
 		{
-			if (distance < (length3 * length3))
+			if (distance < (minDistance * minDistance))
 			{
 				return getCalcRandomPatrolPos(curPos, area);
 			}
