@@ -721,8 +721,6 @@ public class Fish : BasePool
 		// Outside the Play scene nothing is reset and no respawn is scheduled.
 		if (MonoSingleton<GameSceneManager>.instance.tryGetCurrentScene<PlayScene>(eScene.Play, out playScene))
 		{
-			var fishings = playScene.mapMgr.getFieldMap<FishingFieldMap>();
-
 			m_cachedTransform.parent = m_defaultParent;
 			m_cachedTransform.position = m_lifeAreaPoint;
 			setStateCase(eState.None);
@@ -753,8 +751,6 @@ public class Fish : BasePool
 		PlayScene playScene;
 		if (MonoSingleton<GameSceneManager>.instance.tryGetCurrentScene<PlayScene>(eScene.Play, out playScene))
 		{
-			var fishings = playScene.mapMgr.getFieldMap<FishingFieldMap>();
-
 			// Position is reset before activation so the fish never appears where it was caught.
 			m_cachedTransform.parent = m_defaultParent;
 			m_cachedTransform.position = m_lifeAreaPoint;
