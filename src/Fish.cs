@@ -331,11 +331,11 @@ public class Fish : BasePool
 
 	private void beginFollow(params object[] args)
 	{
-		var gameObject = MonoSingleton<GamePoolManager>.instance.pop<GameBasePool>(ePool.ExclamationEffect);
-		if (gameObject != null)
+		var effect = MonoSingleton<GamePoolManager>.instance.pop<GameBasePool>(ePool.ExclamationEffect);
+		if (effect != null)
 		{
-			gameObject.transform.SetParent(transform);
-			gameObject.transform.position = getHeadPosition();
+			effect.transform.SetParent(transform);
+			effect.transform.position = getHeadPosition();
 		}
 	}
 
@@ -493,11 +493,11 @@ public class Fish : BasePool
 		{
 			m_isShowQuestionEffect = true;
 
-			var gameObject = MonoSingleton<GamePoolManager>.instance.pop<GameBasePool>(ePool.QuestionEffect);
-			if (gameObject != null)
+			var effect = MonoSingleton<GamePoolManager>.instance.pop<GameBasePool>(ePool.QuestionEffect);
+			if (effect != null)
 			{
-				gameObject.transform.SetParent(transform);
-				gameObject.transform.position = getHeadPosition();
+				effect.transform.SetParent(transform);
+				effect.transform.position = getHeadPosition();
 			}
 		}
 	}
