@@ -19,13 +19,13 @@ public class FieldMap : MonoBehaviour, System.IDisposable
 
     protected Vector3 getRandPosition()
     {
-        Vector3 randawayPosition = Vector3.zero;
+        Vector3 randPosition = Vector3.zero;
         // Picks a uniform point in the rect. Example: center x 0 and width 10 gives range(0,10)
         // minus 5, so x falls between -5 and 5. z is always 0.
-        randawayPosition.x = m_fieldArea.center.x + NLib.SystemRandom.range(0f, m_fieldArea.size.x) - m_fieldArea.size.x / 2.0f;
-        randawayPosition.y = m_fieldArea.center.y + NLib.SystemRandom.range(0f, m_fieldArea.size.y) - m_fieldArea.size.y / 2.0f;
+        randPosition.x = m_fieldArea.center.x + NLib.SystemRandom.range(0f, m_fieldArea.size.x) - m_fieldArea.size.x / 2.0f;
+        randPosition.y = m_fieldArea.center.y + NLib.SystemRandom.range(0f, m_fieldArea.size.y) - m_fieldArea.size.y / 2.0f;
 
-        return randawayPosition;
+        return randPosition;
     }
 
     public virtual void update()
