@@ -100,16 +100,16 @@ public class Boat : MonoBehaviour
 		
 		if(flip)
 		{
-			var localMatrix = new Vector3(-1f, 1f, 1f);
-			m_splashParticle.transform.localScale = localMatrix;
-			m_splash2Particle.transform.localScale = localMatrix;
+			var localScale = new Vector3(-1f, 1f, 1f);
+			m_splashParticle.transform.localScale = localScale;
+			m_splash2Particle.transform.localScale = localScale;
 			m_splashParticle.transform.position = m_boatModel.m_particleEndDummy.position;
 		}
 		else
 		{
-			var localMatrix = new Vector3(1f, 1f, 1f);
-			m_splashParticle.transform.localScale = localMatrix;
-			m_splash2Particle.transform.localScale = localMatrix;
+			var localScale = new Vector3(1f, 1f, 1f);
+			m_splashParticle.transform.localScale = localScale;
+			m_splash2Particle.transform.localScale = localScale;
 			m_splashParticle.transform.position = m_boatModel.m_particleFrontDummy.position;
 		}
 	}
