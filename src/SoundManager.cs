@@ -264,14 +264,13 @@ public class SoundManager : NLib.MonoSingleton<SoundManager>
 
     private IEnumerator coPlayWait(System.Action callback)
     {
-        System.Action _callback = callback;
         while (!NLib.MonoSingleton<GameAdsManager>.instance.isClosed)
         {
             yield return null;
         }
-        if (_callback != null)
+        if (callback != null)
         {
-            _callback();
+            callback();
         }
     }
 
