@@ -187,15 +187,15 @@ public class SoundManager : NLib.MonoSingleton<SoundManager>
                     // later.
                     if (sameCount < sameSpeakers.Count)
                     {
-                        int lastSec = 0;
+                        int lastSamples = 0;
                         int stopSpeakerIdx = 0;
                         for (int i = 0; i < sameSpeakers.Count; ++i)
                         {
                             // Picks the copy with the largest sample position, that is the one
                             // played longest; with <= a tie goes to the later speaker.
-                            if (lastSec <= sameSpeakers[i].m_sound.timeSamples)
+                            if (lastSamples <= sameSpeakers[i].m_sound.timeSamples)
                             {
-                                lastSec = sameSpeakers[i].m_sound.timeSamples;
+                                lastSamples = sameSpeakers[i].m_sound.timeSamples;
                                 stopSpeakerIdx = i;
                             }
                         }
