@@ -85,12 +85,9 @@ public class UserCrew
 
     public void equip (int tableId)
     {
-        int oldTableId = m_equipId;
         // Any id is accepted here. Listeners get the refresh and change messages, then status is
         // recomputed with the new crew.
         m_equipId = tableId;
-        UICrewLayoutGroupItemCreateData createData = new UICrewLayoutGroupItemCreateData ();
-        createData.tableId = m_equipId;
 
         MonoSingleton<GameMsgManager>.instance.addMsg (new MsgUIRefreshCrew());
         MonoSingleton<GameMsgManager>.instance.addMsg (new MsgChangeCrew());
