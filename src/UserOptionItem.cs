@@ -312,8 +312,6 @@ public class UserOptionItem
         var item = m_items.GetEnumerator();
         while (item.MoveNext())
         {
-            var itemValue = item.Current.Value;
-
             OptionItemRow optionItemRow = optionItemTable.getRow<OptionItemRow>(item.Current.Key);
             // Returns on the first item whose ability slot is empty and whose price the gold
             // covers. The owned count and cap are not checked.
