@@ -47,10 +47,10 @@ public class LanguageHelper
         // Only reached when the system language matched none of the checks above. Hindi and Malay
         // are matched by the locale's language code. Any other code, including one that is empty
         // or unrecognised, falls back to English.
-        string deviceCountryCode = UtilLocale.GetLanguageCode ();
-        if ( deviceCountryCode == "hi" )
+        string deviceLanguageCode = UtilLocale.GetLanguageCode ();
+        if ( deviceLanguageCode == "hi" )
             return eLanguage.Hi;
-        else if ( deviceCountryCode == "ms" )
+        else if ( deviceLanguageCode == "ms" )
             return eLanguage.My;
         else     
             return eLanguage.En;
