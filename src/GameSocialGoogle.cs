@@ -148,20 +148,20 @@ public class GameSocialGoogle : SocialGoogle
         var enumerator = _table.getEnumerator();
 
         while (enumerator.MoveNext()) {
-            var _instance = (enumerator.Current.Value as AchievementsRow);
+            var _row = (enumerator.Current.Value as AchievementsRow);
 
-            if (_instance.achievementType != eAchievementType.CaughtFishCount) {
+            if (_row.achievementType != eAchievementType.CaughtFishCount) {
                 continue;
             }
 
             // Each count achievement is unlocked once the player's total reaches its threshold;
             // with thresholds 10 and 50 and a total of 30, only the first is sent.
-            if (User.instance.userInfo.caughtFishCount < _instance.value) {
+            if (User.instance.userInfo.caughtFishCount < _row.value) {
                 continue;
             }
 
             // 100 marks the achievement fully complete, not partly progressed.
-            setAchievement(_instance.achievementId, 100.0f);
+            setAchievement(_row.achievementId, 100.0f);
         }
     }
 
@@ -170,18 +170,18 @@ public class GameSocialGoogle : SocialGoogle
         var enumerator = _table.getEnumerator();
 
         while (enumerator.MoveNext()) {
-            var _instance = (enumerator.Current.Value as AchievementsRow);
+            var _row = (enumerator.Current.Value as AchievementsRow);
 
-            if (_instance.achievementType != eAchievementType.CaughtFish) {
+            if (_row.achievementType != eAchievementType.CaughtFish) {
                 continue;
             }
 
             // For this type the row value holds a fish id rather than a count.
-            if (fishId != _instance.value) {
+            if (fishId != _row.value) {
                 continue;
             }
 
-            setAchievement(_instance.achievementId, 100.0f);
+            setAchievement(_row.achievementId, 100.0f);
         }
     }
 
