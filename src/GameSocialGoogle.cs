@@ -410,15 +410,13 @@ public class GameSocialGoogle : SocialGoogle
             return;
         }
 
-        System.Action<long> _callback = callback;
-
         ISavedGameClient savedGameClient = PlayGamesPlatform.Instance.SavedGame;
         savedGameClient.OpenWithAutomaticConflictResolution(GameConstants.SaveFileName, DataSource.ReadNetworkOnly, ConflictResolutionStrategy.UseLongestPlaytime, (SavedGameRequestStatus status, ISavedGameMetadata meta) => {
             if (status == SavedGameRequestStatus.Success) {
-                _callback(meta.TotalTimePlayed.Ticks);
+                callback(meta.TotalTimePlayed.Ticks);
             }
             else {
-                _callback(0);
+                callback(0);
             }
         });
     }
