@@ -201,9 +201,9 @@ public class GameAdsManager : AdsManager<GameAdsManager>
     /// for interstitials only. Each rejection calls back false synchronously and leaves m_isShowing
     /// untouched.
     /// </summary>
-    private void showAds(Dictionary<int, int> packageIdx, int unitIndex, bool isReward, Action<bool> callback)
+    private void showAds(Dictionary<int, int> pkgIds, int unitIndex, bool isReward, Action<bool> callback)
     {
-        int pkgId = getPkgId(packageIdx, unitIndex);
+        int pkgId = getPkgId(pkgIds, unitIndex);
 
         if (0 > pkgId)
         {
