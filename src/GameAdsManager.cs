@@ -331,11 +331,7 @@ public class GameAdsManager : AdsManager<GameAdsManager>
 
     private eDevice getDevice()
     {
-        eDevice device = eDevice.None;
-
-        device = eDevice.Android;
-
-        return device;
+        return eDevice.Android;
     }
 
     public void noAds()
