@@ -3,4 +3,4 @@ namespace UnityEngine.U2D { public sealed class SpriteAtlas : UnityEngine.Object
 namespace UnityEngine.iOS { public enum DeviceGeneration { } }
 namespace UnityEngine.Profiling { public static class Profiler { } }
 namespace UnityEngine.Serialization { public class FormerlySerializedAsAttribute : System.Attribute { } }
-namespace UnityEngine.Networking { public static class UnityWebRequestPlaceholder { } }
+namespace UnityEngine.Networking { public static class UnityWebRequest { } }
