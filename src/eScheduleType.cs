@@ -1,6 +1,5 @@
 /// <summary>
-/// Scheduler categories (GameSchedulerManager). Fishing 0, OpenChest 1, FishingAquarium 3 and
-/// AdsCarryFish 7 are also passed as raw numbers.
+/// Scheduler categories (GameSchedulerManager).
 /// </summary>
 public enum eScheduleType
 {
